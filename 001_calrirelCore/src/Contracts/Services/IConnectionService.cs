@@ -1,0 +1,10 @@
+namespace calrirel.Core.Contracts.Services
+{
+    /// <summary>
+    /// Tells whether the device is online now.
+    /// </summary>
+    public interface IConnectionService
+    {
+        bool CheckOnline();
+    }
+}

@@ -1,0 +1,97 @@
+using System;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+
+namespace calrirel.Core.Repositories
+{
+    public class BaseRepository
+    {
+        /// <summary>
+        /// Each call builds a new HttpClient that is never disposed. It accepts plain JSON and the
+        /// vendor media type.
+        /// </summary>
+        HttpClient CreateHttpClient()
+        {
+            var ht = new HttpClient();
+            ht.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+            ht.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/vnd.calrirel.invoicewithDescription.full+json"));
+
+            return ht;
+        }
+        /// <summary>
+        /// Never throws: any network or parse failure returns new T(), so callers cannot tell an
+        /// error apart from an empty result.
+        /// </summary>
+        protected async Task<T> GetAsync<T>(string url) where T : new()
+        {
+            HttpClient httpClient = CreateHttpClient();
+            try
+            {
+                string response = await httpClient.GetStringAsync(url);
+                // A "null" body deserializes to null, which is returned as is rather than replaced
+                // by new T().
+                T items = await Task.Run(() => JsonConvert.DeserializeObject<T>(response));
+                return items;
+            }
+            catch (Exception)
+            {
+                return new T();
+            }
+        }
+        protected async Task<string> GetAsync(string url)
+        {
+            HttpClient httpClient = CreateHttpClient();
+            try
+            {
+                string response = await httpClient.GetStringAsync(url);
+                return response;
+            }
+            catch (Exception)
+            {
+
+                // Errors come back as an empty string rather than an exception.
+                return "";
+            }
+        }
+
+        protected async Task<HttpResponseMessage> PostAsync<T>(string url, T Data) where T : new()
+        {
+            HttpClient httpClient = CreateHttpClient();
+            try
+            {
+                // JObject.FromObject needs Data to serialize to a JSON object; arrays or
+                // primitives throw, and that exception also lands in the catch.
+                HttpContent content = new StringContent(JObject.FromObject(Data).ToString());
+                content.Headers.ContentType = new MediaTypeWithQualityHeaderValue("application/vnd.calrirel.invoicewithDescription.full+json");
+                HttpResponseMessage response = await httpClient.PostAsync(url, content);
+                return response;
+            }
+            catch (Exception)
+            {
+                // A new HttpResponseMessage has status 200, so a failed post reads as successful
+                // to callers that check IsSuccessStatusCode.
+                return new HttpResponseMessage();
+            }
+        }
+
+        protected async Task<HttpResponseMessage> PutAsync<T>(string url, T Data) where T : new()
+        {
+            HttpClient httpClient = CreateHttpClient();
+            try
+            {
+                HttpContent content = new StringContent(JObject.FromObject(Data).ToString());
+                content.Headers.ContentType = new MediaTypeWithQualityHeaderValue("application/vnd.calrirel.invoicewithDescription.full+json");
+                HttpResponseMessage response = await httpClient.PutAsync(url, content);
+                return response;
+            }
+            catch (Exception)
+            {
+                // As in PostAsync, a failure returns a default message whose status is 200.
+                return new HttpResponseMessage();
+            }
+        }
+    }
+}

@@ -1,0 +1,571 @@
+using Android.App;
+using Android.Widget;
+using Android.OS;
+using MvvmCross.Droid.Support.V7.AppCompat;
+using Android.Support.V4.App;
+using Fragment = Android.App.Fragment;
+using Android.Support.V7.Widget;
+using Android.Content.Res;
+using Android.Support.V4.Widget;
+using Android.Support.V4.View;
+using calrirel.Core.ViewModel;
+using Android.Support.V7.App;
+using Android.Content;
+using calrirel.Droid.Views;
+using Android.Views;
+using Android.Views.InputMethods;
+using calrirel.Core;
+using System;
+using Android.Gms.Common;
+using Plugin.CurrentActivity;
+using System.Threading.Tasks;
+using Plugin.FirebasePushNotification;
+using Android.Media;
+using System.Net.Http;
+using Com.OneSignal.Abstractions;
+using Com.OneSignal;
+using calrirel.Core.ViewModel.App;
+using MvvmCross.Platforms.Android.Views;
+using calrirel.Droid.Service;
+using Android.Graphics;
+using Android.Net;
+using AppIntro;
+using Android.Preferences;
+using Firebase.Analytics;
+using calrirel.Core.Model;
+using System.Text;
+using Newtonsoft.Json;
+using Android.Media.Session;
+using System.Collections.Generic;
+using calrirel.Core.Model.App;
+using Newtonsoft.Json.Linq;
+using System.Net.Http.Headers;
+using System.Linq;
+using Android.Net.Wifi;
+using System.Timers;
+using Plugin.Connectivity;
+using Android.Provider;
+using Plugin.Permissions;
+using Android.Content.PM;
+using Android.Runtime;
+
+namespace calrirel.Droid.Activities
+{
+    /// <summary>
+    /// SingleTop reuses a running instance when it is brought to the front, so OnCreate does not
+    /// run again. OnResume therefore repeats the pushed-invoice check.
+    /// </summary>
+    [Activity(Label = "CalriRel Main Activity", Theme = "@style/AppTheme", LaunchMode = LaunchMode.SingleTop, ScreenOrientation = ScreenOrientation.Portrait, Name = "calrirel.droid.activities.MainActivity")]
+    public class MainActivity : MvvmCross.Droid.Support.V7.AppCompat.MvxAppCompatActivity<MainViewModel>
+    {
+        private const string TAG = "MainActivity";
+        ISharedPreferences getPreferences;
+        private DrawerLayout _drawerLayout;
+        private MvvmCross.Droid.Support.V7.AppCompat.MvxActionBarDrawerToggle _drawerToggle;
+        private FirebaseAnalytics mFirebaseAnalytics;
+        public static Typeface DefaultFont;
+        /// <summary>
+        /// Starts negative to give a grace period at launch; see CheckConnectivity for the numbers.
+        /// </summary>
+        public static int NotConnectedCounter = -15;
+        internal DrawerLayout DrawerLayout
+        {
+            get
+            {
+                return _drawerLayout;
+            }
+        }
+        public static MainActivity CurrentActivity
+        {
+            get
+            {
+                return instance;
+            }
+
+        }
+        /// <summary>
+        /// Holds a plain constructed object, not the instance Android creates and shows.
+        /// </summary>
+        private static MainActivity instance = new MainActivity();
+        /// <summary>
+        /// Evaluated once when the type loads, from the installed package info.
+        /// </summary>
+        public static string VersionName = Android.App.Application.Context.ApplicationContext.PackageManager
+                                       .GetPackageInfo(Android.App.Application.Context.ApplicationContext.PackageName, 0).VersionName;
+        public static int VersionNumber  = Android.App.Application.Context.ApplicationContext.PackageManager
+                                       .GetPackageInfo(Android.App.Application.Context.ApplicationContext.PackageName, 0).VersionCode;
+
+        new public MainViewModel ViewModel { get => base.ViewModel; set => base.ViewModel = value; }
+
+        Android.App.FragmentManager _fragmentManager;
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+           
+            base.OnCreate(savedInstanceState);
+
+
+            // Ticks every 2 seconds. With NotConnectedCounter starting at -15, the first prompt
+            // needs 17 disconnected ticks in a row (about 34 s). After any connected tick resets
+            // it to 0, a later prompt needs only 2 ticks (about 4 s).
+            TimeSpan intervalSpan = TimeSpan.FromSeconds(2);
+            Timer timer = new Timer
+            {
+                Interval = intervalSpan.TotalMilliseconds
+            };
+            timer.Elapsed += CheckConnectivity;
+            timer.Start();
+
+            // OnCreate already runs on the UI thread. Finish() here only marks the activity to
+            // close, and the rest of OnCreate below still executes.
+            RunOnUiThread(() =>
+            {
+                getPreferences = PreferenceManager.GetDefaultSharedPreferences(BaseContext);
+                bool isFirstStart = getPreferences.GetBoolean("firstStart", true);
+                if (isFirstStart == true)
+                {
+                    StartActivity(new Intent(this, typeof(MyAppIntro)));
+                    Finish();
+                }
+            });
+
+            _fragmentManager = FragmentManager;
+
+            SetContentView(Resource.Layout.MainActivity);
+
+            var toolbar = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar);
+            SetSupportActionBar(toolbar);
+            
+            _drawerLayout = FindViewById<DrawerLayout>(Resource.Id.drawer_layout);
+            // The shadow is drawn on the start edge, where the menu opens.
+            _drawerLayout.SetDrawerShadow(Resource.Drawable.drawershadow, Android.Support.V4.View.GravityCompat.Start);
+
+            _drawerToggle = new MvvmCross.Droid.Support.V7.AppCompat.MvxActionBarDrawerToggle(this, _drawerLayout, Resource.String.drawer_open, Resource.String.drawer_close);
+            _drawerToggle.DrawerClosed += _drawerToggle_DrawerClosed;
+            _drawerToggle.DrawerOpened += _drawerToggle_DrawerOpened;
+
+            SupportActionBar.SetDisplayShowTitleEnabled(false);
+            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
+
+            _drawerToggle.DrawerIndicatorEnabled = true;
+            // The toggle both listens to the drawer and drives the action bar icon, and its opened
+            // and closed handlers refresh the options menu.
+            _drawerLayout.SetDrawerListener(_drawerToggle);
+            getPreferences = PreferenceManager.GetDefaultSharedPreferences(BaseContext);
+            bool isMobileNumberEntered = getPreferences.GetBoolean("isMobileNumberEntered", false);
+            bool isMobileNumberVerified = getPreferences.GetBoolean("isMobileNumberVerified", false);
+            var mobileNumber = getPreferences.GetString("mobileNumber", null);
+            var buyerid = getPreferences.GetString("buyerid", null);
+            // The buyer is rebuilt from the stored id alone. Other fields such as PhoneNumber stay
+            // empty until the drawer's GetBuyer fills them.
+            if (buyerid != null)
+            {
+                StaticHelper.SelectedBuyer = new Buyer();
+                StaticHelper.SelectedBuyer.BuyerId = Guid.Parse(buyerid);
+            }
+            // The close button routes through OnBackPressed, which then shows the exit prompt if
+            // the drawer is open.
+            FindViewById(Resource.Id.img_close_menu).Click += (s, e) =>
+            {      
+                OnBackPressed();
+            };
+
+            Calligraphy.CalligraphyConfig.InitDefault(new Calligraphy.CalligraphyConfig.Builder().SetDefaultFontPath("fonts/iranyekanwebbold.ttf").SetFontAttrId(Resource.Attribute.fontPath).DisablePrivateFactoryInjection().Build());  
+            DefaultFont = Typeface.CreateFromAsset(Android.App.Application.Context.Assets, "fonts/iranyekanwebbold.ttf");
+           
+            mFirebaseAnalytics = FirebaseAnalytics.GetInstance(this);
+            IsPlayServicesAvailable();
+            // Not awaited, so startup goes on while the token upload runs. It reads
+            // StaticHelper.SelectedBuyer.BuyerId, which is set above only when a buyerid is
+            // stored.
+            SendRegistrationTokenToServerAsync();
+            Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity = this;
+            ViewModel.ShowMenu();
+            ViewModel.CheckForVersionUpdate();
+            // Routing order: no number entered goes to phone entry, entered but unverified goes to
+            // SMS verification, and verified goes to the pushed invoice if one is pending,
+            // otherwise to invoice search.
+            if (isMobileNumberEntered)
+            {
+                if (isMobileNumberVerified)
+                {
+                    // Guid.Empty means no order was opened from a notification.
+                    if (StaticHelper.PushNotificationInvoiceId != Guid.Empty)
+                    {
+                        SupportActionBar.Title = "در حال لود سفارش";
+                        var testguid = Guid.Parse(StaticHelper.PushNotificationInvoiceId.ToString());
+                        // Both flags force the invoice list and the menu's notification badge to
+                        // reload, since a push means server data changed.
+                        StaticHelper.NeedGetInvoicesUpdateFromServer = true;
+                        StaticHelper.NotificationCount_NeedUpdate = true;
+                        ViewModel.ShowInvoiceDetail(testguid);
+                    }
+                    else
+                    {
+                        ViewModel.ShowSearchInvoices();
+                    }
+                }
+                else
+                {
+                    StaticHelper.IsFirstTimeRunOfApplication = true;
+                    ViewModel.ShowSmsVerfication();
+                }
+            }
+            else
+            {
+                StaticHelper.IsFirstTimeRunOfApplication = true;
+                ViewModel.ShowEnterMobileNumber();
+            }
+
+            // The close-menu button belongs to the drawer and starts hidden on the main toolbar.
+            var matterhorn = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar)?.FindViewById(Resource.Id.img_close_menu);
+            if (matterhorn != null)
+            {
+                matterhorn.Visibility = Android.Views.ViewStates.Gone;
+            }
+
+            InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
+            var view = FindViewById(Resource.Id.drawer_layout);
+            imm.HideSoftInputFromWindow(view.WindowToken, 0);
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            
+            StaticHelper.IsAppInBackground = false;
+
+            // Same handling as in OnCreate, for a notification that arrives while the activity
+            // already exists.
+            if (StaticHelper.PushNotificationInvoiceId != Guid.Empty)
+            {
+                SupportActionBar.Title = "در حال لود سفارش";
+                var testguid = Guid.Parse(StaticHelper.PushNotificationInvoiceId.ToString());
+                StaticHelper.NeedGetInvoicesUpdateFromServer = true;
+                StaticHelper.NotificationCount_NeedUpdate = true;
+                ViewModel.ShowInvoiceDetail(testguid);
+            }
+
+
+        }
+        protected override void OnPause()
+        {
+            base.OnPause();
+            StaticHelper.IsAppInBackground = true;
+        }
+
+        static HttpClient CreateHttpClient()
+        {
+            var httpClient = new HttpClient();
+            // Both JSON and the vendor invoice type are accepted, so responses in either format
+            // parse.
+            httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+            httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/vnd.calrirel.invoicewithDescription.full+json"));
+            return httpClient;
+        }
+
+        void CheckConnectivity(object sender, ElapsedEventArgs e)
+        {
+            // Ticks while the app is in the background neither count nor reset, so an outage that
+            // spans a pause keeps its count.
+            if (!CrossConnectivity.Current.IsConnected && !StaticHelper.IsAppInBackground)
+            {
+                ++NotConnectedCounter;
+                // The check is an equality, not >=, so the prompt fires once per outage. Further
+                // disconnected ticks push the counter past 2 and it stays silent until a connected
+                // tick resets it.
+                if (NotConnectedCounter == 2)
+                {
+                    ViewModel.AskForInternet();
+                }
+
+            }
+            else
+            {
+                NotConnectedCounter = 0; //Yes! no more counting for disable internet popup
+            }
+        }
+        void AskToTurnOnData()
+        {
+            Intent intent = new Intent();
+            intent.SetComponent(new ComponentName("com.android.settings", "com.android.settings.Settings$DataUsageSummaryActivity"));
+            StartActivity(intent);
+        }
+        void AskToTurnOnWifi()
+        {
+            WifiManager wifi = (WifiManager)ApplicationContext.GetSystemService(Context.WifiService);
+            wifi.SetWifiEnabled(true);
+        }
+
+        /// <summary>
+        /// A notification without invoiceId, or with an all-zero id, leaves the current screen as
+        /// it is.
+        /// </summary>
+        void HandleNotificationOpened(OSNotificationOpenedResult result)
+        {
+            OSNotificationPayload payload = result.notification.payload;
+            var additionalData = payload.additionalData;
+            var body = payload.body;
+            var actionId = result.action.actionID;
+            if (additionalData != null)
+            {
+                if (additionalData.ContainsKey("invoiceId"))
+                {
+                    var testguid = Guid.Parse(additionalData["invoiceId"].ToString());
+                    if (testguid == Guid.Empty)
+                        return;
+                    StaticHelper.NeedGetInvoicesUpdateFromServer = true;
+                    StaticHelper.NotificationCount_NeedUpdate = true;
+                    ViewModel.ShowInvoiceDetail(testguid);
+                }
+
+            }
+        }
+
+
+        async Task SendRegistrationTokenToServerAsync()
+        {
+            string token = CrossFirebasePushNotification.Current.Token;
+
+            HttpClient _httpClient = CreateHttpClient();
+            // Any failure is caught and ignored, so a missing token or a network error never
+            // interrupts the screen.
+            try
+            {
+                var o = new Dictionary<string, string>() { { "token", token } };
+                var CategorizedProductItemInvoice = new StringContent(JObject.FromObject(o).ToString());
+                // Uses the same vendor media type that CreateHttpClient adds to Accept. The body
+                // is a JSON object such as {"token":"abc"}.
+                CategorizedProductItemInvoice.Headers.ContentType = new MediaTypeWithQualityHeaderValue("application/vnd.calrirel.invoicewithDescription.full+json");
+                var _serverUri = StaticHelper.ApiServerUri + "verification/buyer/";
+                var response = await _httpClient.PutAsync(_serverUri + "FireBaseToken/" + StaticHelper.SelectedBuyer.BuyerId, CategorizedProductItemInvoice);
+            }
+            catch (Exception ex)
+            {
+            }
+
+        }
+
+        private void _drawerToggle_DrawerOpened(object sender, ActionBarDrawerEventArgs e)
+        {
+            this.InvalidateOptionsMenu();
+            var Fragment = SupportFragmentManager.FindFragmentById(Resource.Id.navigation_frame) as MvvmCross.Droid.Support.V4.MvxFragment;
+            // An empty phone number means the buyer was only rebuilt from its id, so the full
+            // record is fetched before the menu shows it.
+            if (string.IsNullOrWhiteSpace(StaticHelper.SelectedBuyer.PhoneNumber))
+            {
+                ((MenuViewModel)Fragment.ViewModel).GetBuyer();
+            }
+            // The count reloads only when flagged and a real buyer exists. Clearing the flag keeps
+            // later openings from reloading again.
+            if (StaticHelper.NotificationCount_NeedUpdate && StaticHelper.SelectedBuyer.BuyerId != Guid.Empty)
+            {
+                ((MenuViewModel)Fragment.ViewModel).UpdateNotificationCountAsync();
+                StaticHelper.NotificationCount_NeedUpdate = false;
+            }
+            InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
+            var view = FindViewById(Resource.Id.drawer_layout);
+            imm.HideSoftInputFromWindow(view.WindowToken, 0);
+            var test = FindViewById<TextView>(Resource.Id.txt_user_nick);
+            var test2 = FindViewById<TextView>(Resource.Id.txt_user_lastname);
+            var test3 = FindViewById<TextView>(Resource.Id.txt_username);
+            test.Text = StaticHelper.SelectedBuyer.BuyerNickName; ;
+            test3.Visibility = ViewStates.Gone;
+            test2.Visibility = ViewStates.Gone;
+
+        }
+
+        private void _drawerToggle_DrawerClosed(object sender, ActionBarDrawerEventArgs e)
+        {
+            this.InvalidateOptionsMenu();
+        }
+        internal void CloseDrawerMenu()
+        {
+            _drawerLayout.CloseDrawers();
+        }
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            if (_drawerToggle.OnOptionsItemSelected(item))
+            {
+                return true;
+            }
+            return base.OnOptionsItemSelected(item);
+        }
+
+        /// <summary>
+        /// The hamburger icon must match the drawer state restored from the bundle, which is known
+        /// only after OnCreate.
+        /// </summary>
+        protected override void OnPostCreate(Bundle savedInstanceState)
+        {
+            base.OnPostCreate(savedInstanceState);
+            _drawerToggle.SyncState();
+        }
+
+        public override void OnConfigurationChanged(Configuration newConfig)
+        {
+            base.OnConfigurationChanged(newConfig);
+            _drawerToggle.SyncState();
+        }
+
+        public override void OnBackPressed()
+        {
+            var Fragment = SupportFragmentManager.FindFragmentById(Resource.Id.content_maincontent) as MvvmCross.Droid.Support.V4.MvxFragment;
+
+            // Waits for the view model to stop being busy before deciding where Back goes, so
+            // navigation does not race an operation that is still running.
+            while (ViewModel.IsBusy)
+            {
+                RunOnUiThread(() =>
+                {
+                    Task.Delay(300).Wait();
+                });
+            }
+            // Branch order matters. Detail-type screens (invoice detail, chat, profile, about,
+            // product selection outside edit mode) go back or return to the invoice. Product edit
+            // mode cancels the edit. Location and seller picking or code entry steps back inside
+            // the screen. An open drawer asks to exit. Anything else opens the drawer.
+            if (DrawerLayout != null && !DrawerLayout.IsDrawerOpen(GravityCompat.Start) && Fragment != null && (Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(InvoiceDetailViewModel) || Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(AdvanceChatViewModel) || Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(ProfileViewModel) || Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(AboutViewModel) || (Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(SelectProductViewModel) && ((SelectProductViewModel)Fragment.ViewModel).MainButtonState != SelectProductViewModel.MainButtonStates.ModifyProduct)))
+            {
+                // BackingViewModel records that this screen was reached from an invoice, so Back
+                // returns there instead of popping the stack. It is cleared so the return happens
+                // only once.
+                if (StaticHelper.BackingViewModel == typeof(InvoiceDetailViewModel))
+                {
+                    StaticHelper.BackingViewModel = null;
+                    ViewModel.ShowInvoiceDetail();
+                }
+                else
+                {
+                    base.OnBackPressed();
+                }
+            }
+            else if (DrawerLayout != null && !DrawerLayout.IsDrawerOpen(GravityCompat.Start) && Fragment != null && Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(SelectProductViewModel) && ((SelectProductViewModel)Fragment.ViewModel).MainButtonState == SelectProductViewModel.MainButtonStates.ModifyProduct)
+            {
+                ((SelectProductViewModel)Fragment.ViewModel).CancelEditingProduct();
+            }
+            else if (DrawerLayout != null && !DrawerLayout.IsDrawerOpen(GravityCompat.Start) && Fragment != null && Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(SelectLocationAndSellerViewModel) && ((SelectLocationAndSellerViewModel)Fragment.ViewModel).SelectSellerViewMode == SelectSellerViewMode.SelectLocation)
+            {
+                if (StaticHelper.BackingViewModel == typeof(InvoiceDetailViewModel))
+                {
+                    StaticHelper.BackingViewModel = null;
+                    ViewModel.ShowInvoiceDetail();
+                }
+                else
+                {
+                    ((SelectLocationAndSellerViewModel)Fragment.ViewModel).SelectSellerViewMode = SelectSellerViewMode.None;
+                    ((SelectLocationAndSellerFragment)Fragment).BackButton_Click();
+                }
+            }
+            else if (DrawerLayout != null && !DrawerLayout.IsDrawerOpen(GravityCompat.Start) && Fragment != null && Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(VerificationViewModel) && ((VerificationViewModel)Fragment.ViewModel).VerificationViewMode == VerificationViewMode.EnterVerificationCode)
+            {
+                if (StaticHelper.BackingViewModel == typeof(InvoiceDetailViewModel))
+                {
+                    StaticHelper.BackingViewModel = null;
+                    ViewModel.ShowInvoiceDetail();
+                }
+                else
+                {
+                    ((VerificationViewModel)Fragment.ViewModel).VerificationViewMode = VerificationViewMode.None;
+                    ((VerificationFragment)Fragment).BackButton_Click();
+                }
+            }
+            else if (DrawerLayout != null && DrawerLayout.IsDrawerOpen(GravityCompat.Start))
+            {
+                var builder = new Android.App.AlertDialog.Builder(this);
+                builder.SetIconAttribute(Android.Resource.Attribute.AlertDialogIcon);
+                builder.SetMessage("آیا می خواهید از اپلیکیشن خارج شوید؟");
+                // FinishAffinity closes every activity in the task, not just this one.
+                builder.SetPositiveButton("بله", (s, e) =>
+                {
+                    FinishAffinity();
+                });
+                builder.SetNegativeButton("خیر", (s, e) =>
+                {
+                });
+                var dialog = builder.Create();
+                // The typeface is set after Show because the dialog's message and button views
+                // exist only once it is shown.
+                dialog.Show();
+                ((TextView)dialog.Window.FindViewById(Android.Resource.Id.MessageArea)).SetTypeface(DefaultFont, TypefaceStyle.Bold);
+                ((TextView)(Button)dialog.Window.FindViewById(Android.Resource.Id.Button3)).SetTypeface(DefaultFont, TypefaceStyle.Bold);
+                ((TextView)(Button)dialog.Window.FindViewById(Android.Resource.Id.Button1)).SetTypeface(DefaultFont, TypefaceStyle.Bold);
+            }
+            else
+            {
+                _drawerLayout.OpenDrawer(GravityCompat.Start);
+            }
+
+            // Read again after the branches above, because they may have changed the fragment. A
+            // waiting screen is popped as well, so Back never lands on it.
+            var Fragment2 = SupportFragmentManager.FindFragmentById(Resource.Id.content_maincontent) as MvvmCross.Droid.Support.V4.MvxFragment;
+
+            if (Fragment2 != null && Fragment2.GetType() == typeof(WaitingFragment))
+            {
+                base.OnBackPressed();
+            }
+
+
+            // Keeps the menu highlight in step with the screen that was current when Back was
+            // pressed. Verification screens leave the highlight alone.
+            if (Fragment != null && Fragment.GetType() != typeof(VerificationFragment))
+            {
+                foreach (var item in MenuViewModel._MenuItems)
+                {
+                    item.IsSelected = false;
+                    if (item.ViewModelType == Fragment.ViewModel.GetType())
+                    {
+                        if (item.ViewModelType == typeof(SearchInvoiceViewModel))
+                        {
+                            // Search entries share one view model type and differ by their state
+                            // filter. The sets are compared order-insensitively, so {2,1} matches
+                            // {1,2}.
+                            if (item.Parameters.InvoiceStates.OrderBy(I => I).SequenceEqual(((SearchInvoiceViewModel)Fragment.ViewModel).InvoiceStates.OrderBy(I => I)))
+                                item.IsSelected = true;
+                        }
+                        else
+                            item.IsSelected = true;
+                    }
+                }
+
+            }
+
+
+
+        }
+        public void HideSoftKeyBoard()
+        {
+            InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
+            var view = FindViewById(Resource.Id.drawer_layout);
+            imm.HideSoftInputFromWindow(view.WindowToken, 0);
+        }
+        public bool IsPlayServicesAvailable()
+        {
+            int resultCode = GoogleApiAvailability.Instance.IsGooglePlayServicesAvailable(this);
+            // A user-resolvable error returns false but keeps the activity open. Any other error
+            // closes it.
+            if (resultCode != ConnectionResult.Success)
+            {
+                if (GoogleApiAvailability.Instance.IsUserResolvableError(resultCode))
+                {
+                    return false;
+                }
+                else
+                {
+                    Finish();
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Android.Content.PM.Permission[] grantResults)
+        {
+            base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+
+            // Forwards the result to the permissions plugin so its pending permission requests can
+            // complete.
+            PermissionsImplementation.Current.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+        }
+    }
+}
