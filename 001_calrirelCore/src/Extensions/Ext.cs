@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 
 namespace calrirel.Core.Extensions
@@ -12,6 +14,11 @@ namespace calrirel.Core.Extensions
         public static bool IsIn<T>(this T val, params T[] values) where T : struct
         {
             return values.Contains(val);
+        }
+
+        public static ObservableCollection<T> ToObservableCollection<T>(this IEnumerable<T> source)
+        {
+            return new ObservableCollection<T>(source);
         }
     }
 }

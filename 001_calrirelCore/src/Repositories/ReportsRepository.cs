@@ -262,6 +262,11 @@ namespace calrirel.Core.Repositories
             Updating = false;
         }
 
+        public async Task<int> GetCredit(Guid SellerId)
+        {
+            return await GetAsync<int>(APIBaseuri + "credit/" + SellerId);
+        }
+
         /// <summary>
         /// Returns only the elements whose SellerId equals the given id; a seller with no elements
         /// gets an empty sequence.

@@ -1,5 +1,4 @@
 using calrirel.Core.Contracts.Services;
-using calrirel.Core.Helper;
 using calrirel.Core.Messages;
 using calrirel.Core.Model;
 using calrirel.Core.Model.App;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using System.Linq;
 using System.Net;
 using System.Windows.Input;
-using calrirel.Core.Helper;
 using System.Collections.Generic;
 using calrirel.Core.Model;
 using MvvmCross.Commands;

@@ -4,7 +4,6 @@ using MvvmCross.Plugin.Location;
 using MvvmCross.Plugin.Messenger;
 using calrirel.Core.Contracts.Helper;
 using calrirel.Core.Contracts.Services;
-using calrirel.Core.Interface;
 using calrirel.Core.Model;
 using calrirel.Core.Model.App;
 using calrirel.Core.Utility;

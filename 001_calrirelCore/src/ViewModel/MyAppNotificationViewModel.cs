@@ -1,4 +1,3 @@
-using calrirel.Model.Data;
 using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
@@ -6,10 +5,6 @@ using MvvmCross.Plugin.Location;
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
 using calrirel.Core.Contracts.Services;
-using calrirel.Core.Helper;
-using calrirel.Core.Interface;
-using calrirel.Core.Message;
-using calrirel.Localization.Language;
 using System;
 
 namespace calrirel.Core.ViewModel

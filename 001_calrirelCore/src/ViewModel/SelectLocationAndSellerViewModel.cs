@@ -272,10 +272,4 @@ namespace calrirel.Core.ViewModel
             _dialogService.AskToTurnOnLocation(title, message, buttonRight, buttonLeft);
         }
     }
-
-    public enum SelectSellerViewMode
-    {
-        SelectingBuyerLocation,
-        SelectingSeller,
-    };
 }

@@ -194,7 +194,7 @@ namespace calrirel.Core.ViewModel
 
                         // In request mode the SMS request is started without waiting for it, and
                         // its result is not looked at.
-                        if (VerificationViewMode == VerificationViewMode.RequestVerificationCode)
+                        if (VerificationViewMode == VerificationViewMode.SubmitMobileNumber)
                             Task.Run(async () => await LoadDataAsync(APIBaseuri + "sendverificationcode/" + PhoneNumber));
                         else
                         {

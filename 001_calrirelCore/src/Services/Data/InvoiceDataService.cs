@@ -33,6 +33,17 @@ namespace calrirel.Core.Services.Data
             return await _InvoiceRepository.AddInvoice(Invoice);
         }
 
+        public async Task<IEnumerable<Invoice>> SearchInvoice(Guid Seller)
+        {
+            return (await _InvoiceRepository.GetAllInvoces()).Where(i => i.SellerId == Seller);
+        }
+
+        public async Task<IEnumerable<Invoice>> SearchInvoice(DateTime StartDate, DateTime EndDate)
+        {
+            return (await _InvoiceRepository.GetAllInvoces()).Where(i => i.InvoiceDateTime.Date >= StartDate.Date && i.InvoiceDateTime.Date <= EndDate.Date)
+                                                 .OrderByDescending(i => i.InvoiceDateTime);
+        }
+
         public async Task<IEnumerable<Invoice>> SearchInvoice(List<InvoiceState> StatesList)
         {
             // Keeps only invoices whose state appears in StatesList; an empty list yields no

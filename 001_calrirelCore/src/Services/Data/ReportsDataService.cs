@@ -28,5 +28,10 @@ namespace calrirel.Core.Services.Data
         {
              return await _ReportsRepository.GetAllReportElements(SellerId);
         }
+
+        public async Task<int> GetCredit(Guid SellerId)
+        {
+            return await _ReportsRepository.GetCredit(SellerId);
+        }
     }
 }

@@ -22,9 +22,9 @@ namespace calrirel.Core.Services.Data
 
         public Currency GetActiveCurrency()
         {
-            // Loads currency id 1 on first call and caches it. While that lookup returns null it
-            // is repeated on every call.
-            return _activeCurrency ?? (_activeCurrency = _settingsRepository.GetCurrencyById(1));
+            // Loads the first currency on first call and caches it. While that lookup returns null
+            // it is repeated on every call.
+            return _activeCurrency ?? (_activeCurrency = _settingsRepository.GetCurrencyById(0));
         }
 
         public void SetActiveCurrency(Currency currency)

@@ -1,0 +1,6 @@
+namespace calrirel.Core.Contracts.ViewModel
+{
+    public interface ISelectProductViewModel
+    {
+    }
+}
