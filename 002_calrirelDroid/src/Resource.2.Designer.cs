@@ -816,6 +816,18 @@ namespace calrirel.Droid
 			// aapt resource value: 0x7f020105
 			public const int user_location_big = 2130837765;
 			
+			// aapt resource value: 0x7f02010e
+			public const int buyer_location = 2130837774;
+			
+			// aapt resource value: 0x7f02010f
+			public const int buyer_location_selected = 2130837775;
+			
+			// aapt resource value: 0x7f020110
+			public const int seller_marker_notselected = 2130837776;
+			
+			// aapt resource value: 0x7f020111
+			public const int seller_marker_selected = 2130837777;
+			
 			static Drawable()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -750,6 +750,18 @@ namespace calrirel.Droid
 			// aapt resource value: 0x7f0300c5
 			public const int week = 2130903237;
 			
+			// aapt resource value: 0x7f0300c6
+			public const int autocomplete_listitem = 2130903238;
+			
+			// aapt resource value: 0x7f0300c7
+			public const int autocompleteitem = 2130903239;
+			
+			// aapt resource value: 0x7f0300c8
+			public const int FontTitle = 2130903240;
+			
+			// aapt resource value: 0x7f0300c9
+			public const int myauto = 2130903241;
+			
 			static Layout()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

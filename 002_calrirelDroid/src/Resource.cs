@@ -5,6 +5,9 @@ namespace calrirel.Droid {
   public partial class Resource {
 
     public partial class Attribute {
+
+      public const int fontPath = 2130771968;
+
       static Attribute() {
         global::Android.Runtime.ResourceIdManager.UpdateIdValues();
       }
@@ -463,11 +466,221 @@ namespace calrirel.Droid {
 
       public const int yellow = 2131427508;
 
+      public const int bootstrap_orange = 2131427542;
+
+      public const int Button1ColorTheme = 2131427543;
+
+      public const int colorMarkerText = 2131427544;
+
+      public const int colorPrimaryDeepTrans = 2131427545;
+
+      public const int md_grey_300 = 2131427546;
+
+      public const int md_white_1000 = 2131427547;
+
+      public const int ownBlue = 2131427548;
+
+      public const int ownRed = 2131427549;
+
+      public const int tag_color = 2131427550;
+
+      public const int tap_target_menu_max_background = 2131427551;
+
+      public const int tap_target_text_color = 2131427552;
+
+      public const int txtColor = 2131427553;
+
       static Color() {
         global::Android.Runtime.ResourceIdManager.UpdateIdValues();
       }
 
       private Color() {
+      }
+    }
+
+    public class Id {
+
+      public const int actionbar_notifcation_textview = 2131361792;
+
+      public const int ApplyRequestedChangesButton = 2131361793;
+
+      public const int autocompleteSearchSearchSeller = 2131361794;
+
+      public const int avi = 2131361795;
+
+      public const int birthdate = 2131361796;
+
+      public const int brand_name_autocomplete = 2131361797;
+
+      public const int buttonMyLocation = 2131361798;
+
+      public const int Buyer = 2131361799;
+
+      public const int Buyer0Layout = 2131361800;
+
+      public const int card_view = 2131361801;
+
+      public const int CartPriceTextView = 2131361802;
+
+      public const int CartSumTextView = 2131361803;
+
+      public const int clear_extendable_filter = 2131361804;
+
+      public const int content_frame = 2131362176;
+
+      public const int content_frame_Menu = 2131361805;
+
+      public const int drawer_layout = 2131361806;
+
+      public const int EditBuyerButton = 2131361807;
+
+      public const int EditProductsOfInvoiceButton = 2131361808;
+
+      public const int expand = 2131361809;
+
+      public const int FirstSectionSale = 2131362100;
+
+      public const int FirstSectionSaleReturn = 2131362102;
+
+      public const int FirstSectionSettlement = 2131362104;
+
+      public const int HowLongTagGroup = 2131361810;
+
+      public const int id = 2131361811;
+
+      public const int img_close_menu = 2131361812;
+
+      public const int img_toolbar_back = 2131361813;
+
+      public const int InvoiceAddressListSpinner = 2131361814;
+
+      public const int InvoiceDetailApplyChangesButton = 2131361815;
+
+      public const int InvoiceDetailDescriptionLabel = 2131361816;
+
+      public const int InvoiceDetailDescriptionTextView = 2131361817;
+
+      public const int InvoiceDetailIsPriceRequestChecked = 2131361818;
+
+      public const int InvoiceDetailsActionButtonsLayout = 2131361819;
+
+      public const int IsPriceRequestInvoiceDetailText = 2131361820;
+
+      public const int ListSpinnerLayout = 2131361821;
+
+      public const int mainusermenuimageview_Menu = 2131361822;
+
+      public const int mapFrameLayout = 2131361823;
+
+      public const int MobileNumberButton = 2131361824;
+
+      public const int mobileNumberEditText = 2131361825;
+
+      public const int mobileNumberEditTextLabel = 2131361826;
+
+      public const int nearSellersLinearLayout = 2131361827;
+
+      public const int NotifyChangesToSellerCardView = 2131361828;
+
+      public const int product_count_number_picker = 2131361829;
+
+      public const int product_name_autocomplete = 2131361830;
+
+      public const int product_unit_number_picker = 2131361831;
+
+      public const int ProductListAndColumnHeader = 2131361832;
+
+      public const int profile_refresher = 2131361833;
+
+      public const int recyclerView = 2131361834;
+
+      public const int ReferenceId = 2131361835;
+
+      public const int referenceId0Layout = 2131361836;
+
+      public const int register_shopping_button = 2131361837;
+
+      public const int RelativeLayoutButton_image = 2131361838;
+
+      public const int RelativeLayoutButton_text = 2131361839;
+
+      public const int ReportsRecyclerView = 2131362414;
+
+      public const int searchresults_list = 2131361840;
+
+      public const int searchresults_refresher = 2131361841;
+
+      public const int SecondSectionSale = 2131362109;
+
+      public const int SecondSectionSaleReturn = 2131362111;
+
+      public const int SecondSectionSettlement = 2131362113;
+
+      public const int selectBuyerLocationButton = 2131361842;
+
+      public const int selectedProductsSwipeContainer = 2131361843;
+
+      public const int Seller = 2131361844;
+
+      public const int Seller0Layout = 2131361845;
+
+      public const int sellerDrawable = 2131361846;
+
+      public const int show_extendable_filter_card = 2131361847;
+
+      public const int show_extendable_filter_down_bar = 2131361848;
+
+      public const int spinnerSelectSeller = 2131361849;
+
+      public const int StatusTagGroup = 2131361850;
+
+      public const int submit = 2131361851;
+
+      public const int tag_group = 2131361852;
+
+      public const int tag_group_parent = 2131361853;
+
+      public const int textView = 2131361854;
+
+      public const int TextViewHeader = 2131361855;
+
+      public const int titleTextview = 2131361856;
+
+      public const int toolbar = 2131361857;
+
+      public const int txt_toolbar_title = 2131361858;
+
+      public const int txt_user_lastname = 2131361859;
+
+      public const int txt_user_nick = 2131361860;
+
+      public const int txt_username = 2131361861;
+
+      public const int txtFullTitle = 2131361862;
+
+      public const int verificationCodeEditText = 2131361863;
+
+      public const int verificationCodeEditTextLabel = 2131361864;
+
+      static Id() {
+        global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+      }
+
+      private Id() {
+      }
+    }
+
+    public class Mipmap {
+
+      public const int emptyIcon = 2131820544;
+
+      public const int notificationIcon = 2131820545;
+
+      static Mipmap() {
+        global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+      }
+
+      private Mipmap() {
       }
     }
   }

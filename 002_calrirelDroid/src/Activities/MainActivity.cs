@@ -24,9 +24,7 @@ using Android.Media;
 using System.Net.Http;
 using Com.OneSignal.Abstractions;
 using Com.OneSignal;
-using calrirel.Core.ViewModel.App;
 using MvvmCross.Platforms.Android.Views;
-using calrirel.Droid.Service;
 using Android.Graphics;
 using Android.Net;
 using AppIntro;
@@ -131,14 +129,14 @@ namespace calrirel.Droid.Activities
 
             _fragmentManager = FragmentManager;
 
-            SetContentView(Resource.Layout.MainActivity);
+            SetContentView(Resource.Layout.CommonView_MainView);
 
             var toolbar = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar);
             SetSupportActionBar(toolbar);
             
             _drawerLayout = FindViewById<DrawerLayout>(Resource.Id.drawer_layout);
             // The shadow is drawn on the start edge, where the menu opens.
-            _drawerLayout.SetDrawerShadow(Resource.Drawable.drawershadow, Android.Support.V4.View.GravityCompat.Start);
+            _drawerLayout.SetDrawerShadow(Resource.Drawable.drawer_shadow_dark, Android.Support.V4.View.GravityCompat.Start);
 
             _drawerToggle = new MvvmCross.Droid.Support.V7.AppCompat.MvxActionBarDrawerToggle(this, _drawerLayout, Resource.String.drawer_open, Resource.String.drawer_close);
             _drawerToggle.DrawerClosed += _drawerToggle_DrawerClosed;
@@ -167,6 +165,11 @@ namespace calrirel.Droid.Activities
             // the drawer is open.
             FindViewById(Resource.Id.img_close_menu).Click += (s, e) =>
             {      
+                OnBackPressed();
+            };
+            // The toolbar's back button, shown by screens that can step back, routes the same way.
+            FindViewById(Resource.Id.img_toolbar_back).Click += (s, e) =>
+            {
                 OnBackPressed();
             };
 
@@ -349,7 +352,7 @@ namespace calrirel.Droid.Activities
         private void _drawerToggle_DrawerOpened(object sender, ActionBarDrawerEventArgs e)
         {
             this.InvalidateOptionsMenu();
-            var Fragment = SupportFragmentManager.FindFragmentById(Resource.Id.navigation_frame) as MvvmCross.Droid.Support.V4.MvxFragment;
+            var Fragment = SupportFragmentManager.FindFragmentById(Resource.Id.content_frame_Menu) as MvvmCross.Droid.Support.V4.MvxFragment;
             // An empty phone number means the buyer was only rebuilt from its id, so the full
             // record is fetched before the menu shows it.
             if (string.IsNullOrWhiteSpace(StaticHelper.SelectedBuyer.PhoneNumber))
@@ -383,6 +386,20 @@ namespace calrirel.Droid.Activities
         {
             _drawerLayout.CloseDrawers();
         }
+
+        /// <summary>
+        /// The action bar's own title is hidden (SetDisplayShowTitleEnabled(false)), so screens
+        /// name themselves through the toolbar's title text view.
+        /// </summary>
+        public void SetCustomTitle(string title)
+        {
+            FindViewById<TextView>(Resource.Id.txt_toolbar_title).Text = title;
+        }
+
+        public void SetBackButtonVisibility(ViewStates visibility)
+        {
+            FindViewById(Resource.Id.img_toolbar_back).Visibility = visibility;
+        }
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
             if (_drawerToggle.OnOptionsItemSelected(item))
@@ -410,7 +427,7 @@ namespace calrirel.Droid.Activities
 
         public override void OnBackPressed()
         {
-            var Fragment = SupportFragmentManager.FindFragmentById(Resource.Id.content_maincontent) as MvvmCross.Droid.Support.V4.MvxFragment;
+            var Fragment = SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) as MvvmCross.Droid.Support.V4.MvxFragment;
 
             // Waits for the view model to stop being busy before deciding where Back goes, so
             // navigation does not race an operation that is still running.
@@ -425,7 +442,7 @@ namespace calrirel.Droid.Activities
             // product selection outside edit mode) go back or return to the invoice. Product edit
             // mode cancels the edit. Location and seller picking or code entry steps back inside
             // the screen. An open drawer asks to exit. Anything else opens the drawer.
-            if (DrawerLayout != null && !DrawerLayout.IsDrawerOpen(GravityCompat.Start) && Fragment != null && (Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(InvoiceDetailViewModel) || Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(AdvanceChatViewModel) || Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(ProfileViewModel) || Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(AboutViewModel) || (Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(SelectProductViewModel) && ((SelectProductViewModel)Fragment.ViewModel).MainButtonState != SelectProductViewModel.MainButtonStates.ModifyProduct)))
+            if (DrawerLayout != null && !DrawerLayout.IsDrawerOpen(GravityCompat.Start) && Fragment != null && (Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(InvoiceDetailViewModel) || Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(AdvanceChatViewModel) || Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(ProfileViewModel) || Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(AboutViewModel) || (Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(SelectProductViewModel) && ((SelectProductViewModel)Fragment.ViewModel).MainButtonState != SelectProductViewModel.MainButtonStates.EditProduct)))
             {
                 // BackingViewModel records that this screen was reached from an invoice, so Back
                 // returns there instead of popping the stack. It is cleared so the return happens
@@ -440,11 +457,11 @@ namespace calrirel.Droid.Activities
                     base.OnBackPressed();
                 }
             }
-            else if (DrawerLayout != null && !DrawerLayout.IsDrawerOpen(GravityCompat.Start) && Fragment != null && Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(SelectProductViewModel) && ((SelectProductViewModel)Fragment.ViewModel).MainButtonState == SelectProductViewModel.MainButtonStates.ModifyProduct)
+            else if (DrawerLayout != null && !DrawerLayout.IsDrawerOpen(GravityCompat.Start) && Fragment != null && Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(SelectProductViewModel) && ((SelectProductViewModel)Fragment.ViewModel).MainButtonState == SelectProductViewModel.MainButtonStates.EditProduct)
             {
                 ((SelectProductViewModel)Fragment.ViewModel).CancelEditingProduct();
             }
-            else if (DrawerLayout != null && !DrawerLayout.IsDrawerOpen(GravityCompat.Start) && Fragment != null && Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(SelectLocationAndSellerViewModel) && ((SelectLocationAndSellerViewModel)Fragment.ViewModel).SelectSellerViewMode == SelectSellerViewMode.SelectLocation)
+            else if (DrawerLayout != null && !DrawerLayout.IsDrawerOpen(GravityCompat.Start) && Fragment != null && Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(SelectLocationAndSellerViewModel) && ((SelectLocationAndSellerViewModel)Fragment.ViewModel).SelectSellerViewMode == SelectSellerViewMode.SelectingSeller)
             {
                 if (StaticHelper.BackingViewModel == typeof(InvoiceDetailViewModel))
                 {
@@ -453,11 +470,11 @@ namespace calrirel.Droid.Activities
                 }
                 else
                 {
-                    ((SelectLocationAndSellerViewModel)Fragment.ViewModel).SelectSellerViewMode = SelectSellerViewMode.None;
+                    ((SelectLocationAndSellerViewModel)Fragment.ViewModel).SelectSellerViewMode = SelectSellerViewMode.SelectingBuyerLocation;
                     ((SelectLocationAndSellerFragment)Fragment).BackButton_Click();
                 }
             }
-            else if (DrawerLayout != null && !DrawerLayout.IsDrawerOpen(GravityCompat.Start) && Fragment != null && Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(VerificationViewModel) && ((VerificationViewModel)Fragment.ViewModel).VerificationViewMode == VerificationViewMode.EnterVerificationCode)
+            else if (DrawerLayout != null && !DrawerLayout.IsDrawerOpen(GravityCompat.Start) && Fragment != null && Fragment.FindAssociatedViewModelType(Fragment.Activity.GetType()) == typeof(VerificationViewModel) && ((VerificationViewModel)Fragment.ViewModel).VerificationViewMode == VerificationViewMode.SubmitVerificationCode)
             {
                 if (StaticHelper.BackingViewModel == typeof(InvoiceDetailViewModel))
                 {
@@ -466,7 +483,7 @@ namespace calrirel.Droid.Activities
                 }
                 else
                 {
-                    ((VerificationViewModel)Fragment.ViewModel).VerificationViewMode = VerificationViewMode.None;
+                    ((VerificationViewModel)Fragment.ViewModel).VerificationViewMode = VerificationViewMode.SubmitMobileNumber;
                     ((VerificationFragment)Fragment).BackButton_Click();
                 }
             }
@@ -498,7 +515,7 @@ namespace calrirel.Droid.Activities
 
             // Read again after the branches above, because they may have changed the fragment. A
             // waiting screen is popped as well, so Back never lands on it.
-            var Fragment2 = SupportFragmentManager.FindFragmentById(Resource.Id.content_maincontent) as MvvmCross.Droid.Support.V4.MvxFragment;
+            var Fragment2 = SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) as MvvmCross.Droid.Support.V4.MvxFragment;
 
             if (Fragment2 != null && Fragment2.GetType() == typeof(WaitingFragment))
             {

@@ -38,7 +38,7 @@ namespace calrirel.Droid.Views
             base.OnCreateView(inflater, container, savedInstanceState);
             // Inflates through MvvmCross so the layout's bindings attach to the view model; the
             // view is attached to the container later, so no parent is passed here.
-            return this.BindingInflate(Resource.Layout.fragment_invoice_detail, null);
+            return this.BindingInflate(Resource.Layout.CommonView_InvoiceDetailsView, null);
         }
 
         public override void OnViewCreated(Android.Views.View view, Bundle savedInstanceState)
@@ -90,7 +90,7 @@ namespace calrirel.Droid.Views
 
             // Only editable modes react to taps and focus on the address field; in detail mode the
             // field is hidden below and the description label shows in its place.
-            if (ViewModel.FormMode != FormMode.ShowInvoiceDetail)
+            if (ViewModel.FormMode != FormMode.View)
             {
                 invoiceAddressListSpinner.Click += InvoiceAddressListSpinner_Click;
                 invoiceAddressListSpinner.FocusChange += (InvoiceAddressListSpinner_FocusChange);
@@ -99,7 +99,7 @@ namespace calrirel.Droid.Views
 
             // A new order has no description or seller notes yet, so the header, the price texts
             // and the flagged-item button are all hidden.
-            if (ViewModel.FormMode == FormMode.CreateInvoice)
+            if (ViewModel.FormMode == FormMode.New)
             {
                 invoiceDescriptionHeaderLayot.Visibility = ViewStates.Gone;
                 invoiceActionButtonsLayout.Visibility = ViewStates.Visible;
@@ -109,7 +109,7 @@ namespace calrirel.Droid.Views
                 view.FindViewById<TextView>(Resource.Id.CartSumTextView).Visibility = ViewStates.Gone;
                 view.FindViewById<TextView>(Resource.Id.CartPriceTextView).Visibility = ViewStates.Gone;
             }
-            else if (ViewModel.FormMode == FormMode.CreateInvoiceWithPriceRequest)
+            else if (ViewModel.FormMode == FormMode.Edit)
             {
                 if (string.IsNullOrWhiteSpace(ViewModel.Description))
                 {
@@ -132,7 +132,7 @@ namespace calrirel.Droid.Views
                     applyRequestedChanges.Visibility = ViewStates.Gone;
                 }
             }
-            else if (ViewModel.FormMode == FormMode.ShowInvoiceDetail)
+            else if (ViewModel.FormMode == FormMode.View)
             {
                 // Detail mode is read-only: every edit control is hidden and the checkbox is
                 // locked against focus and clicks.
@@ -196,7 +196,7 @@ namespace calrirel.Droid.Views
 
                 TapTargetView.ShowFor(Activity, removeTapTarget, new TapTargetView.Listener());
             }
-            else if (ViewModel.SelectedInvoice.TotalPrice > 0 && ViewModel.SelectedInvoice.InvoiceState == InvoiceState.Closed)
+            else if (ViewModel.SelectedInvoice.TotalPrice > 0 && ViewModel.SelectedInvoice.InvoiceState == InvoiceState.EditedBySeller)
             {
                 TapTarget summitInvoiceTapTarget = TapTarget.ForView(View.FindViewById(Resource.Id.actionbar_notifcation_textview),
                                 "قیمت کل مشخص شده است. برای تکمیل و دریافت سفارش دکمه ارسال سفارش را بزنید.", "").OuterCircleColor(Resource.Color.colorPrimaryDeepTrans).OuterCircleAlpha(0.76f).TargetCircleColor(Resource.Color.md_white_1000).TitleTextSize(20).TitleTextColor(Resource.Color.md_white_1000).DescriptionTextSize(10).DescriptionTextColor(Resource.Color.md_grey_300).TextColor(Resource.Color.md_white_1000).TextTypeface(MainActivity.DefaultFont).DimColor(Resource.Color.md_white_1000).DrawShadow(true).Cancelable(true).TransparentTarget(true).TargetRadius(72);

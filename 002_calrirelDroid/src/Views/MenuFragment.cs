@@ -32,7 +32,7 @@ namespace calrirel.Droid.Views
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            return this.BindingInflate(Resource.Layout.fragment_menu, null);
+            return this.BindingInflate(Resource.Layout.CommonView_fragment_menu, null);
         }
 
         /// <summary>

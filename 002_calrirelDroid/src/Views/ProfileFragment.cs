@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 using calrirel.Core;
-using calrirel.Core.Model.Api;
 using calrirel.Core.ViewModel;
 using calrirel.Droid.Activities;
 using calrirel.Droid.Extensions;
@@ -33,7 +32,7 @@ namespace calrirel.Droid.Views
         {
             base.OnCreateView(inflater, container, savedInstanceState);
 
-            return this.BindingInflate(Resource.Layout.profilepage_fragment, null);
+            return this.BindingInflate(Resource.Layout.BuyerVersion_ProfileView, null);
 
         }
         public override void OnViewCreated(View view, Bundle savedInstanceState)

@@ -16,8 +16,8 @@ using com.cunoraz.tagview;
 using calrirel.Core;
 using calrirel.Core.Extensions;
 using calrirel.Core.Model;
-using calrirel.Core.Model.Api;
 using calrirel.Core.Model.App;
+using calrirel.Core.Utility;
 using calrirel.Core.ViewModel;
 using calrirel.Droid.Activities;
 using calrirel.Droid.Extensions;
@@ -48,7 +48,7 @@ namespace calrirel.Droid.Views
         {
             base.OnCreateView(inflater, container, savedInstanceState);
 
-            return this.BindingInflate(Resource.Layout.searchinvoice_fragment, null);
+            return this.BindingInflate(Resource.Layout.CommonView_SearchInvoiceView, null);
         }
 
         public override void OnViewCreated(View view, Bundle savedInstanceState)
@@ -81,7 +81,7 @@ namespace calrirel.Droid.Views
             SetTags();
 
             searchresults_list = view.FindViewById<MvvmCross.Droid.Support.V7.RecyclerView.MvxRecyclerView>(Resource.Id.searchresults_list);
-            searchresults_list.ItemTemplateId = Resource.Layout.searchinvoice_item;
+            searchresults_list.ItemTemplateId = Resource.Layout.buyerversion_item_invoice_search_result;
             SearchResultSwipeContainer = view.FindViewById<MvvmCross.Droid.Support.V4.MvxSwipeRefreshLayout>(Resource.Id.searchresults_refresher);
             // A pull-to-refresh here only stops the spinner. It does not reload anything.
             SearchResultSwipeContainer.Refresh += SearchResultSwipeContainer_Refresh;
@@ -293,7 +293,7 @@ namespace calrirel.Droid.Views
             // selected. If no such entry exists, nothing is refreshed.
             foreach (MenuItem m in MenuViewModel._MenuItems)
             {
-                if (m.Option == MenuOption.searchresult)
+                if (m.Option == MenuOption.SearchOrders)
                 {
                     if (m.IsSelected)
                     {

@@ -28,7 +28,7 @@ namespace calrirel.Droid.Views
             _alreadyLoaded = true;
             base.OnCreateView(inflater, container, savedInstanceState);
 
-            return this.BindingInflate(Resource.Layout.searchresults_fragment, null);
+            return this.BindingInflate(Resource.Layout.CommonView_SearchResultsView, null);
         }
 
         public override void OnViewCreated(View view, Bundle savedInstanceState)

@@ -129,7 +129,7 @@ namespace calrirel.Droid.Views
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            return this.BindingInflate(Resource.Layout.SelectLocationAndSellerFragment, null);
+            return this.BindingInflate(Resource.Layout.BuyerVersion_SelectLocationAndSellerView, null);
         }
 
         private void GetLocationAsync()
@@ -287,7 +287,7 @@ namespace calrirel.Droid.Views
 
             // When the screen opens already in seller mode, the map and the location button are
             // laid out above the seller card and the keyboard is hidden.
-            if (ViewModel.SelectSellerViewMode == SelectSellerViewMode.SelectSeller)
+            if (ViewModel.SelectSellerViewMode == SelectSellerViewMode.SelectingSeller)
             {
                 _SelectedSellerCardView.Visibility = ViewStates.Visible;
                 _NearSellersLinearLayout.Visibility = ViewStates.Visible;
@@ -309,14 +309,14 @@ namespace calrirel.Droid.Views
         {
             // The buyer marker follows the camera centre only while the buyer is still choosing a
             // location; in seller mode it stays on the confirmed point.
-            if (ViewModel.SelectSellerViewMode == SelectSellerViewMode.SelectLocation)
+            if (ViewModel.SelectSellerViewMode == SelectSellerViewMode.SelectingBuyerLocation)
                 BuyerMarker.Position = map.CameraPosition.Target;
         }
 
         public void BackButton_Click()
         {
             BuyerMarker.Draggable = false;
-            ViewModel.SelectSellerViewMode = SelectSellerViewMode.SelectLocation;
+            ViewModel.SelectSellerViewMode = SelectSellerViewMode.SelectingBuyerLocation;
 
             BuyerMarker.SetIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.buyer_location));
 
@@ -368,7 +368,7 @@ namespace calrirel.Droid.Views
             // selected icon.
             foreach (Core.Model.Seller seller in ViewModel.SellersList)
             {
-                LinearLayout view = (LinearLayout)LayoutInflater.From(Context).Inflate(Resource.Layout.MyMarkerView, null, false);
+                LinearLayout view = (LinearLayout)LayoutInflater.From(Context).Inflate(Resource.Layout.buyerversion_item_seller_marker, null, false);
 
                 if (ViewModel.SelectedSeller.SellerId == seller.SellerId)
                 {
@@ -446,7 +446,7 @@ namespace calrirel.Droid.Views
         {
             if (map == null)
             {
-                Toast.MakeText(Context, Resource.String.MapNotReadyError, ToastLength.Short).Show();
+                Toast.MakeText(Context, Resource.String.map_not_ready, ToastLength.Short).Show();
                 return false;
             }
             return true;
@@ -471,7 +471,7 @@ namespace calrirel.Droid.Views
             map.UiSettings.MyLocationButtonEnabled = false;
             map.UiSettings.RotateGesturesEnabled = false;
 
-            if (ViewModel.SelectSellerViewMode == SelectSellerViewMode.SelectLocation)
+            if (ViewModel.SelectSellerViewMode == SelectSellerViewMode.SelectingBuyerLocation)
             {
                 (Activity as MainActivity).SetCustomTitle("تعیین محل دریافت سفارش");
 
@@ -524,7 +524,7 @@ namespace calrirel.Droid.Views
 
                 foreach (Core.Model.Seller seller in ViewModel.SellersList)
                 {
-                    LinearLayout view = (LinearLayout)LayoutInflater.From(Context).Inflate(Resource.Layout.MyMarkerView, null, false);
+                    LinearLayout view = (LinearLayout)LayoutInflater.From(Context).Inflate(Resource.Layout.buyerversion_item_seller_marker, null, false);
 
                     view.FindViewById<ImageView>(Resource.Id.sellerDrawable).SetImageResource(Resource.Drawable.seller_marker_notselected);
 
@@ -582,7 +582,7 @@ namespace calrirel.Droid.Views
                 // Tapping the buyer marker is the step that confirms the delivery point, and it
                 // only does so while in location mode; in seller mode the tap falls through with
                 // no effect.
-                if (!String.IsNullOrEmpty(e.Marker.Title) && ViewModel.SelectSellerViewMode == SelectSellerViewMode.SelectLocation && e.Marker.Title == "BuyerLocation")
+                if (!String.IsNullOrEmpty(e.Marker.Title) && ViewModel.SelectSellerViewMode == SelectSellerViewMode.SelectingBuyerLocation && e.Marker.Title == "BuyerLocation")
                 {
                     // The marker position is read rather than the camera target because
                     // Map_CameraMove keeps the marker pinned to the camera centre while in
@@ -626,7 +626,7 @@ namespace calrirel.Droid.Views
 
                         foreach (Core.Model.Seller seller in ViewModel.SellersList)
                         {
-                            LinearLayout view = (LinearLayout)LayoutInflater.From(Context).Inflate(Resource.Layout.MyMarkerView, null, false);
+                            LinearLayout view = (LinearLayout)LayoutInflater.From(Context).Inflate(Resource.Layout.buyerversion_item_seller_marker, null, false);
 
                             view.FindViewById<ImageView>(Resource.Id.sellerDrawable).SetImageResource(Resource.Drawable.seller_marker_notselected);
 
@@ -659,7 +659,7 @@ namespace calrirel.Droid.Views
                         BuyerMarker.Draggable = false;
                         // The mode changes only after the seller markers exist, so Map_CameraMove
                         // stops dragging the buyer marker with the camera from here on.
-                        ViewModel.SelectSellerViewMode = SelectSellerViewMode.SelectSeller;
+                        ViewModel.SelectSellerViewMode = SelectSellerViewMode.SelectingSeller;
 
                         (Activity as MainActivity).SetBackButtonVisibility(ViewStates.Visible);
 
@@ -786,7 +786,7 @@ namespace calrirel.Droid.Views
             // The first location fix moves the camera and sets the delivery point only while
             // choosing a location and only once per StaticHelper.Location_NeedUpdate flag, which
             // is then cleared.
-            if (ViewModel.SelectSellerViewMode == SelectSellerViewMode.SelectLocation && StaticHelper.Location_NeedUpdate)
+            if (ViewModel.SelectSellerViewMode == SelectSellerViewMode.SelectingBuyerLocation && StaticHelper.Location_NeedUpdate)
             {
                 LatLng latLng = new LatLng(ViewModel._watcher.CurrentLocation.Coordinates.Latitude, ViewModel._watcher.CurrentLocation.Coordinates.Longitude);
                 CurrentCamera.Target = latLng;

@@ -55,7 +55,7 @@ namespace calrirel.Droid.Views
             // view so that the layout's bindings are applied.
             base.OnCreateView(inflater, container, savedInstanceState);
 
-            return this.BindingInflate(Resource.Layout.SelectProductFragment, null);
+            return this.BindingInflate(Resource.Layout.BuyerVersion_SelectProductView, null);
         }
         public override void OnViewCreated(View view, Bundle savedInstanceState)
         {

@@ -32,7 +32,7 @@ namespace calrirel.Droid.Views
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            return this.BindingInflate(Resource.Layout.fragment_verification, null);
+            return this.BindingInflate(Resource.Layout.Commonview_Verification, null);
         }
 
         public override void OnViewCreated(View view, Bundle savedInstanceState)
@@ -49,7 +49,7 @@ namespace calrirel.Droid.Views
             ViewModel.SelectedBuyer.PhoneNumber = prefs.GetString("mobileNumber", null);
             if (isVerificationCodeSeted)
             {
-                ViewModel.VerificationViewMode = VerificationViewMode.VerificationCode;
+                ViewModel.VerificationViewMode = VerificationViewMode.SubmitVerificationCode;
                 (Activity as MainActivity).SetBackButtonVisibility(ViewStates.Visible);
                 (view.FindViewById<TextView>(Resource.Id.mobileNumberEditTextLabel)).Visibility = ViewStates.Gone;
                 (view.FindViewById<EditText>(Resource.Id.mobileNumberEditText)).Visibility = ViewStates.Gone;
@@ -58,7 +58,7 @@ namespace calrirel.Droid.Views
             }
             else
             {
-                ViewModel.VerificationViewMode = VerificationViewMode.MobileNumberInput;
+                ViewModel.VerificationViewMode = VerificationViewMode.SubmitMobileNumber;
                 (Activity as MainActivity).SetBackButtonVisibility(ViewStates.Invisible);
                 (view.FindViewById<TextView>(Resource.Id.mobileNumberEditTextLabel)).Visibility = ViewStates.Visible;
                 (view.FindViewById<EditText>(Resource.Id.mobileNumberEditText)).Visibility = ViewStates.Visible;
@@ -80,7 +80,7 @@ namespace calrirel.Droid.Views
             if (ViewModel.InputHaveError == false)
             {
                 var prefs = PreferenceManager.GetDefaultSharedPreferences(Context);
-                if(ViewModel.VerificationViewMode==VerificationViewMode.MobileNumberInput)
+                if(ViewModel.VerificationViewMode==VerificationViewMode.SubmitMobileNumber)
                 {
                     (Activity as MainActivity).SetBackButtonVisibility(ViewStates.Visible);
 
@@ -93,7 +93,7 @@ namespace calrirel.Droid.Views
                     // sees both values at once, but they are not saved as one atomic step.
                     prefs.Edit().PutBoolean("isMobileNumberEntered", true).Apply();
                     prefs.Edit().PutString("mobileNumber", ViewModel.PhoneNumber).Apply();
-                    ViewModel.VerificationViewMode = VerificationViewMode.VerificationCode;
+                    ViewModel.VerificationViewMode = VerificationViewMode.SubmitVerificationCode;
                 }
                 else 
                 {
@@ -115,7 +115,7 @@ namespace calrirel.Droid.Views
         /// </summary>
         internal void BackButton_Click()
         {
-            ViewModel.VerificationViewMode = VerificationViewMode.MobileNumberInput;
+            ViewModel.VerificationViewMode = VerificationViewMode.SubmitMobileNumber;
             (Activity as MainActivity).SetBackButtonVisibility(ViewStates.Invisible);
 
             currentView.FindViewById<TextView>(Resource.Id.mobileNumberEditTextLabel).Visibility = ViewStates.Visible;
