@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
-using calrirel.ApiServer;
 using calrirel.Core;
 using calrirel.Core.Contracts.Repository;
 using calrirel.Core.Contracts.Services;
@@ -21,28 +18,19 @@ namespace calrirel.Tests
     /// </summary>
     public class ApiServerTests : IDisposable
     {
-        private static readonly Guid DemoBuyerId = new Guid("25320c5e-f58a-4b1f-b63a-8ee07a840bff");
-        private readonly string _previousUri = Environment.GetEnvironmentVariable("CALRIREL_API_URI");
-        private readonly IDisposable _server;
+        private readonly AppSession _session = AppSession.ServerOnly();
 
         public ApiServerTests()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            _server = ApiServerHost.Start("http://127.0.0.1:" + port);
-            Environment.SetEnvironmentVariable("CALRIREL_API_URI", "http://127.0.0.1:" + port + "/");
             TestSetup.Start();
-            StaticHelper.SelectedBuyer = new Buyer { BuyerId = DemoBuyerId, PhoneNumber = "09120000000" };
+            StaticHelper.SelectedBuyer = new Buyer { BuyerId = AppSession.DemoBuyerId, PhoneNumber = "09120000000" };
             // The invoice repository would otherwise start a background load that races the test's own.
             StaticHelper.NeedGetInvoicesUpdateFromServer = false;
         }
 
         public void Dispose()
         {
-            _server.Dispose();
-            Environment.SetEnvironmentVariable("CALRIREL_API_URI", _previousUri);
+            _session.Dispose();
         }
 
         [Fact]

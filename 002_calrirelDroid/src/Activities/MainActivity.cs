@@ -53,7 +53,7 @@ namespace calrirel.Droid.Activities
     /// SingleTop reuses a running instance when it is brought to the front, so OnCreate does not
     /// run again. OnResume therefore repeats the pushed-invoice check.
     /// </summary>
-    [Activity(Label = "CalriRel Main Activity", Theme = "@style/AppTheme", LaunchMode = LaunchMode.SingleTop, ScreenOrientation = ScreenOrientation.Portrait, Name = "calrirel.droid.activities.MainActivity")]
+    [Activity(Label = "CalriRel Main Activity", MainLauncher = true, Theme = "@style/AppTheme", LaunchMode = LaunchMode.SingleTop, ScreenOrientation = ScreenOrientation.Portrait, Name = "calrirel.droid.activities.MainActivity")]
     public class MainActivity : MvvmCross.Droid.Support.V7.AppCompat.MvxAppCompatActivity<MainViewModel>
     {
         private const string TAG = "MainActivity";

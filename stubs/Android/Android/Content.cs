@@ -86,6 +86,8 @@ namespace Android.Content
 
     public class Intent : Java.Lang.Object
     {
+        public const string ActionView = "android.intent.action.VIEW";
+
         public Intent()
         {
         }
@@ -106,6 +108,8 @@ namespace Android.Content
         /// <summary>The activity class to start, when the intent names one.</summary>
         public Type ActivityType { get; }
         public ComponentName Component { get; private set; }
+        /// <summary>The data the intent acts on (a page's address), as text.</summary>
+        public string DataString { get; internal set; }
 
         public Intent SetComponent(ComponentName component)
         {

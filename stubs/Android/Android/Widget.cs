@@ -278,6 +278,12 @@ namespace Android.Widget
             ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, null, position, position));
         }
 
+        /// <summary>No item selected any more (the list emptied); raises nothing.</summary>
+        internal void ClearSelection()
+        {
+            _selectedItemPosition = -1;
+        }
+
         public class ItemClickEventArgs : EventArgs
         {
             public ItemClickEventArgs(AdapterView parent, View view, int position, long id)

@@ -22,11 +22,27 @@ namespace Android.Gms.Maps
             return new SupportMapFragment();
         }
 
+        /// <summary>The map's place on the screen (the device prints and taps the map through it).</summary>
+        public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
+        {
+            return new MapView(inflater.Context, Map);
+        }
+
         /// <summary>The map is handed over on the UI thread's next turn, as on a device.</summary>
         public void GetMapAsync(IOnMapReadyCallback callback)
         {
             Android.App.Application.Post(() => callback.OnMapReady(Map));
         }
+    }
+
+    public class MapView : Android.Views.ViewGroup
+    {
+        public MapView(Android.Content.Context context, GoogleMap map) : base(context)
+        {
+            Map = map;
+        }
+
+        public GoogleMap Map { get; }
     }
 
     public class UiSettings : Java.Lang.Object

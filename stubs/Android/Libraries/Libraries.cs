@@ -1,7 +1,8 @@
 // Plain stand-ins for the Android UI libraries the app uses: Calligraphy (default font config),
 // TapTargetView (hints recorded in TapTargetView.Shown), TagView (tags the device taps),
 // AVLoadingIndicatorView (shown/hidden), AppIntro (slides; the device presses done/skip),
-// OneSignal's notification-opened types and Firebase Analytics (records nothing, sends nothing).
+// OneSignal (the app's notification-opened handler, raised by the device) and Firebase Analytics
+// (records nothing, sends nothing).
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -217,15 +218,45 @@ namespace Com.Wang.Avi
 
 namespace AppIntro
 {
-    /// <summary>An intro screen of slides; the device presses done or skip.</summary>
+    /// <summary>An intro screen of slides, shown with the app's layout intro_layout (title and
+    /// description of the current slide; skip, next and done buttons) when it has one.</summary>
     public class AppIntro : Android.Support.V7.App.AppCompatActivity
     {
         public List<Android.Support.V4.App.Fragment> Slides { get; } = new List<Android.Support.V4.App.Fragment>();
         public int CurrentSlide { get; private set; }
 
+        protected override void OnCreate(Android.OS.Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            var layout = Resources.GetIdentifier("intro_layout", "layout", PackageName);
+            if (layout == 0 || !System.IO.File.Exists(System.IO.Path.Combine(Android.App.Application.AppFolder, "Resources", "layout", "intro_layout.axml")))
+                return;
+            SetContentView(layout);
+            void Wire(string name, Action action)
+            {
+                var button = FindViewById(Resources.GetIdentifier(name, "id", PackageName));
+                if (button != null)
+                    button.Click += (s, e) => action();
+            }
+            Wire("skip", PerformSkip);
+            Wire("next", PerformNext);
+            Wire("done", PerformDone);
+            ShowSlide();
+        }
+
         public void AddSlide(Android.Support.V4.App.Fragment fragment)
         {
             Slides.Add(fragment);
+            ShowSlide();
+        }
+
+        private void ShowSlide()
+        {
+            var slide = Slides.Count > 0 ? Slides[CurrentSlide] as AppIntroFragment : null;
+            if (FindViewById(Resources.GetIdentifier("title", "id", PackageName)) is Android.Widget.TextView title)
+                title.Text = slide?.Title;
+            if (FindViewById(Resources.GetIdentifier("description", "id", PackageName)) is Android.Widget.TextView description)
+                description.Text = slide?.Description;
         }
 
         public virtual void OnSkipPressed(Android.Support.V4.App.Fragment currentFragment)
@@ -240,6 +271,7 @@ namespace AppIntro
         {
             if (CurrentSlide < Slides.Count - 1)
                 CurrentSlide++;
+            ShowSlide();
         }
 
         public void PerformSkip()
@@ -270,9 +302,50 @@ namespace AppIntro
 
 namespace Com.OneSignal
 {
-    /// <summary>Namespace marker (nothing of Com.OneSignal itself is used).</summary>
-    public static class OneSignalNamespace
+    using Com.OneSignal.Abstractions;
+
+    /// <summary>Push notifications: the app registers its notification-opened handler; the device
+    /// opens a notification through PerformNotificationOpened.</summary>
+    public class OneSignal
     {
+        private Action<OSNotificationOpenedResult> _opened;
+
+        public static OneSignal Current { get; } = new OneSignal();
+
+        public OneSignal StartInit(string appId)
+        {
+            return this;
+        }
+
+        public OneSignal HandleNotificationOpened(Action<OSNotificationOpenedResult> handler)
+        {
+            _opened = handler;
+            return this;
+        }
+
+        public void EndInit()
+        {
+        }
+
+        /// <summary>The user opens a notification carrying this data; false when the app
+        /// registered no handler.</summary>
+        public bool PerformNotificationOpened(string body, Dictionary<string, object> additionalData)
+        {
+            if (_opened == null)
+                return false;
+            _opened(new OSNotificationOpenedResult
+            {
+                notification = new OSNotification { payload = new OSNotificationPayload { body = body, additionalData = additionalData } },
+                action = new OSNotificationAction(),
+            });
+            return true;
+        }
+
+        /// <summary>Forgets the handler (a new process).</summary>
+        public void Reset()
+        {
+            _opened = null;
+        }
     }
 }
 

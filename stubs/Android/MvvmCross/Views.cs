@@ -1,6 +1,7 @@
-// Stand-in for MvvmCross's Android views: activities and fragments that hold their view model
-// (and give it to their binding context), the presentation attribute naming a fragment's host and
-// frame, the drawer toggle with its events, and the Mvx widgets.
+// Stand-in for MvvmCross's Android views: activities (the first runs the app's setup; each builds
+// and starts its view model through IoC, and binds its content view) and fragments that hold their
+// view model (and give it to their binding context), the presentation attribute naming a
+// fragment's host and frame, the drawer toggle with its events, and the Mvx widgets.
 using System;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Views;
@@ -86,6 +87,38 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
     {
         private IMvxViewModel _viewModel;
 
+        /// <summary>Activities created so far, oldest first (the presenter looks for hosts here).</summary>
+        internal static readonly System.Collections.Generic.List<MvxAppCompatActivity> Live = new System.Collections.Generic.List<MvxAppCompatActivity>();
+
+        /// <summary>Runs the app's setup on the first activity, then builds this activity's view
+        /// model through IoC and starts it.</summary>
+        protected override void OnCreate(global::Android.OS.Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            MvxAndroidSetupSingleton.EnsureInitialized(GetType().Assembly);
+            lock (Live)
+            {
+                Live.RemoveAll(a => a.IsFinishing);
+                Live.Add(this);
+            }
+            if (ViewModel != null)
+                return;
+            Type viewModelType = null;
+            for (var type = GetType(); type != null && viewModelType == null; type = type.BaseType)
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(MvxAppCompatActivity<>))
+                    viewModelType = type.GetGenericArguments()[0];
+            if (viewModelType == null)
+                return;
+            ViewModel = (IMvxViewModel)MvvmCross.Mvx.IocConstruct(viewModelType);
+            ViewModel.Start();
+        }
+
+        /// <summary>Inflates the layout and binds it to the view model.</summary>
+        public new void SetContentView(int layoutResID)
+        {
+            Window.SetContentView(MvvmCross.Platforms.Android.Binding.BindingContext.MvxBindingContextOwnerExtensions.BindingInflate(this, layoutResID, null));
+        }
+
         public IMvxBindingContext BindingContext { get; set; } = new MvxBindingContext();
 
         public IMvxViewModel ViewModel
@@ -161,7 +194,11 @@ namespace MvvmCross.Droid.Support.V7.RecyclerView
         {
         }
 
-        /// <summary>The layout each item is shown with.</summary>
-        public int ItemTemplateId { get; set; }
+        /// <summary>The layout each item is shown with (the list is redrawn when it changes).</summary>
+        public int ItemTemplateId
+        {
+            get => MvvmCross.Platforms.Android.Binding.MvxItems.For(this).TemplateId;
+            set => MvvmCross.Platforms.Android.Binding.MvxItems.For(this).TemplateId = value;
+        }
     }
 }

@@ -105,6 +105,19 @@ namespace Android.Support.V4.App
             return true;
         }
 
+        /// <summary>Takes the fragment away: the back stack entry that put it there is undone,
+        /// or, with none, its container is emptied.</summary>
+        internal void Remove(Fragment fragment)
+        {
+            var containerId = _fragments.FirstOrDefault(f => f.Value == fragment).Key;
+            if (FindFragmentById(containerId) != fragment)
+                return;
+            if (_backStack.Count > 0 && _backStack[_backStack.Count - 1].ContainerId == containerId)
+                PopBackStackImmediate();
+            else
+                Put(containerId, null);
+        }
+
         internal void Replace(int containerId, Fragment fragment, bool addToBackStack)
         {
             if (addToBackStack)

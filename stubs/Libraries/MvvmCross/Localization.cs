@@ -45,6 +45,12 @@ namespace MvvmCross.Converters
         object Convert(object value, Type targetType, object parameter, CultureInfo culture);
     }
 
+    /// <summary>Value converters by name, as bindings write them (class name less "Converter").</summary>
+    public interface IMvxValueConverterRegistry
+    {
+        void AddOrOverwrite(string name, IMvxValueConverter converter);
+    }
+
     public abstract class MvxValueConverter<TFrom, TTo> : IMvxValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
