@@ -1,6 +1,6 @@
 // Stand-in for Google Maps (Android.Gms.Maps): a map that holds its camera and markers and raises
 // MapClick/MarkerClick when the device taps it (PerformMapClick/PerformMarkerClick) and CameraMove
-// when the camera is moved; nothing is drawn, no tiles are fetched.
+// when an animated camera move runs (the UI thread's next turn); nothing is drawn, no tiles are fetched.
 using System;
 using System.Collections.Generic;
 using Android.Gms.Maps.Model;
@@ -79,11 +79,16 @@ namespace Android.Gms.Maps
             _markers.Remove(marker);
         }
 
+        /// <summary>The camera moves on the UI thread's next turn (an animation runs after the
+        /// caller returns), then CameraMove and the callback's OnFinish are raised.</summary>
         public void AnimateCamera(CameraUpdate update, int durationMs, ICancelableCallback callback)
         {
-            CameraPosition = update.Apply(CameraPosition);
-            CameraMove?.Invoke(this, EventArgs.Empty);
-            callback?.OnFinish();
+            Android.App.Application.Post(() =>
+            {
+                CameraPosition = update.Apply(CameraPosition);
+                CameraMove?.Invoke(this, EventArgs.Empty);
+                callback?.OnFinish();
+            });
         }
 
         public void StopAnimation()
