@@ -143,6 +143,7 @@ namespace calrirel.Device
             switch (view)
             {
                 case null: return;
+                case AutoCompleteTextView field when field.Adapter == null || position >= field.Adapter.Count: _notes.Add("? " + parts[0] + " offers no item " + position); break;
                 case AutoCompleteTextView field: field.PerformItemClick(position); break;
                 case TagView tags: tags.PerformTagClick(position); break;
                 case ViewGroup list when MvxItems.IsBound(list): MvxItems.For(list).PerformItemClick(position); break;
