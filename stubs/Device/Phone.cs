@@ -511,7 +511,7 @@ namespace calrirel.Device
                         : Enumerable.Range(0, spinner.Adapter?.Count ?? 0).Select(i => spinner.Adapter.GetItem(i)?.ToString());
                     return Join(name, type, string.Join(" | ", items.Select((t, i) => (i == spinner.SelectedItemPosition ? "*" : "") + "[" + i + "] " + t)));
                 case TagView tags:
-                    return Join(name, type, string.Join(" | ", tags.mTags.Select((t, i) => "[" + i + "] " + t.text)));
+                    return Join(name, type, string.Join(" | ", tags.mTags.Select((t, i) => "[" + i + "] " + t.text + (t.layoutColor == 0 ? "" : " #" + (t.layoutColor & 0xFFFFFF).ToString("X6")))));
                 case MapView _:
                     return Join(name ?? "map", type, "");
                 case Com.Wang.Avi.AVLoadingIndicatorView avi:

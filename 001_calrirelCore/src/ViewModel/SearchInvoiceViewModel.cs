@@ -62,7 +62,7 @@ namespace calrirel.Core.ViewModel
 
         private string _SelectedSellerNickName;
 
-        public ObservableCollection<string> BuyerAutoCompleteOptions { get; set; }
+        public ObservableCollection<string> BuyerAutoCompleteOptions { get; set; } = new ObservableCollection<string>();
         private string _SelectedBuyerNickName;
         public ObservableCollection<string> ReferenceIdAutoCompleteOptions { get; set; } = new ObservableCollection<string>();
         private string _SelectedReferenceId;
@@ -396,9 +396,9 @@ namespace calrirel.Core.ViewModel
         protected override async Task InitializeAsync()
         {
             await base.InitializeAsync();
-            // Restores the last search. This shares the list object from SearchParameters, so the
-            // Clear in UpdateSearchResult changes it too.
-            InvoiceStates = StaticHelper.SearchParameters.InvoiceStates;
+            // Restores the last search. A copy of the list, so the Clear in UpdateSearchResult
+            // leaves the menu entry's own states as they are.
+            InvoiceStates = StaticHelper.SearchParameters.InvoiceStates.ToList();
             StartDate = StaticHelper.SearchParameters.InvoiceStartDate;
             EndDate = StaticHelper.SearchParameters.InvoiceEndDate;
 

@@ -285,6 +285,7 @@ namespace calrirel.Droid.Views
             else if (_StatusTagGroup.mTags.IndexOf(tag) >= 0)
             {
                 ViewModel.StatusTagsString[tag.text] = !ViewModel.StatusTagsString[tag.text];
+                ViewModel.SelectedInvoiceStatus = tag.text;
             }
 
             RefreshTagsColor();
