@@ -468,7 +468,7 @@ namespace MvvmCross.Platforms.Android.Binding
 
         private static bool IsTrue(object value)
         {
-            return value is bool b ? b : value != null;
+            return value is bool b ? b : value is int n ? n != 0 : value != null;
         }
     }
 
