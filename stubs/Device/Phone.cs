@@ -297,7 +297,7 @@ namespace calrirel.Device
         }
 
         /// <summary>As a layout would: a shown spinner with items and no selection selects its
-        /// first item.</summary>
+        /// first item; a screen with no view focused gives its first edit field the focus.</summary>
         private bool LayoutPass()
         {
             foreach (var spinner in Views(Roots()).OfType<AbsSpinner>())
@@ -308,6 +308,13 @@ namespace calrirel.Device
                     Guard(() => spinner.SetSelection(0));
                     return true;
                 }
+            }
+            var shown = Dialog.Showing.Count == 0 && Top != null ? Views(new[] { Top.Window.DecorView }).ToList() : new List<View>();
+            var field = shown.OfType<EditText>().FirstOrDefault(e => e.Focusable && e.Enabled);
+            if (field != null && !shown.Any(v => v.IsFocused))
+            {
+                Guard(() => field.RequestFocus());
+                return true;
             }
             return false;
         }

@@ -88,6 +88,7 @@ namespace Android.Widget
     {
         public EditText(Context context) : base(context)
         {
+            Focusable = true;
         }
 
         public int SelectionStart { get; private set; }

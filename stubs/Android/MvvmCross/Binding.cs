@@ -114,8 +114,9 @@ namespace MvvmCross.Platforms.Android.Binding
         public string Converter;
         public string ConverterParameter;
         public string Fallback;
+        public bool OneWay;
 
-        /// <summary>"Target Path; Target Converter(Path, 'param'), FallbackValue=x; ..."</summary>
+        /// <summary>"Target Path; Target Converter(Path, 'param'), FallbackValue=x, Mode=OneWay; ..."</summary>
         public static IEnumerable<MvxBindingDescription> Parse(string text)
         {
             foreach (var part in SplitTopLevel(text, ';').Select(p => p.Trim()).Where(p => p.Length > 0))
@@ -142,6 +143,7 @@ namespace MvvmCross.Platforms.Android.Binding
                         case "Converter": description.Converter = option[1].Trim(); break;
                         case "ConverterParameter": description.ConverterParameter = Unquote(option[1]); break;
                         case "FallbackValue": description.Fallback = Unquote(option[1]); break;
+                        case "Mode": description.OneWay = option[1].Trim() == "OneWay"; break;
                     }
                 }
                 yield return description;
@@ -339,10 +341,10 @@ namespace MvvmCross.Platforms.Android.Binding
                 observable.DataContextChanged += (s, e) => Application.RunOnUiThread(Rebind);
             switch (description.Target)
             {
-                case "Text" when view is EditText text:
+                case "Text" when view is EditText text && !description.OneWay:
                     text.TextChanged += (s, e) => { if (!_updatingView) _observer?.SetValue(text.Text); };
                     break;
-                case "Checked" when view is CheckBox checkBox:
+                case "Checked" when view is CheckBox checkBox && !description.OneWay:
                     checkBox.CheckedChange += (s, e) => { if (!_updatingView) _observer?.SetValue(checkBox.Checked); };
                     break;
                 case "Click":
