@@ -57,12 +57,12 @@ namespace calrirel.Core
         }
 
         /// <summary>
-        /// Starts a fresh order: an empty invoice and none of the previous order's address, note,
-        /// replaced seller or screen to return to.
+        /// Starts a fresh order: an empty invoice in state New (the order screen's new-order mode)
+        /// and none of the previous order's address, note, replaced seller or screen to return to.
         /// </summary>
         public static void ClearSelectedInvoice()
         {
-            SelectedInvoice = new Invoice();
+            SelectedInvoice = new Invoice() { InvoiceState = InvoiceState.New };
             SelectedAddress = "";
             AddingDescription = "";
             ReplacingSeller = null;
@@ -80,7 +80,7 @@ namespace calrirel.Core
         public static Type BackingViewModel;
         public static bool NeedGetInvoicesUpdateFromServer = true;
         public static bool NeedGetReportsUpdateFromServer = true;
-        public static Invoice SelectedInvoice = new Invoice();
+        public static Invoice SelectedInvoice = new Invoice() { InvoiceState = InvoiceState.New };
         public static string SelectedAddress = "";
         public static string AddingDescription = "";
         public static bool NotificationCount_NeedUpdate = true;

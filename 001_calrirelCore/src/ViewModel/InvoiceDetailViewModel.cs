@@ -979,6 +979,47 @@ namespace calrirel.Core.ViewModel
         }
 
         /// <summary>
+        /// Called by ProductWrap after a row's removal check flips. Recounts the changes by the
+        /// same rule as the AddingDescription setter, counting rows flagged for removal too.
+        /// </summary>
+        public void cancelCheckbtnClick(Product item)
+        {
+            if (string.IsNullOrWhiteSpace(AddingDescription))
+            {
+                IsInvoiceChanged = false;
+            }
+            else
+            {
+                IsInvoiceChanged = true;
+            }
+            foreach (var p in SelectedProductsWrap)
+            {
+                if (p.isDeletedFlaged)
+                {
+                    IsInvoiceChanged = true;
+                }
+            }
+            if (FormMode == FormMode.Edit)
+            {
+                foreach (var p in SelectedInvoice.Products)
+                {
+                    if (OldProducts.Contains(p) == false)
+                    {
+                        IsInvoiceChanged = true;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Called by ProductWrap after a row's edit flag flips; as in AdvanceChatViewModel, the
+        /// flag on the row is the only change.
+        /// </summary>
+        internal void editbtnClick(Product product)
+        {
+        }
+
+        /// <summary>
         /// Called by name as the "no" answer of the delivery dialog. Keep the name in step with the
         /// string there.
         /// </summary>

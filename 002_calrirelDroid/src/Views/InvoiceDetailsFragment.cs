@@ -188,7 +188,7 @@ namespace calrirel.Droid.Views
             inputMethodManager.HideSoftInputFromWindow(View.WindowToken, 0);
 
             // Only one hint is shown per visit, and the flagged-item hint comes first. The
-            // send-order hint needs a priced order in the Closed state.
+            // send-order hint needs a priced order edited by the seller.
             if (ViewModel.TapTargetRemoveRequestedProducts)
             {
                 TapTarget removeTapTarget = TapTarget.ForView(View.FindViewById(Resource.Id.ApplyRequestedChangesButton),
@@ -202,8 +202,8 @@ namespace calrirel.Droid.Views
                                 "قیمت کل مشخص شده است. برای تکمیل و دریافت سفارش دکمه ارسال سفارش را بزنید.", "").OuterCircleColor(Resource.Color.colorPrimaryDeepTrans).OuterCircleAlpha(0.76f).TargetCircleColor(Resource.Color.md_white_1000).TitleTextSize(20).TitleTextColor(Resource.Color.md_white_1000).DescriptionTextSize(10).DescriptionTextColor(Resource.Color.md_grey_300).TextColor(Resource.Color.md_white_1000).TextTypeface(MainActivity.DefaultFont).DimColor(Resource.Color.md_white_1000).DrawShadow(true).Cancelable(true).TransparentTarget(true).TargetRadius(72);
 
                 TapTargetView.ShowFor(Activity, summitInvoiceTapTarget, new TapTargetView.Listener());
-                // A priced, closed order is ready to send, so the main button's text changes to
-                // match.
+                // A priced order the seller edited is ready to send, so the main button's text
+                // changes to match.
                 ViewModel.MainButtonText = "ارسال سفارش برای فروشنده";
             }            
         }
