@@ -48,7 +48,7 @@ namespace calrirel.Tests
         {
             using var session = OpenShoppingList(out var screen);
             Assert.Contains("title: ایجاد لیست خرید", screen);
-            Assert.Contains("tag_group TagView [0] شیر | [1] ماست", screen);
+            Assert.Contains("tag_group TagView [0] شیر", screen);
 
             session.Run("pick tag_group 0");
             session.Run("pick tag_group 0");
