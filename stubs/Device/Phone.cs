@@ -514,6 +514,8 @@ namespace calrirel.Device
                     return Join(name, type, string.Join(" | ", tags.mTags.Select((t, i) => "[" + i + "] " + t.text)));
                 case MapView _:
                     return Join(name ?? "map", type, "");
+                case FFImageLoading.Views.ImageViewAsync image:
+                    return name == null ? null : Join(name, type, image.ImageSource ?? "");
                 case Com.Wang.Avi.AVLoadingIndicatorView avi:
                     return Join(name, type, avi.IsShown ? "(loading)" : "");
                 default:

@@ -373,6 +373,7 @@ namespace calrirel.Droid.Activities
             var test2 = FindViewById<TextView>(Resource.Id.txt_user_lastname);
             var test3 = FindViewById<TextView>(Resource.Id.txt_username);
             test.Text = StaticHelper.SelectedBuyer.BuyerNickName; ;
+            (Fragment as MenuFragment)?.ShowBuyerAvatar(Fragment.View);
             test3.Visibility = ViewStates.Gone;
             test2.Visibility = ViewStates.Gone;
 

@@ -41,6 +41,11 @@ namespace calrirel.Droid.Views
         /// </summary>
         public override void OnViewCreated(View view, Bundle savedInstanceState)
         {
+            ShowBuyerAvatar(view);
+        }
+
+        internal void ShowBuyerAvatar(View view)
+        {
             var buyerImageVeiw = view.FindViewById<MvxCachedImageView>(Resource.Id.mainusermenuimageview_Menu);
             if(StaticHelper.SelectedBuyer!=null)
             {

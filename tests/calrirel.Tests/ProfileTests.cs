@@ -1,0 +1,51 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace calrirel.Tests
+{
+    public class ProfileTests
+    {
+        [Fact]
+        public async Task Profile_StoresValidEdits_AndRefusesADigitInTheNameAndATakenNickNameStoringNothing()
+        {
+            using var session = AppSession.AsDemoBuyer();
+            using var http = new HttpClient { BaseAddress = new Uri(session.ServerUri) };
+            async Task<JObject> Stored() => JObject.Parse(await http.GetStringAsync("buyers/" + AppSession.DemoBuyerId));
+            // Another buyer already goes by "zahra7".
+            await http.PutAsync("buyers/" + Guid.NewGuid(), new StringContent("{\"BuyerNickName\":\"zahra7\"}", Encoding.UTF8, "application/json"));
+            session.Run("dialog 1");
+            session.Run("tap home");
+
+            var screen = session.Run("pick menu_list 6");
+            Assert.Contains("title: مشخصات کاربری", screen);
+            Assert.Contains("profile_name EditText \"کاربر\"", screen);
+            Assert.Contains("profile_nick_name EditText \"کاربرنمونه\"", screen);
+
+            session.Run("type profile_name علی2");
+            screen = session.Run("tap submit");
+            Assert.Contains("profile_name_error TextView \"نام فقط باید از حروف الفبا تشکیل شده باشد\"", screen);
+            session.Run("type profile_name مریم");
+            session.Run("type profile_nick_name zahra7");
+            screen = session.Run("tap submit");
+            Assert.Contains("profile_nick_name_error TextView \"نام کاربری قبلا انتخاب شده است\"", screen);
+            Assert.Equal("کاربر", (string)(await Stored())["BuyerName"]);
+
+            session.Run("type profile_family_name احمدی");
+            session.Run("type profile_nick_name maryam85");
+            session.Run("type profile_email maryam@example.com");
+            session.Run("pick profile_gender 1");
+            screen = session.Run("tap submit");
+            Assert.Contains("اطلاعات شما با موفقیت بروزرسانی شد.", screen);
+            var stored = await Stored();
+            Assert.Equal(new[] { "مریم", "احمدی", "maryam85", "maryam@example.com", "زن" },
+                new[] { "BuyerName", "BuyerFamilyName", "BuyerNickName", "Email", "Gender" }.Select(k => (string)stored[k]));
+            session.Run("dialog 1");
+            Assert.Contains("mainusermenuimageview_Menu MvxCachedImageView female", session.Run("tap home"));
+        }
+    }
+}
