@@ -177,6 +177,14 @@ namespace calrirel.ApiServer
             app.MapGet("/products", () => { lock (_lock) return Json(new JArray(_products)); });
             app.MapGet("/reports", () => { lock (_lock) return Json(new JArray(_reportElements)); });
             app.MapGet("/reports/reportelements", () => { lock (_lock) return Json(new JArray(_reportElements)); });
+            app.MapGet("/reports/credit/{sellerId:guid}", (Guid sellerId) =>
+            {
+                lock (_lock)
+                {
+                    var s = _sellers.FirstOrDefault(x => (Guid)x["SellerId"] == sellerId);
+                    return s == null ? Results.NotFound() : Json((int)((double?)s["Balance"] ?? 0));
+                }
+            });
 
             var buyers = app.MapGroup("/buyers");
             buyers.MapGet("/{id:guid}", (Guid id) => { lock (_lock) return _buyers.TryGetValue(id, out var b) ? Json(b) : Results.NotFound(); });

@@ -417,6 +417,12 @@ namespace calrirel.Device
                 text.AppendLine("snackbar: " + snackbar.Text + (snackbar.ActionText != null ? " [" + snackbar.ActionText + "]" : ""));
             foreach (var hint in Take(TapTargetView.Shown, t => true))
                 text.AppendLine("hint: " + hint.Title + (string.IsNullOrEmpty(hint.Description) ? "" : " - " + hint.Description));
+            // An animation started since the last screen has run by now: it is shown once, then ends.
+            foreach (var view in Views(new[] { Top.Window.DecorView }).Where(v => v.Animation != null).ToList())
+            {
+                text.AppendLine("animation: " + NameOf(view) + " " + view.Animation.ResourceId);
+                view.ClearAnimation();
+            }
             Print(Top.Window.DecorView, 0, text);
             return text.ToString();
         }

@@ -251,10 +251,7 @@ namespace calrirel.Core.Repositories
         /// </summary>
         private async Task LoadDataAsync(string uri)
         {
-            // This clears the invoice refresh flag, not the report flag, so
-            // NeedGetReportsUpdateFromServer stays set and GetAllReportElements reloads on every
-            // call while it is true.
-            StaticHelper.NeedGetInvoicesUpdateFromServer = false;
+            StaticHelper.NeedGetReportsUpdateFromServer = false;
             // Updating is set before the await so concurrent readers block until the new list is
             // assigned.
             Updating = true;

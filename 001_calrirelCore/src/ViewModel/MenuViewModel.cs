@@ -68,8 +68,6 @@ namespace calrirel.Core.ViewModel
                 return new MvxCommand(() =>
                 {
 
-                    // CreateBuyerMenuItems adds no SellerAcountReport item, so FirstOrDefault
-                    // returns null here and reading ViewModelType throws.
                     _navigationService.Navigate(MenuItems.Where(mi => mi.Option == MenuOption.SellerAcountReport).FirstOrDefault().ViewModelType);
                     this.RaiseCloseMenu();
                 });
@@ -262,6 +260,14 @@ namespace calrirel.Core.ViewModel
                 ViewModelType = typeof(AboutViewModel),
                 Icon = "menu_about_app",
                 Option = MenuOption.About,
+                HasDivider = false
+            });
+            MenuItems.Add(new MenuItem
+            {
+                Title = "گزارش حساب",
+                ViewModelType = typeof(SellerAccountReportViewModel),
+                Icon = "menu_reports",
+                Option = MenuOption.SellerAcountReport,
                 HasDivider = false
             });
         }

@@ -193,6 +193,10 @@ namespace calrirel.Core.ViewModel
         {
             return Task.Run(async () =>
             {
+                SelectedSeller = StaticHelper.SelectedSeller;
+                ReportElementsList = (await _reportsDataService.GetAllReportElements(SelectedSeller.SellerId)).ToList();
+                ReportElementsWrapList = ReportElementsList.Select(re => new ReportElementWrap(re, this)).ToList();
+                CreditValue = (await _reportsDataService.GetCredit(SelectedSeller.SellerId)).ToString();
             });
         }
         /// <summary>

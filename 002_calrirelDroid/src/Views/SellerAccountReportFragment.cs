@@ -30,6 +30,12 @@ namespace calrirel.Droid.Views
         /// </summary>
         private static Animation slideUpAnimation, slideDownAnimation;
         private static MvxRecyclerView recyclerView;
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            return this.BindingInflate(Resource.Layout.SellerVersion_SellerAccountReportView, null);
+        }
+
         public override void OnViewCreated(View view, Bundle savedInstanceState)
         {
             // The base call runs first so MvvmCross binds the view model before the activity is

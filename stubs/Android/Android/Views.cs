@@ -151,6 +151,11 @@ namespace Android.Views
             Animation = animation;
         }
 
+        public void ClearAnimation()
+        {
+            Animation = null;
+        }
+
         public void Measure(int widthMeasureSpec, int heightMeasureSpec)
         {
         }
