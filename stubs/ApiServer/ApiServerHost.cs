@@ -19,14 +19,20 @@ namespace calrirel.ApiServer
 {
     public static class ApiServerHost
     {
-        /// <summary>Starts the server on the given URL (e.g. http://127.0.0.1:5080) and returns once it listens.</summary>
-        public static WebApplication Start(string url)
+        /// <summary>Starts the server on the given URL (e.g. http://127.0.0.1:5080) and returns once it listens;
+        /// settings (e.g. LatestVersionNumber) replace the seed's Settings of those names.</summary>
+        public static WebApplication Start(string url, IDictionary<string, string> settings = null)
         {
             var builder = WebApplication.CreateSlimBuilder();
             builder.Logging.ClearProviders();
             builder.WebHost.UseUrls(url);
             var app = builder.Build();
-            new ApiStore(LoadSeed()).Map(app);
+            var seed = LoadSeed();
+            if (!(seed["Settings"] is JObject))
+                seed["Settings"] = new JObject();
+            foreach (var setting in settings ?? new Dictionary<string, string>())
+                seed["Settings"][setting.Key] = setting.Value;
+            new ApiStore(seed).Map(app);
             app.StartAsync().GetAwaiter().GetResult();
             return app;
         }

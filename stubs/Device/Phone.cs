@@ -181,7 +181,7 @@ namespace calrirel.Device
 
         private void Notify(string invoiceId)
         {
-            var data = new Dictionary<string, object> { ["invoiceId"] = invoiceId };
+            var data = invoiceId.Length == 0 ? new Dictionary<string, object>() : new Dictionary<string, object> { ["invoiceId"] = invoiceId };
             if (!OneSignal.Current.PerformNotificationOpened("", data))
                 _notes.Add("(the app registered no notification-opened handler)");
         }

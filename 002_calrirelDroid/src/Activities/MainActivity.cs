@@ -177,6 +177,7 @@ namespace calrirel.Droid.Activities
             DefaultFont = Typeface.CreateFromAsset(Android.App.Application.Context.Assets, "fonts/iranyekanwebbold.ttf");
            
             mFirebaseAnalytics = FirebaseAnalytics.GetInstance(this);
+            Com.OneSignal.OneSignal.Current.StartInit("<ONESIGNAL_APP_ID>").HandleNotificationOpened(HandleNotificationOpened).EndInit();
             IsPlayServicesAvailable();
             // Not awaited, so startup goes on while the token upload runs. It reads
             // StaticHelper.SelectedBuyer.BuyerId, which is set above only when a buyerid is

@@ -1,6 +1,7 @@
 // Stand-in for MvvmCross's Android view presenter: a navigated view model is shown by its
 // MvxFragment<TViewModel> in the frame its [MvxFragmentPresentation] names, inside the activity
-// hosting that attribute's view model, on the UI thread; Close removes that view model's fragment.
+// hosting that attribute's view model, on the UI thread; Close removes that view model's fragment
+// (or finishes the activity whose view model it is).
 using System;
 using System.Linq;
 using System.Reflection;
@@ -51,7 +52,13 @@ namespace MvvmCross.Platforms.Android.Presenters
             var manager = activities.Select(a => a.SupportFragmentManager)
                 .FirstOrDefault(m => m.Fragments.OfType<MvxFragment>().Any(f => f.ViewModel == viewModel));
             if (manager == null)
-                return false;
+            {
+                // An activity's own view model: closing it finishes the activity.
+                var activity = activities.LastOrDefault(a => a.ViewModel == viewModel);
+                if (activity != null)
+                    Application.Post(activity.Finish);
+                return activity != null;
+            }
             Application.Post(() =>
             {
                 var fragment = manager.Fragments.OfType<MvxFragment>().FirstOrDefault(f => f.ViewModel == viewModel);
