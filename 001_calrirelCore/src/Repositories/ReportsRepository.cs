@@ -251,12 +251,13 @@ namespace calrirel.Core.Repositories
         /// </summary>
         private async Task LoadDataAsync(string uri)
         {
-            StaticHelper.NeedGetReportsUpdateFromServer = false;
             // Updating is set before the await so concurrent readers block until the new list is
             // assigned.
             Updating = true;
             AllReportElements = await GetAsync<List<ReportElement>>(uri);
             Updating = false;
+            // Cleared once the list has come: a reader that saw no load running then loads itself.
+            StaticHelper.NeedGetReportsUpdateFromServer = false;
         }
 
         public async Task<int> GetCredit(Guid SellerId)

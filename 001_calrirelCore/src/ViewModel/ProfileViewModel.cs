@@ -494,9 +494,8 @@ namespace calrirel.Core.ViewModel
 
                 SelectedBuyer = StaticHelper.SelectedBuyer;
 
-                GenderList = new ObservableCollection<Gender>();
-                GenderList.Add(new Gender() { Value = "مرد" });
-                GenderList.Add(new Gender() { Value = "زن" });
+                // Built before it is assigned: the view's second start runs this at the same time.
+                GenderList = new ObservableCollection<Gender> { new Gender() { Value = "مرد" }, new Gender() { Value = "زن" } };
 
                 // Any stored gender other than the exact second entry, including null or empty,
                 // shows as the first entry.
