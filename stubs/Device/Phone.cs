@@ -182,7 +182,7 @@ namespace calrirel.Device
 
         private void Notify(string invoiceId)
         {
-            var data = new Dictionary<string, object> { ["invoiceId"] = invoiceId };
+            var data = invoiceId.Length == 0 ? new Dictionary<string, object>() : new Dictionary<string, object> { ["invoiceId"] = invoiceId };
             if (!OneSignal.Current.PerformNotificationOpened("", data))
                 _notes.Add("(the app registered no notification-opened handler)");
         }
@@ -425,6 +425,12 @@ namespace calrirel.Device
                 text.AppendLine("snackbar: " + snackbar.Text + (snackbar.ActionText != null ? " [" + snackbar.ActionText + "]" : ""));
             foreach (var hint in Take(TapTargetView.Shown, t => true))
                 text.AppendLine("hint: " + hint.Title + (string.IsNullOrEmpty(hint.Description) ? "" : " - " + hint.Description));
+            // An animation started since the last screen has run by now: it is shown once, then ends.
+            foreach (var view in Views(new[] { Top.Window.DecorView }).Where(v => v.Animation != null).ToList())
+            {
+                text.AppendLine("animation: " + NameOf(view) + " " + view.Animation.ResourceId);
+                view.ClearAnimation();
+            }
             Print(Top.Window.DecorView, 0, text);
             return text.ToString();
         }
@@ -522,6 +528,8 @@ namespace calrirel.Device
                     return Join(name, type, string.Join(" | ", tags.mTags.Select((t, i) => "[" + i + "] " + t.text + (t.layoutColor == 0 ? "" : " #" + (t.layoutColor & 0xFFFFFF).ToString("X6")))));
                 case MapView _:
                     return Join(name ?? "map", type, "");
+                case FFImageLoading.Views.ImageViewAsync image:
+                    return name == null ? null : Join(name, type, image.ImageSource ?? "");
                 case Com.Wang.Avi.AVLoadingIndicatorView avi:
                     return Join(name, type, avi.IsShown ? "(loading)" : "");
                 default:

@@ -177,6 +177,7 @@ namespace calrirel.Droid.Activities
             DefaultFont = Typeface.CreateFromAsset(Android.App.Application.Context.Assets, "fonts/iranyekanwebbold.ttf");
            
             mFirebaseAnalytics = FirebaseAnalytics.GetInstance(this);
+            Com.OneSignal.OneSignal.Current.StartInit("<ONESIGNAL_APP_ID>").HandleNotificationOpened(HandleNotificationOpened).EndInit();
             IsPlayServicesAvailable();
             // Not awaited, so startup goes on while the token upload runs. It reads
             // StaticHelper.SelectedBuyer.BuyerId, which is set above only when a buyerid is
@@ -373,6 +374,7 @@ namespace calrirel.Droid.Activities
             var test2 = FindViewById<TextView>(Resource.Id.txt_user_lastname);
             var test3 = FindViewById<TextView>(Resource.Id.txt_username);
             test.Text = StaticHelper.SelectedBuyer.BuyerNickName; ;
+            (Fragment as MenuFragment)?.ShowBuyerAvatar(Fragment.View);
             test3.Visibility = ViewStates.Gone;
             test2.Visibility = ViewStates.Gone;
 
