@@ -520,8 +520,8 @@ namespace calrirel.Core.ViewModel
                         }
 
                         SelectedInvoice.InvoiceState = InvoiceState.New;
-                        SelectedInvoice.InvoiceId = _InvoiceDataService.GetNewId().GetAwaiter().GetResult(); ;//new Invoice ID
-                        SelectedInvoice.InvoiceReferenceId = _InvoiceDataService.GetNewReferenceId().GetAwaiter().GetResult(); ;//new Invoice Reference ID
+                        SelectedInvoice.InvoiceId = await _InvoiceDataService.GetNewId(); ;//new Invoice ID
+                        SelectedInvoice.InvoiceReferenceId = await _InvoiceDataService.GetNewReferenceId(); ;//new Invoice Reference ID
                         SelectedInvoice.InvoiceDateTime = DateTime.UtcNow;
                         // This reads StaticHelper.SelectedSeller, which was given the old shop's
                         // id above, while ReplacingSeller holds the id the shop-change check
@@ -1043,6 +1043,7 @@ namespace calrirel.Core.ViewModel
                 StaticHelper.ShowWaitingDialog = false;
                 await _dialogService.ShowAlertAsync("به امید دیدار در خریدهای آتی.\r\nدر صورت تمایل نظرات خود را با ما در میان قرار دهید", "تشکر", "ادامه");
                 StaticHelper.NotificationCount_NeedUpdate = true;
+                StaticHelper.NeedGetInvoicesUpdateFromServer = true;
             }
             #endregion
         }

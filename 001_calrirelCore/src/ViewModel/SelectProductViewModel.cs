@@ -353,6 +353,9 @@ namespace calrirel.Core.ViewModel
                     if (SelectedProducts.Count() > 0)
                     {
                         StaticHelper.SelectedInvoice.Products = SelectedProducts.ToList();
+                        // The list goes back to the order now, so Back there must not return to it
+                        // again.
+                        StaticHelper.BackingViewModel = null;
                         _navigationService.Navigate<InvoiceDetailViewModel>();
                     }
                     else

@@ -131,6 +131,13 @@ namespace calrirel.Droid.Views
                 {
                     applyRequestedChanges.Visibility = ViewStates.Gone;
                 }
+                // The view model may still be loading when the view is created, so the button
+                // also follows later changes of the flag.
+                ViewModel.PropertyChanged += (s, e) =>
+                {
+                    if (e.PropertyName == nameof(ViewModel.IsDeletedFlagedItemExists))
+                        applyRequestedChanges.Visibility = ViewModel.IsDeletedFlagedItemExists ? ViewStates.Visible : ViewStates.Gone;
+                };
             }
             else if (ViewModel.FormMode == FormMode.View)
             {
