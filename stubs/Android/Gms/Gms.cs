@@ -152,38 +152,36 @@ namespace Android.Gms.Location.Places
     {
     }
 
-    public class PlaceBuffer : Java.Lang.Object, IEnumerable<IPlace>
+    /// <summary>Results of a places query with its status.</summary>
+    public class DataBuffer<T> : Java.Lang.Object, IEnumerable<T>
     {
-        private readonly List<IPlace> _places;
+        private readonly List<T> _items;
 
-        internal PlaceBuffer(List<IPlace> places, Statuses status)
+        internal DataBuffer(List<T> items, Statuses status)
         {
-            _places = places;
+            _items = items;
             Status = status;
         }
 
         public Statuses Status { get; }
 
-        public IEnumerator<IPlace> GetEnumerator() => _places.GetEnumerator();
+        public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class AutocompletePredictionBuffer : Java.Lang.Object, IEnumerable<IAutocompletePrediction>
+    public class PlaceBuffer : DataBuffer<IPlace>
     {
-        private readonly List<IAutocompletePrediction> _predictions;
-
-        internal AutocompletePredictionBuffer(List<IAutocompletePrediction> predictions, Statuses status)
+        internal PlaceBuffer(List<IPlace> places, Statuses status) : base(places, status)
         {
-            _predictions = predictions;
-            Status = status;
         }
+    }
 
-        public Statuses Status { get; }
-
-        public IEnumerator<IAutocompletePrediction> GetEnumerator() => _predictions.GetEnumerator();
-
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    public class AutocompletePredictionBuffer : DataBuffer<IAutocompletePrediction>
+    {
+        internal AutocompletePredictionBuffer(List<IAutocompletePrediction> predictions, Statuses status) : base(predictions, status)
+        {
+        }
     }
 
     /// <summary>Places of Google's geo data; with no network here, it finds nothing.</summary>
