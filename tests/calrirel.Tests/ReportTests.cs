@@ -12,7 +12,7 @@ namespace calrirel.Tests
         private static readonly Guid Pardis = new Guid("eb8c8246-d410-5148-b2be-e7d95292eb92");
 
         [Fact]
-        public async Task Report_ShowsTheChosenSellersCardsAndCredit_AndStepsThePeriodWithinItsBounds()
+        public async Task Report_ShowsTheChosenSellersCardsAndCredit_AndStepsBothSectionsWithinTheirBounds()
         {
             using var session = AppSession.AsDemoBuyer();
             session.Run("dialog 1");
@@ -35,6 +35,13 @@ namespace calrirel.Tests
             session.Run("tap first_section_down");
             screen = session.Run("tap first_section_down");
             Assert.Contains("[0] تعداد سفارشات | سالانه | کل | 10000 | هم محلی ها", screen);
+            Assert.DoesNotContain("animation:", screen);
+
+            screen = session.Run("tap second_section_down");
+            Assert.Contains("[0] تعداد سفارشات | سالانه | کل | 10000 | هم گروهیان | 15000 | کل همکاران | 12000", screen);
+            Assert.Contains("animation: SecondSectionSale 2130968595", screen);
+            screen = session.Run("tap second_section_down");
+            Assert.Contains("| هم گروهیان | 15000 | کل همکاران | 12000", screen);
             Assert.DoesNotContain("animation:", screen);
         }
     }

@@ -298,17 +298,18 @@ namespace calrirel.Core.ViewModel
                 });
             }
         }
-        /// <summary>
-        /// The second-section commands do nothing; the parent's SecondSection methods are not
-        /// called from here.
-        /// </summary>
         public IMvxCommand SecondSectionUpClickedCommand
         {
             get
             {
                 return new MvxCommand(() =>
                 {
-                     return;
+                    if (_parent.SecondSectionUpBtnClick(_ReportElement))
+                    {
+                        RaisePropertyChanged(() => Item);
+                        _parent.AnimatingItemIndex = _parent.ReportElementsList.IndexOf(this.Item);
+                        _parent._animationHelper.startSlideUpAnimationForSecondSection(_parent);
+                    }
                 });
             }
         }
@@ -318,7 +319,12 @@ namespace calrirel.Core.ViewModel
             {
                 return new MvxCommand(() =>
                 {
-                    return;
+                    if (_parent.SecondSectionDownBtnClick(_ReportElement))
+                    {
+                        RaisePropertyChanged(() => Item);
+                        _parent.AnimatingItemIndex = _parent.ReportElementsList.IndexOf(this.Item);
+                        _parent._animationHelper.startSlideDownAnimationForSecondtSection(_parent);
+                    }
                 });
             }
         }
