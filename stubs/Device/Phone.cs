@@ -91,6 +91,7 @@ namespace calrirel.Device
                     case "type": TypeText(argument); break;
                     case "pick": Pick(argument); break;
                     case "refresh": With<SwipeRefreshLayout>(argument, v => v.PerformRefresh()); break;
+                    case "swipe": var row = argument.Split(' '); With<RecyclerView>(row[0], v => v.ItemTouchHelper?.PerformSwipe(int.Parse(row[1]), Android.Support.V7.Widget.Helper.ItemTouchHelper.Left)); break;
                     case "map": WithMap(m => m.PerformMapClick(LatLngOf(argument))); break;
                     case "marker": WithMap(m => Marker(m, argument)); break;
                     case "back": Back(); break;
@@ -100,7 +101,7 @@ namespace calrirel.Device
                     case "offline": CrossConnectivity.Override = false; break;
                     case "online": CrossConnectivity.Override = true; break;
                     case "wait": break;
-                    default: _notes.Add("? commands: tap, type, pick, refresh, map, marker, back, dialog, location, notify, offline, online, wait, quit"); break;
+                    default: _notes.Add("? commands: tap, type, pick, refresh, swipe, map, marker, back, dialog, location, notify, offline, online, wait, quit"); break;
                 }
             }, wait);
             return Screen();
