@@ -12,7 +12,8 @@ namespace calrirel.Droid.Extensions
         /// <summary>
         /// Suggests the strings of the given collection that contain the typed text, ignoring case
         /// and surrounding spaces; with nothing typed it offers them all. The collection is read
-        /// live, so options the view model adds later are offered too.
+        /// live, so options the view model adds later are offered too; a collection still loading
+        /// (null) offers nothing.
         /// </summary>
         public class MyAutoCompleteAdapter : ArrayAdapter
         {
@@ -23,7 +24,7 @@ namespace calrirel.Droid.Extensions
             public MyAutoCompleteAdapter(Context context, int layoutId, ObservableCollection<string> options)
                 : base(context, layoutId)
             {
-                _options = options;
+                _options = options ?? new ObservableCollection<string>();
             }
 
             private IList<string> Suggestions => _suggestions ?? (IList<string>)_options;
