@@ -984,31 +984,9 @@ namespace calrirel.Core.ViewModel
         /// </summary>
         public void cancelCheckbtnClick(Product item)
         {
-            if (string.IsNullOrWhiteSpace(AddingDescription))
-            {
-                IsInvoiceChanged = false;
-            }
-            else
-            {
-                IsInvoiceChanged = true;
-            }
-            foreach (var p in SelectedProductsWrap)
-            {
-                if (p.isDeletedFlaged)
-                {
-                    IsInvoiceChanged = true;
-                }
-            }
-            if (FormMode == FormMode.Edit)
-            {
-                foreach (var p in SelectedInvoice.Products)
-                {
-                    if (OldProducts.Contains(p) == false)
-                    {
-                        IsInvoiceChanged = true;
-                    }
-                }
-            }
+            IsInvoiceChanged = !string.IsNullOrWhiteSpace(AddingDescription)
+                || SelectedProductsWrap.Any(p => p.isDeletedFlaged)
+                || (FormMode == FormMode.Edit && SelectedInvoice.Products.Any(p => !OldProducts.Contains(p)));
         }
 
         /// <summary>
