@@ -89,5 +89,20 @@ namespace calrirel.Tests
             var product = Assert.Single(StaticHelper.SelectedInvoice.Products);
             Assert.Equal(("شیر", "آوا", 1.0, "عدد", 28000.0), (product.ProductName, product.BrandName, product.Count, product.Unit, product.Price));
         }
+
+        [Fact]
+        public void CountField_OffersTheCounts_AndPickingOneMovesOnToTheUnit()
+        {
+            using var session = OpenShoppingList(out _);
+            session.Run("pick tag_group 0");
+            session.Run("pick tag_group 0");
+            var screen = session.Run("tap product_count_number_picker");
+            Assert.Contains("product_count_number_picker AutoCompleteTextView \"1\"  suggestions: [0] 1 | [1] 2 | [2] 3 |", screen);
+            Assert.Contains("product_unit_number_picker AutoCompleteTextView \"عدد\"\n", screen);
+
+            screen = session.Run("pick product_count_number_picker 2");
+            Assert.Contains("product_unit_number_picker AutoCompleteTextView \"عدد\"  suggestions: [0] عدد | [1] کیلو", screen);
+            Assert.Contains("[0] شیر | آوا | ۳ | عدد | ", session.Run("tap register_shopping_button"));
+        }
     }
 }

@@ -93,10 +93,14 @@ namespace calrirel.Droid.Views
             _BrandAutoComplete.LongClickable = false;
 
             _CountSpinner = (AutoCompleteTextView)view.FindViewById(Resource.Id.product_count_number_picker);
-            // The count field is seeded from the view model. Its adapter is only attached when the
-            // field gains focus, so no suggestions show before that.
+            // The count field is seeded from the view model. Like the unit field, it rebuilds its
+            // adapter on focus and click, and picking a count moves on to the unit.
             _CountSpinner.Text = ViewModel.SelectedCount;
+            _CountSpinner.ItemClick += _CountSpinner_ItemClick;
+            _CountSpinner.Click += _CountSpinner_Click;
+            _CountSpinner.FocusChange += _CountSpinner_FocusChange;
             ArrayAdapter productCountsAdapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleCounts);
+            _CountSpinner.Adapter = productCountsAdapter;
             _CountSpinner.LongClickable = false;
 
             _UnitSpinner = (AutoCompleteTextView)view.FindViewById(Resource.Id.product_unit_number_picker);
@@ -252,8 +256,8 @@ namespace calrirel.Droid.Views
             ArrayAdapter productCountsAdapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleCounts);
             _CountSpinner.Adapter = productCountsAdapter;
             _CountSpinner.ShowDropDown();
-            _UnitSpinner.ClearFocus();
-            _UnitSpinner.RequestFocus();
+            _CountSpinner.ClearFocus();
+            _CountSpinner.RequestFocus();
         }
 
         /// <summary>
