@@ -39,14 +39,14 @@ namespace calrirel.Droid.Views
     public class SelectProductFragment : MvxFragment<SelectProductViewModel>, TagView.IOnTagClickListener
     {
         /// <summary>
-        /// These view references are static, so they are shared by every instance and hold views
-        /// from the last OnViewCreated until it runs again.
+        /// These view references belong to this instance and hold the views from its last
+        /// OnViewCreated.
         /// </summary>
-        static AutoCompleteTextView _ProductAutoComplete;
-        static AutoCompleteTextView _BrandAutoComplete;
-        static AutoCompleteTextView _CountSpinner;
-        static AutoCompleteTextView _UnitSpinner;
-        static MvxRecyclerView _recyclerView;
+        AutoCompleteTextView _ProductAutoComplete;
+        AutoCompleteTextView _BrandAutoComplete;
+        AutoCompleteTextView _CountSpinner;
+        AutoCompleteTextView _UnitSpinner;
+        MvxRecyclerView _recyclerView;
         TagView _TagGroup;
         Button _RegisterOrderOrAddProductButton;
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
