@@ -72,9 +72,8 @@ namespace calrirel.Droid.Extensions
             get
             {
                 var view = FindViewById(Resource.Id.RelativeLayoutButton_text);
-                // The getter needs exactly TextView, while the setter also accepts subclasses, so
-                // a subclass text view can be written but reads as null.
-                if (view != null && view.GetType() == typeof(TextView))
+                // Like the setter, this accepts any text view, subclasses included.
+                if (view != null && view is TextView)
                     return (view as TextView).Text;
                 return null;
             }
