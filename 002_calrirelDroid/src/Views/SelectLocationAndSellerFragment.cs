@@ -462,7 +462,7 @@ namespace calrirel.Droid.Views
             map.AnimateCamera(update, Math.Max(duration, 1), callback);
         }
 
-        public void OnMapReady(GoogleMap googleMap)
+        public async void OnMapReady(GoogleMap googleMap)
         {
             map = googleMap;
 
@@ -481,9 +481,10 @@ namespace calrirel.Droid.Views
                 _SelectBuyerLocationAndSellerButton.Visibility = ViewStates.Gone;
                 _SelectBuyerLocationTitleTextView.Visibility = ViewStates.Visible;
 
-                // This blocks the UI thread until the permission check finishes, so the location
-                // watcher is started before the current location is read below.
-                TryGetLocationAsync().Wait();
+                // The permission check is awaited, not waited on, so the UI thread stays free for
+                // its continuations; the location watcher is started before the current location
+                // is read below.
+                await TryGetLocationAsync();
 
                 LatLng latLng = new LatLng(ViewModel.CurrentLocation.Latitude, ViewModel.CurrentLocation.Longitude);
                 CurrentCamera.Target = latLng;
