@@ -151,7 +151,13 @@ namespace calrirel.Droid.Services
                 {
                     await Task.Delay(300);
                 }
-                progress.Dismiss();
+                // The activity may have been finished meanwhile; dismissing a detached window
+                // throws, and the popup has gone with its window anyway.
+                try
+                {
+                    progress.Dismiss();
+                }
+                catch (Java.Lang.Exception) { }
             }, null);
         }
 
@@ -359,11 +365,14 @@ namespace calrirel.Droid.Services
                     builder.SetNegativeButton("دیتای سیم کارت", (e, h) =>
                     {
                         var intent = new Intent();
-                        // Opens a specific system settings screen by component name; devices
-                        // without that activity make StartActivity throw from the click handler,
-                        // outside the try block.
+                        // Opens a specific system settings screen by component name; on devices
+                        // without that activity StartActivity throws, and the tap does nothing.
                         intent.SetComponent(new ComponentName("com.android.settings", "com.android.settings.Settings$DataUsageSummaryActivity"));
-                        CurrentActivity.StartActivity(intent);
+                        try
+                        {
+                            CurrentActivity.StartActivity(intent);
+                        }
+                        catch (Java.Lang.Exception) { }
                     });
                     AlertDialog diag = builder.Create();
                     // Outside taps are ignored, but back can still close the dialog.
