@@ -427,18 +427,16 @@ namespace calrirel.Droid.Activities
             _drawerToggle.SyncState();
         }
 
-        public override void OnBackPressed()
+        public override async void OnBackPressed()
         {
             var Fragment = SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) as MvvmCross.Droid.Support.V4.MvxFragment;
 
             // Waits for the view model to stop being busy before deciding where Back goes, so
-            // navigation does not race an operation that is still running.
+            // navigation does not race an operation that is still running. The delay is awaited,
+            // so the UI thread stays free for the work that clears the flag.
             while (ViewModel.IsBusy)
             {
-                RunOnUiThread(() =>
-                {
-                    Task.Delay(300).Wait();
-                });
+                await Task.Delay(300);
             }
             // Branch order matters. Detail-type screens (invoice detail, chat, profile, about,
             // product selection outside edit mode) go back or return to the invoice. Product edit
@@ -507,7 +505,7 @@ namespace calrirel.Droid.Activities
                 // exist only once it is shown.
                 dialog.Show();
                 ((TextView)dialog.Window.FindViewById(Android.Resource.Id.MessageArea)).SetTypeface(DefaultFont, TypefaceStyle.Bold);
-                ((TextView)(Button)dialog.Window.FindViewById(Android.Resource.Id.Button3)).SetTypeface(DefaultFont, TypefaceStyle.Bold);
+                ((TextView)(Button)dialog.Window.FindViewById(Android.Resource.Id.Button2)).SetTypeface(DefaultFont, TypefaceStyle.Bold);
                 ((TextView)(Button)dialog.Window.FindViewById(Android.Resource.Id.Button1)).SetTypeface(DefaultFont, TypefaceStyle.Bold);
             }
             else
