@@ -195,6 +195,18 @@ namespace calrirel.Droid.Views
 
         }
 
+        public override void OnDestroyView()
+        {
+            base.OnDestroyView();
+            // Releases the client from this activity's lifecycle, so a recreated activity gets a
+            // client of its own instead of one bound to the destroyed activity.
+            googleApiClient.StopAutoManage(Activity);
+            googleApiClient = null;
+            // The screen is left, so its view model gets no more fixes; the next view created
+            // starts the watcher again for its own view model.
+            ViewModel._watcher.Stop();
+        }
+
         public override void OnViewCreated(View view, Bundle savedInstanceState)
         {
 
@@ -204,8 +216,8 @@ namespace calrirel.Droid.Views
 
             (Activity as MainActivity).SetBackButtonVisibility(ViewStates.Invisible);
 
-            // The client is static and built once; it is shared by the places adapter and reused
-            // across fragment instances.
+            // The client is static and built for the activity showing this view; it is shared by
+            // the places adapter and released with the view in OnDestroyView.
             if (googleApiClient == null)
             {
                 googleApiClient = new GoogleApiClient

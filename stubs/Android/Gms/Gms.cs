@@ -76,6 +76,11 @@ namespace Android.Gms.Common.Apis
             IsConnected = true;
         }
 
+        public void StopAutoManage(Android.Support.V4.App.FragmentActivity fragmentActivity)
+        {
+            IsConnected = false;
+        }
+
         public interface IOnConnectionFailedListener
         {
             void OnConnectionFailed(Android.Gms.Common.ConnectionResult result);
