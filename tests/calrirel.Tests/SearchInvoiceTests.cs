@@ -1,5 +1,8 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Android.App;
+using Android.Widget;
 using calrirel.Core;
 using calrirel.Core.Model;
 using calrirel.Core.ViewModel;
@@ -67,6 +70,22 @@ namespace calrirel.Tests
             Assert.Equal(new[] { "100101 | در حال ارسال" }, Rows(screen));
             session.Run("pick searchresults_list 0");
             AssertOpened(session, "100101", 3);
+        }
+
+        [Fact]
+        public void ReferenceIdTypedFasterThanTheRowsLoad_KeepsTheMatchingRow()
+        {
+            using var session = AppSession.AsDemoBuyer();
+            session.Run("dialog تایید");
+            session.Run("tap show_extendable_filter_card");
+            var field = session.Phone.Top.FindViewById<EditText>(Resource.Id.ReferenceId);
+
+            // Three keystrokes in one turn of the UI thread, before any row's products are back.
+            Application.SynchronizationContext.Post(_ => { field.Text = "1"; field.Text = "10"; field.Text = "103"; }, null);
+            var screen = session.Run("wait 0");
+
+            Assert.DoesNotContain("!! crash", screen);
+            Assert.Equal(new[] { "100103 | کنسل شده توسط فروشنده" }, Rows(screen));
         }
 
         [Fact]

@@ -227,13 +227,14 @@ namespace calrirel.Core.ViewModel
             {
                 // Each detail request runs unawaited. On completion the wrap with the same
                 // InvoiceId is swapped for the loaded one, so rows fill in whatever order the
-                // responses arrive.
+                // responses arrive; a row that a newer search or filter has dropped is skipped.
                 var taskAwaiter = GetInvoiceAsync(InvoicesWrap[i].Item.InvoiceId).GetAwaiter();
                 taskAwaiter.OnCompleted(() =>
                 {
-                    InvoicesWrap[InvoicesWrap.IndexOf(InvoicesWrap.FirstOrDefault(iw =>
-                            iw.Item.InvoiceId == taskAwaiter.GetResult().Item.InvoiceId))] =
-                        taskAwaiter.GetResult();
+                    var index = InvoicesWrap.IndexOf(InvoicesWrap.FirstOrDefault(iw =>
+                            iw.Item.InvoiceId == taskAwaiter.GetResult().Item.InvoiceId));
+                    if (index >= 0)
+                        InvoicesWrap[index] = taskAwaiter.GetResult();
 
                 });
             }
@@ -266,9 +267,10 @@ namespace calrirel.Core.ViewModel
                 var taskAwaiter = GetInvoiceAsync(InvoicesWrap[i].Item.InvoiceId).GetAwaiter();
                 taskAwaiter.OnCompleted(() =>
                 {
-                    InvoicesWrap[InvoicesWrap.IndexOf(InvoicesWrap.FirstOrDefault(iw =>
-                            iw.Item.InvoiceId == taskAwaiter.GetResult().Item.InvoiceId))] =
-                        taskAwaiter.GetResult();
+                    var index = InvoicesWrap.IndexOf(InvoicesWrap.FirstOrDefault(iw =>
+                            iw.Item.InvoiceId == taskAwaiter.GetResult().Item.InvoiceId));
+                    if (index >= 0)
+                        InvoicesWrap[index] = taskAwaiter.GetResult();
 
                 });
             }
@@ -335,9 +337,10 @@ namespace calrirel.Core.ViewModel
                 var taskAwaiter = GetInvoiceAsync(InvoicesWrap[i].Item.InvoiceId).GetAwaiter();
                 taskAwaiter.OnCompleted(() =>
                 {
-                    InvoicesWrap[InvoicesWrap.IndexOf(InvoicesWrap.FirstOrDefault(iw =>
-                            iw.Item.InvoiceId == taskAwaiter.GetResult().Item.InvoiceId))] =
-                        taskAwaiter.GetResult();
+                    var index = InvoicesWrap.IndexOf(InvoicesWrap.FirstOrDefault(iw =>
+                            iw.Item.InvoiceId == taskAwaiter.GetResult().Item.InvoiceId));
+                    if (index >= 0)
+                        InvoicesWrap[index] = taskAwaiter.GetResult();
 
                 });
             }
