@@ -89,6 +89,23 @@ namespace calrirel.Tests
         }
 
         [Fact]
+        public void SearchButton_UsesTheTimeRangePickedAfterItWasBound()
+        {
+            using var session = AppSession.AsDemoBuyer();
+            session.Run("dialog تایید");
+            session.Run("tap show_extendable_filter_card");
+            var shown = ((MainActivity)session.Phone.Top).SupportFragmentManager.FindFragmentById(Resource.Id.content_frame);
+            // A bound button holds the command it read when it was bound.
+            var search = ((SearchInvoiceFragment)shown).ViewModel.SearchCommand;
+
+            session.Run("pick HowLongTagGroup 0");
+            Application.SynchronizationContext.Post(_ => search.Execute(), null);
+
+            Assert.Contains("title: نتایج جستجو", session.Run("wait 0"));
+            Assert.True(StaticHelper.SearchParameters.InvoiceStartDate > DateTime.UtcNow.AddHours(-1));
+        }
+
+        [Fact]
         public void ARowWhoseProductsHaveNotLoaded_AsksToWaitInsteadOfOpening()
         {
             TestSetup.Start();

@@ -358,17 +358,17 @@ namespace calrirel.Core.ViewModel
         {
             get
             {
-                // The range is worked out when the property is read, not when the command runs.
-                // With no time tag checked it falls back to 0 days, i.e. today only.
-                int[] dayparams = { 0, 7, 30, 90, 0 };
-                dayparams[4] = new TimeSpan(DateTime.UtcNow.Ticks).Days;
-                var howLongIndex = HowLongTagsString.Values.ToList().IndexOf(true);
-                var DaysNumber = howLongIndex >= 0 ? dayparams[howLongIndex] : 0;
-                var startTime = DateTime.UtcNow;
-                startTime = startTime.AddDays(DaysNumber * -1);
-
                 return new MvxCommand(() =>
                 {
+                    // The range is worked out when the command runs, from the time tag checked
+                    // then. With no time tag checked it falls back to 0 days, i.e. today only.
+                    int[] dayparams = { 0, 7, 30, 90, 0 };
+                    dayparams[4] = new TimeSpan(DateTime.UtcNow.Ticks).Days;
+                    var howLongIndex = HowLongTagsString.Values.ToList().IndexOf(true);
+                    var DaysNumber = howLongIndex >= 0 ? dayparams[howLongIndex] : 0;
+                    var startTime = DateTime.UtcNow;
+                    startTime = startTime.AddDays(DaysNumber * -1);
+
                     // Only the single SelectedInvoiceStatus is passed on, not the checked status
                     // tags. SearchResultViewModel reads these parameters on init.
                     StaticHelper.SearchParameters = new SearchParameters
