@@ -277,8 +277,8 @@ namespace calrirel.Core.ViewModel
         }
 
         /// <summary>
-        /// async void: callers cannot await it, and an exception after the await skips
-        /// HideWaitingDialog.
+        /// async void: callers cannot await it. A failed search hides the waiting dialog and shows
+        /// an error instead of the results.
         /// </summary>
         public async void UpdateSearchResult(bool NeedClosedInvoices)
         {
@@ -316,8 +316,17 @@ namespace calrirel.Core.ViewModel
                     InvoiceStates.Add(InvoiceState.RejectedBySellerAndClosed);
                 }
             }
-            Invoices = (await _InvoiceDataService.SearchInvoiceWithOutLoadingProducts(startTime, DateTime.UtcNow, InvoiceStates))
-                .ToObservableCollection();
+            try
+            {
+                Invoices = (await _InvoiceDataService.SearchInvoiceWithOutLoadingProducts(startTime, DateTime.UtcNow, InvoiceStates))
+                    .ToObservableCollection();
+            }
+            catch (Exception)
+            {
+                _dialogService.HideWaitingDialog();
+                await _dialogService.ShowAlertAsync("خطایی رخ داده است. اتصال و ورودی های خود را چک و دوباره امتحان کنید.", "خطا", "ادامه");
+                return;
+            }
             InvoicesWrap = new ObservableCollection<InvoiceWrap>();
             foreach (var Invoice in Invoices)
             {
