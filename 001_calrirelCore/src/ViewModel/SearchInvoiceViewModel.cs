@@ -67,6 +67,7 @@ namespace calrirel.Core.ViewModel
         public ObservableCollection<string> ReferenceIdAutoCompleteOptions { get; set; } = new ObservableCollection<string>();
         private string _SelectedReferenceId;
         private MvxCommand _refreshCommand;
+        private MvxSubscriptionToken _currencyChangedToken;
 
         public SearchInvoiceViewModel(IMvxNavigationService navigationService, IMvxMessenger messenger,
             ISellerDataService SellerDataService, IConnectionService connectionService, IDialogService dialogService, IInvoiceDataService InvoiceDataService) : base(messenger)
@@ -396,7 +397,8 @@ namespace calrirel.Core.ViewModel
 
         private void InitializeMessenger()
         {
-            Messenger.Subscribe<CurrencyChangedMessage>(async message => { await ReloadDataAsync(); });
+            // The messenger holds its subscribers weakly; the kept token keeps this one alive.
+            _currencyChangedToken = Messenger.Subscribe<CurrencyChangedMessage>(async message => { await ReloadDataAsync(); });
         }
 
         public override async void Start()

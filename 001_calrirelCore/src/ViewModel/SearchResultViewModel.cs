@@ -24,6 +24,7 @@ namespace calrirel.Core.ViewModel
         private int _SellerId;
         private DateTime _InvoiceDate;
         private ObservableCollection<Invoice> _Invoices;
+        private MvxSubscriptionToken _currencyChangedToken;
 
         public List<InvoiceState> InvoiceStates = new List<InvoiceState>();
 
@@ -71,7 +72,8 @@ namespace calrirel.Core.ViewModel
 
         private void InitializeMessenger()
         {
-            Messenger.Subscribe<CurrencyChangedMessage>(async message => { await ReloadDataAsync(); });
+            // The messenger holds its subscribers weakly; the kept token keeps this one alive.
+            _currencyChangedToken = Messenger.Subscribe<CurrencyChangedMessage>(async message => { await ReloadDataAsync(); });
         }
 
         /// <summary>
