@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using calrirel.Core;
+using calrirel.Core.Model;
+using calrirel.Core.ViewModel;
+using MvvmCross;
 using Xunit;
 
 namespace calrirel.Tests
@@ -41,6 +44,19 @@ namespace calrirel.Tests
             session.Run("tap selectBuyerLocationButton");
             Assert.Equal("ستاره", StaticHelper.SelectedInvoice.Seller.SellerNickName);
             Assert.Equal(StaticHelper.SelectedInvoice.Seller.SellerId, StaticHelper.SelectedInvoice.SellerId);
+        }
+
+        [Fact]
+        public void SellerButton_WithNoSellerChosen_StaysOnTheSellerStep()
+        {
+            TestSetup.Start();
+            StaticHelper.SelectedInvoice.BuyerArrivalLocation = new Location(35.7450, 51.3990);
+            var viewModel = Mvx.IocConstruct<SelectLocationAndSellerViewModel>();
+
+            viewModel.GoToProductSelection.Execute();
+
+            Assert.Equal(SelectSellerViewMode.SelectingSeller, viewModel.SelectSellerViewMode);
+            Assert.Equal(Guid.Empty, StaticHelper.SelectedInvoice.SellerId);
         }
     }
 }

@@ -175,17 +175,16 @@ namespace calrirel.Core.ViewModel
         public MvxCommand GoToProductSelection => new MvxCommand(() =>
         {
             // The same button drives both steps: the first tap only confirms the location and
-            // switches mode, and the second commits the seller and leaves the screen.
+            // switches mode, and the second commits the seller and leaves the screen; with no
+            // seller chosen yet it does nothing.
             if (this.SelectSellerViewMode == SelectSellerViewMode.SelectingBuyerLocation)
             {
                 this.SelectSellerViewMode = SelectSellerViewMode.SelectingSeller;
             }
-            else
+            else if (SelectedSeller != null)
             {
                 StaticHelper.SelectedSeller = SelectedSeller;
                 StaticHelper.SelectedInvoice.Seller = SelectedSeller;
-                // SelectedSeller must be set by now, since SellerId is read from it without a
-                // check.
                 StaticHelper.SelectedInvoice.SellerId = SelectedSeller.SellerId;
                 // Stopping the watcher here ends OnLocation callbacks once the screen is left; a
                 // new instance restarts it through StartWatcherIfNotStarted.
