@@ -236,9 +236,10 @@ namespace calrirel.Core.ViewModel
 
                 IsBusy = false;
 
-                // This runs last in initialization and replaces whatever CurrentLocation holds,
-                // including a fix the watcher may already have delivered.
-                CurrentLocation = new Location(35.744778, 51.398953);
+                // This runs last in initialization; the fixed point stands in only until the
+                // watcher has delivered a fix, and never replaces one.
+                if (CurrentLocation == null)
+                    CurrentLocation = new Location(35.744778, 51.398953);
             });
         }
         #endregion
