@@ -67,6 +67,7 @@ namespace calrirel.Core.ViewModel
         public ObservableCollection<string> ReferenceIdAutoCompleteOptions { get; set; } = new ObservableCollection<string>();
         private string _SelectedReferenceId;
         private MvxCommand _refreshCommand;
+        private MvxSubscriptionToken _currencyChangedToken;
 
         public SearchInvoiceViewModel(IMvxNavigationService navigationService, IMvxMessenger messenger,
             ISellerDataService SellerDataService, IConnectionService connectionService, IDialogService dialogService, IInvoiceDataService InvoiceDataService) : base(messenger)
@@ -227,13 +228,14 @@ namespace calrirel.Core.ViewModel
             {
                 // Each detail request runs unawaited. On completion the wrap with the same
                 // InvoiceId is swapped for the loaded one, so rows fill in whatever order the
-                // responses arrive.
+                // responses arrive; a row that a newer search or filter has dropped is skipped.
                 var taskAwaiter = GetInvoiceAsync(InvoicesWrap[i].Item.InvoiceId).GetAwaiter();
                 taskAwaiter.OnCompleted(() =>
                 {
-                    InvoicesWrap[InvoicesWrap.IndexOf(InvoicesWrap.FirstOrDefault(iw =>
-                            iw.Item.InvoiceId == taskAwaiter.GetResult().Item.InvoiceId))] =
-                        taskAwaiter.GetResult();
+                    var index = InvoicesWrap.IndexOf(InvoicesWrap.FirstOrDefault(iw =>
+                            iw.Item.InvoiceId == taskAwaiter.GetResult().Item.InvoiceId));
+                    if (index >= 0)
+                        InvoicesWrap[index] = taskAwaiter.GetResult();
 
                 });
             }
@@ -266,17 +268,18 @@ namespace calrirel.Core.ViewModel
                 var taskAwaiter = GetInvoiceAsync(InvoicesWrap[i].Item.InvoiceId).GetAwaiter();
                 taskAwaiter.OnCompleted(() =>
                 {
-                    InvoicesWrap[InvoicesWrap.IndexOf(InvoicesWrap.FirstOrDefault(iw =>
-                            iw.Item.InvoiceId == taskAwaiter.GetResult().Item.InvoiceId))] =
-                        taskAwaiter.GetResult();
+                    var index = InvoicesWrap.IndexOf(InvoicesWrap.FirstOrDefault(iw =>
+                            iw.Item.InvoiceId == taskAwaiter.GetResult().Item.InvoiceId));
+                    if (index >= 0)
+                        InvoicesWrap[index] = taskAwaiter.GetResult();
 
                 });
             }
         }
 
         /// <summary>
-        /// async void: callers cannot await it, and an exception after the await skips
-        /// HideWaitingDialog.
+        /// async void: callers cannot await it. A failed search hides the waiting dialog and shows
+        /// an error instead of the results.
         /// </summary>
         public async void UpdateSearchResult(bool NeedClosedInvoices)
         {
@@ -314,8 +317,17 @@ namespace calrirel.Core.ViewModel
                     InvoiceStates.Add(InvoiceState.RejectedBySellerAndClosed);
                 }
             }
-            Invoices = (await _InvoiceDataService.SearchInvoiceWithOutLoadingProducts(startTime, DateTime.UtcNow, InvoiceStates))
-                .ToObservableCollection();
+            try
+            {
+                Invoices = (await _InvoiceDataService.SearchInvoiceWithOutLoadingProducts(startTime, DateTime.UtcNow, InvoiceStates))
+                    .ToObservableCollection();
+            }
+            catch (Exception)
+            {
+                _dialogService.HideWaitingDialog();
+                await _dialogService.ShowAlertAsync("خطایی رخ داده است. اتصال و ورودی های خود را چک و دوباره امتحان کنید.", "خطا", "ادامه");
+                return;
+            }
             InvoicesWrap = new ObservableCollection<InvoiceWrap>();
             foreach (var Invoice in Invoices)
             {
@@ -335,9 +347,10 @@ namespace calrirel.Core.ViewModel
                 var taskAwaiter = GetInvoiceAsync(InvoicesWrap[i].Item.InvoiceId).GetAwaiter();
                 taskAwaiter.OnCompleted(() =>
                 {
-                    InvoicesWrap[InvoicesWrap.IndexOf(InvoicesWrap.FirstOrDefault(iw =>
-                            iw.Item.InvoiceId == taskAwaiter.GetResult().Item.InvoiceId))] =
-                        taskAwaiter.GetResult();
+                    var index = InvoicesWrap.IndexOf(InvoicesWrap.FirstOrDefault(iw =>
+                            iw.Item.InvoiceId == taskAwaiter.GetResult().Item.InvoiceId));
+                    if (index >= 0)
+                        InvoicesWrap[index] = taskAwaiter.GetResult();
 
                 });
             }
@@ -355,17 +368,17 @@ namespace calrirel.Core.ViewModel
         {
             get
             {
-                // The range is worked out when the property is read, not when the command runs.
-                // With no time tag checked it falls back to 0 days, i.e. today only.
-                int[] dayparams = { 0, 7, 30, 90, 0 };
-                dayparams[4] = new TimeSpan(DateTime.UtcNow.Ticks).Days;
-                var howLongIndex = HowLongTagsString.Values.ToList().IndexOf(true);
-                var DaysNumber = howLongIndex >= 0 ? dayparams[howLongIndex] : 0;
-                var startTime = DateTime.UtcNow;
-                startTime = startTime.AddDays(DaysNumber * -1);
-
                 return new MvxCommand(() =>
                 {
+                    // The range is worked out when the command runs, from the time tag checked
+                    // then. With no time tag checked it falls back to 0 days, i.e. today only.
+                    int[] dayparams = { 0, 7, 30, 90, 0 };
+                    dayparams[4] = new TimeSpan(DateTime.UtcNow.Ticks).Days;
+                    var howLongIndex = HowLongTagsString.Values.ToList().IndexOf(true);
+                    var DaysNumber = howLongIndex >= 0 ? dayparams[howLongIndex] : 0;
+                    var startTime = DateTime.UtcNow;
+                    startTime = startTime.AddDays(DaysNumber * -1);
+
                     // Only the single SelectedInvoiceStatus is passed on, not the checked status
                     // tags. SearchResultViewModel reads these parameters on init.
                     StaticHelper.SearchParameters = new SearchParameters
@@ -384,7 +397,8 @@ namespace calrirel.Core.ViewModel
 
         private void InitializeMessenger()
         {
-            Messenger.Subscribe<CurrencyChangedMessage>(async message => { await ReloadDataAsync(); });
+            // The messenger holds its subscribers weakly; the kept token keeps this one alive.
+            _currencyChangedToken = Messenger.Subscribe<CurrencyChangedMessage>(async message => { await ReloadDataAsync(); });
         }
 
         public override async void Start()

@@ -175,17 +175,16 @@ namespace calrirel.Core.ViewModel
         public MvxCommand GoToProductSelection => new MvxCommand(() =>
         {
             // The same button drives both steps: the first tap only confirms the location and
-            // switches mode, and the second commits the seller and leaves the screen.
+            // switches mode, and the second commits the seller and leaves the screen; with no
+            // seller chosen yet it does nothing.
             if (this.SelectSellerViewMode == SelectSellerViewMode.SelectingBuyerLocation)
             {
                 this.SelectSellerViewMode = SelectSellerViewMode.SelectingSeller;
             }
-            else
+            else if (SelectedSeller != null)
             {
                 StaticHelper.SelectedSeller = SelectedSeller;
                 StaticHelper.SelectedInvoice.Seller = SelectedSeller;
-                // SelectedSeller must be set by now, since SellerId is read from it without a
-                // check.
                 StaticHelper.SelectedInvoice.SellerId = SelectedSeller.SellerId;
                 // Stopping the watcher here ends OnLocation callbacks once the screen is left; a
                 // new instance restarts it through StartWatcherIfNotStarted.
@@ -237,9 +236,10 @@ namespace calrirel.Core.ViewModel
 
                 IsBusy = false;
 
-                // This runs last in initialization and replaces whatever CurrentLocation holds,
-                // including a fix the watcher may already have delivered.
-                CurrentLocation = new Location(35.744778, 51.398953);
+                // This runs last in initialization; the fixed point stands in only until the
+                // watcher has delivered a fix, and never replaces one.
+                if (CurrentLocation == null)
+                    CurrentLocation = new Location(35.744778, 51.398953);
             });
         }
         #endregion
