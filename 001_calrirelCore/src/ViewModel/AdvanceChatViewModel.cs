@@ -103,7 +103,7 @@ namespace calrirel.Core.ViewModel
                 RaisePropertyChanged(() => OldProducts);
             }
         }
-        private ObservableCollection<Product> _SelectedProducts;
+        private ObservableCollection<Product> _SelectedProducts = new ObservableCollection<Product>();
         public ObservableCollection<Product> SelectedProducts
         {
             get { return _SelectedProducts; }
@@ -350,7 +350,7 @@ namespace calrirel.Core.ViewModel
         /// </summary>
         public async void RejectInovoice()
         {
-            SelectedInvoice.InvoiceState = calrirel.Core.Model.InvoiceState.RejectedBySeller;
+            SelectedInvoice.InvoiceState = calrirel.Core.Model.InvoiceState.RejectedByBuyer;
             await _dialogService.ShowDisappearingMessageAsync("درحال ارسال اطلاعات به سرور", "ارسال اطلاعات", 300);
             StaticHelper.ShowWaitingDialog = true;
             if (await _InvoiceDataService.UpdateInvoice(SelectedInvoice))
@@ -412,14 +412,14 @@ namespace calrirel.Core.ViewModel
         }
         protected override async System.Threading.Tasks.Task InitializeAsync()
         {
-            // The change flag is reset first; setting TotalPrice and AddingDescription below can
-            // switch it back on.
-            IsInvoiceChanged = false;
             SelectedInvoice = StaticHelper.SelectedInvoice;
             IsPriceRequestChecked = SelectedInvoice.RequestGettingTotalPriceBeforeAcceptance;
             // Only a positive stored price is shown. Zero or -1 leaves the field empty.
             if (SelectedInvoice.TotalPrice > 0)
                 TotalPrice = SelectedInvoice.TotalPrice;
+            // The change flag is reset after the stored price is shown, as showing it is no change;
+            // restoring a pending note below can switch it back on.
+            IsInvoiceChanged = false;
             // Determine Form Mode
             if (SelectedInvoice.InvoiceId == Guid.Empty)
             {
@@ -452,7 +452,7 @@ namespace calrirel.Core.ViewModel
                     foreach (var rp in _comments[i].RemovingProductsRequests)
                     {
                         // The Seller/Buyer wording is chosen from SenderType.
-                        Description += _comments[i].SenderType == SenderType.Seller ? "شما " : "فروشنده ";
+                        Description += _comments[i].SenderType == SenderType.Seller ? "فروشنده " : "شما ";
                         // Product and brand names are HTML-encoded because Description is shown as
                         // HTML. Without this, a name containing '<' would break the markup.
                         Description += "درخواست حذف " + WebUtility.HtmlEncode(rp.ProductName) + " " + WebUtility.HtmlEncode(rp.BrandName);
@@ -466,7 +466,7 @@ namespace calrirel.Core.ViewModel
                         DateTimeToPersianDateTime(_comments[i].CommentDateTime)) + ")</font> پیغام سیستم: <br>";
                     foreach (var rp in _comments[i].AddingProductsRequests)
                     {
-                        Description += _comments[i].SenderType == SenderType.Seller ? "شما " : "فروشنده ";
+                        Description += _comments[i].SenderType == SenderType.Seller ? "فروشنده " : "شما ";
                         Description += "درخواست افزودن " + WebUtility.HtmlEncode(rp.ProductName) + " " + WebUtility.HtmlEncode(rp.BrandName);
                         Description += _comments[i].SenderType == SenderType.Seller ? " را به لیست خرید ارسال کرده است." : " را به لیست خرید ارسال کرده‌اید.";
                         Description += "<br>";
