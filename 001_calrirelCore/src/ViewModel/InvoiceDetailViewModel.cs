@@ -29,7 +29,7 @@ namespace calrirel.Core.ViewModel
         private readonly IPersianHelper _persianHelper;
         /// <summary>
         /// Shared by every instance of this view model; InitializeAsync toggles it each time, so
-        /// its value alternates between openings of the screen.
+        /// its value alternates between the two starts of each opening of the screen.
         /// </summary>
         private static bool isInitialized = false;
         public InvoiceDetailViewModel(IMvxNavigationService navigationService,
@@ -407,7 +407,7 @@ namespace calrirel.Core.ViewModel
                     comments = JsonConvert.DeserializeObject<List<Comment>>(SelectedInvoice.InvoiceDescription);
                 }
                 // Appended to the existing JSON history. StaticHelper.SelectedBuyer must be set,
-                // or this throws, and the catch below swallows the error.
+                // or this throws, and the catch below shows the error.
                 comments.Add(new Comment() { CommentText = AddingDescription, CommentDateTime = DateTime.UtcNow, CommentId = Guid.NewGuid(), RemovingProductsRequests = removingProducts, AddingProductsRequests = addingProducts, SenderId = StaticHelper.SelectedBuyer.BuyerId, SenderType = SenderType.Buyer });
                 SelectedInvoice.InvoiceDescription = JsonConvert.SerializeObject(comments);
 
@@ -631,12 +631,15 @@ namespace calrirel.Core.ViewModel
                         }
                     }
                 }
-                // Runs only if the method does not return early. Any exception is swallowed by the
-                // empty catch, so IsBusy and the waiting dialog stay as they were.
+                // Runs only if the method does not return early. An exception clears the waiting
+                // flag and IsBusy in the catch and is shown as an error.
                 IsBusy = false;
             }
             catch (Exception)
             {
+                StaticHelper.ShowWaitingDialog = false;
+                IsBusy = false;
+                await _dialogService.ShowAlertAsync("خطایی رخ داده است. اتصال و ورودی های خود را چک و دوباره امتحان کنید.", "خطا", "ادامه");
             }
         }
 
@@ -970,8 +973,8 @@ namespace calrirel.Core.ViewModel
             #endregion ReferenceId
 
             // isInitialized is static and flips on every initialization rather than being set
-            // once, so the first-time alerts (seller removal requests, delivery confirmation) fire
-            // on the first, third, fifth... opening of this screen across all instances.
+            // once. Navigation and the view each start the screen, so the first-time alerts (seller
+            // removal requests, delivery confirmation) fire once per opening, on its first start.
             // firstTimeInitializing is read before the flip.
             isInitialized = !isInitialized;
 
@@ -1011,8 +1014,8 @@ namespace calrirel.Core.ViewModel
         public async void UpdateOrderToDone()
         {
             #region
-            // The state is set before the server call. If the update fails, the local invoice
-            // still shows Received, and no alert is shown.
+            // The state is set before the server call. If the update fails, the invoice goes back
+            // to AcceptedBySeller, the only state that offers this question, and an error is shown.
             SelectedInvoice.InvoiceState = InvoiceState.Received;
             await _dialogService.ShowDisappearingMessageAsync("درحال ارسال اطلاعات به سرور", "ارسال اطلاعات", 300);
             StaticHelper.ShowWaitingDialog = true;
@@ -1022,6 +1025,12 @@ namespace calrirel.Core.ViewModel
                 await _dialogService.ShowAlertAsync("به امید دیدار در خریدهای آتی.\r\nدر صورت تمایل نظرات خود را با ما در میان قرار دهید", "تشکر", "ادامه");
                 StaticHelper.NotificationCount_NeedUpdate = true;
                 StaticHelper.NeedGetInvoicesUpdateFromServer = true;
+            }
+            else
+            {
+                SelectedInvoice.InvoiceState = InvoiceState.AcceptedBySeller;
+                StaticHelper.ShowWaitingDialog = false;
+                await _dialogService.ShowAlertAsync("خطایی رخ داده است. اتصال و ورودی های خود را چک و دوباره امتحان کنید.", "خطا", "ادامه");
             }
             #endregion
         }
