@@ -89,5 +89,29 @@ namespace calrirel.Tests
             var product = Assert.Single(StaticHelper.SelectedInvoice.Products);
             Assert.Equal(("شیر", "آوا", 1.0, "عدد", 28000.0), (product.ProductName, product.BrandName, product.Count, product.Unit, product.Price));
         }
+
+        [Fact]
+        public void AnItemRemovedWhileBeingEdited_IsSavedAnew_AndAnUnreadableCountIsReported()
+        {
+            using var session = OpenShoppingList(out _);
+            session.Run("pick tag_group 0");
+            session.Run("pick tag_group 0");
+            session.Run("tap register_shopping_button");
+            session.Run("type product_name_autocomplete نان لواش");
+            session.Run("tap register_shopping_button");
+
+            session.Run("tap edit_product_button");
+            session.Run("tap delete_product_button");
+            session.Run("dialog بله");
+            session.Run("type product_count_number_picker 3");
+            var screen = List(session.Run("tap register_shopping_button"));
+            Assert.Contains("[0] نان لواش | ۳ | عدد | 5000 تومان", screen);
+            Assert.Contains("[1] شیر | آوا | ۱ | عدد | 28000 تومان", screen);
+            Assert.DoesNotContain("[2]", screen);
+
+            session.Run("tap edit_product_button");
+            session.Run("type product_count_number_picker");
+            Assert.Contains("خطایی رخ داده است.", session.Run("tap register_shopping_button"));
+        }
     }
 }

@@ -346,30 +346,38 @@ namespace calrirel.Core.ViewModel
 
         public MvxCommand RegisterOrderOrAddProductCommand
         {
-            get { return new MvxCommand(() =>
+            get { return new MvxCommand(async () =>
             {
-                if (MainButtonState == MainButtonStates.RegisterOrder)
+                // A failed add or edit (an unreadable count, a failed search) is shown, not lost.
+                try
                 {
-                    if (SelectedProducts.Count() > 0)
+                    if (MainButtonState == MainButtonStates.RegisterOrder)
                     {
-                        StaticHelper.SelectedInvoice.Products = SelectedProducts.ToList();
-                        // The list goes back to the order now, so Back there must not return to it
-                        // again.
-                        StaticHelper.BackingViewModel = null;
-                        _navigationService.Navigate<InvoiceDetailViewModel>();
+                        if (SelectedProducts.Count() > 0)
+                        {
+                            StaticHelper.SelectedInvoice.Products = SelectedProducts.ToList();
+                            // The list goes back to the order now, so Back there must not return to it
+                            // again.
+                            StaticHelper.BackingViewModel = null;
+                            _navigationService.Navigate<InvoiceDetailViewModel>();
+                        }
+                        else
+                        {
+                            _dialogService.ShowAlertAsync("لیست خرید نمی تواند خالی باشد!", "خطا", "تایید");
+                        }
                     }
-                    else
+                    else if (MainButtonState == MainButtonStates.AddProduct)
                     {
-                        _dialogService.ShowAlertAsync("لیست خرید نمی تواند خالی باشد!", "خطا", "تایید");
+                        await addProductToProductListAsync();
+                    }
+                    else if (MainButtonState == MainButtonStates.EditProduct)
+                    {
+                        await EditSelectedProductOfProductList();
                     }
                 }
-                else if (MainButtonState == MainButtonStates.AddProduct)
+                catch (Exception)
                 {
-                    addProductToProductListAsync();
-                }
-                else if (MainButtonState == MainButtonStates.EditProduct)
-                {
-                    EditSelectedProductOfProductList();
+                    await _dialogService.ShowAlertAsync("خطایی رخ داده است. اتصال و ورودی های خود را چک و دوباره امتحان کنید.", "خطا", "تایید");
                 }
             }); }
         }
@@ -617,12 +625,12 @@ namespace calrirel.Core.ViewModel
         private async Task EditSelectedProductOfProductList()
         {
             // Finds the edited item by exact, case-sensitive name and brand; if none matches, a
-            // blank product is appended but the first list entry becomes the one overwritten.
+            // blank product is appended and becomes the one that takes the edited values.
             if (SelectedProducts.Where(pr => pr.ProductName == SelectedProductForEdit.ProductName
                                              && pr.BrandName == SelectedProductForEdit.BrandName).Count() == 0)
             {
                 SelectedProducts.Add(new Product());
-                SelectedProductForEdit = SelectedProducts[0];
+                SelectedProductForEdit = SelectedProducts[SelectedProducts.Count - 1];
             }
 
             SelectedProductForEdit.ProductName = SelectedProductName;
@@ -685,9 +693,11 @@ namespace calrirel.Core.ViewModel
             {
                 return new MvxCommand<Product>(selectedProduct =>
                 {
-                    // Removes from _SelectedProducts only; neither the wrapper list nor the shared
-                    // invoice is updated here.
+                    // Removes the item, then rebuilds the wrapper list and copies the list into the
+                    // shared invoice, as the other remove path does.
                     _SelectedProducts.Remove(selectedProduct);
+                    RefreshSelectedProducts(0);
+                    StaticHelper.SelectedInvoice.Products = SelectedProducts.ToList();
                 });
             }
         }
