@@ -104,5 +104,29 @@ namespace calrirel.Tests
             Assert.Contains("product_unit_number_picker AutoCompleteTextView \"عدد\"  suggestions: [0] عدد | [1] کیلو", screen);
             Assert.Contains("[0] شیر | آوا | ۳ | عدد | ", session.Run("tap register_shopping_button"));
         }
+
+        [Fact]
+        public void AnItemRemovedWhileBeingEdited_IsSavedAnew_AndAnUnreadableCountIsReported()
+        {
+            using var session = OpenShoppingList(out _);
+            session.Run("pick tag_group 0");
+            session.Run("pick tag_group 0");
+            session.Run("tap register_shopping_button");
+            session.Run("type product_name_autocomplete نان لواش");
+            session.Run("tap register_shopping_button");
+
+            session.Run("tap edit_product_button");
+            session.Run("tap delete_product_button");
+            session.Run("dialog بله");
+            session.Run("type product_count_number_picker 3");
+            var screen = List(session.Run("tap register_shopping_button"));
+            Assert.Contains("[0] نان لواش | ۳ | عدد | 5000 تومان", screen);
+            Assert.Contains("[1] شیر | آوا | ۱ | عدد | 28000 تومان", screen);
+            Assert.DoesNotContain("[2]", screen);
+
+            session.Run("tap edit_product_button");
+            session.Run("type product_count_number_picker");
+            Assert.Contains("خطایی رخ داده است.", session.Run("tap register_shopping_button"));
+        }
     }
 }
