@@ -13,20 +13,11 @@ namespace calrirel.Tests
         [Fact]
         public void ConfirmedPoint_ListsTheNearSellersNearestFirst_AndThePickedSellerLandsOnTheOrder()
         {
-            using var session = AppSession.ServerOnly();
-            // A verified buyer without orders: the app opens on the new order.
-            session.WritePreferences(new Dictionary<string, object>
-            {
-                ["firstStart"] = false,
-                ["isMobileNumberEntered"] = true,
-                ["isMobileNumberVerified"] = true,
-                ["mobileNumber"] = "09121111111",
-                ["buyerid"] = Guid.NewGuid().ToString()
-            });
-            Assert.Contains("title: تعیین محل دریافت سفارش", session.Boot());
+            using var session = NewBuyer(out var screen);
+            Assert.Contains("title: تعیین محل دریافت سفارش", screen);
 
             session.Run("map 35.80 51.50");
-            var screen = session.Run("marker BuyerLocation");
+            screen = session.Run("marker BuyerLocation");
             Assert.Contains("متاسفانه هیچ سوپر مارکت فعالی به این نقطه خدمات نمی دهد.", screen);
             Assert.Contains("title: تعیین محل دریافت سفارش", screen);
 
@@ -44,6 +35,33 @@ namespace calrirel.Tests
             session.Run("tap selectBuyerLocationButton");
             Assert.Equal("ستاره", StaticHelper.SelectedInvoice.Seller.SellerNickName);
             Assert.Equal(StaticHelper.SelectedInvoice.Seller.SellerId, StaticHelper.SelectedInvoice.SellerId);
+        }
+
+        [Fact]
+        public void LeftOnTheSellerStep_TheNextNewOrderFollowsTheGpsFix()
+        {
+            using var session = NewBuyer(out _);
+            session.Run("map 35.7450 51.3990");
+            session.Run("marker BuyerLocation");
+            session.Run("tap home");
+            Assert.Contains("title: تعیین محل دریافت سفارش", session.Run("pick menu_list 0"));
+            Assert.Contains("camera 35.746,51.401 ", session.Run("location 35.7460 51.4010"));
+        }
+
+        /// <summary>A verified buyer without orders: the app opens on the new order.</summary>
+        private static AppSession NewBuyer(out string screen)
+        {
+            var session = AppSession.ServerOnly();
+            session.WritePreferences(new Dictionary<string, object>
+            {
+                ["firstStart"] = false,
+                ["isMobileNumberEntered"] = true,
+                ["isMobileNumberVerified"] = true,
+                ["mobileNumber"] = "09121111111",
+                ["buyerid"] = Guid.NewGuid().ToString()
+            });
+            screen = session.Boot();
+            return session;
         }
 
         [Fact]
