@@ -84,6 +84,9 @@ namespace calrirel.Tests
 
         public string Run(string command) => Phone.Run(command);
 
+        /// <summary>The server goes down; the phone keeps running.</summary>
+        public void StopServer() => _server.Dispose();
+
         public void Dispose()
         {
             Phone?.Dispose();

@@ -47,5 +47,19 @@ namespace calrirel.Tests
             session.Run("dialog 1");
             Assert.Contains("mainusermenuimageview_Menu MvxCachedImageView female", session.Run("tap home"));
         }
+
+        [Fact]
+        public void Profile_SavedWhileTheServerIsDown_ReportsAnError()
+        {
+            using var session = AppSession.AsDemoBuyer();
+            session.Run("dialog 1");
+            session.Run("tap home");
+            session.Run("pick menu_list 6");
+            session.StopServer();
+
+            session.Run("type profile_name مریم");
+            var screen = session.Run("tap submit");
+            Assert.Contains("خطایی رخ داده است. اتصال و ورودی های خود را چک و دوباره امتحان کنید.", screen);
+        }
     }
 }

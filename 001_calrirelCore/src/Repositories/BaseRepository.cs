@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 
@@ -71,9 +72,9 @@ namespace calrirel.Core.Repositories
             }
             catch (Exception)
             {
-                // A new HttpResponseMessage has status 200, so a failed post reads as successful
-                // to callers that check IsSuccessStatusCode.
-                return new HttpResponseMessage();
+                // The post failed, so the message carries a failure status that callers checking
+                // IsSuccessStatusCode read as a failure.
+                return new HttpResponseMessage(HttpStatusCode.ServiceUnavailable);
             }
         }
 
@@ -89,8 +90,8 @@ namespace calrirel.Core.Repositories
             }
             catch (Exception)
             {
-                // As in PostAsync, a failure returns a default message whose status is 200.
-                return new HttpResponseMessage();
+                // As in PostAsync, a failure returns a message with a failure status.
+                return new HttpResponseMessage(HttpStatusCode.ServiceUnavailable);
             }
         }
     }

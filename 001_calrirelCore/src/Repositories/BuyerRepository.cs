@@ -100,7 +100,7 @@ namespace calrirel.Core.Repositories
         public async Task<bool> UpdateBuyerAsync(Buyer selectedBuyer)
         {
             var runResult = new HttpResponseMessage();
-            // Takes its result from the lambda; a failed put still yields status 200 from the
+            // Takes its result from the lambda; a failed put yields a failure status from the
             // PutAsync fallback.
             await Task.Run(async () =>
                            {
