@@ -23,8 +23,8 @@ namespace calrirel.Core.Repositories
             return ht;
         }
         /// <summary>
-        /// Never throws: any network or parse failure returns new T(), so callers cannot tell an
-        /// error apart from an empty result.
+        /// Never throws: any network or parse failure, and a "null" body, returns new T(), so
+        /// callers cannot tell an error apart from an empty result.
         /// </summary>
         protected async Task<T> GetAsync<T>(string url) where T : new()
         {
@@ -32,10 +32,9 @@ namespace calrirel.Core.Repositories
             try
             {
                 string response = await httpClient.GetStringAsync(url);
-                // A "null" body deserializes to null, which is returned as is rather than replaced
-                // by new T().
+                // A "null" body deserializes to null, which is replaced by new T() as well.
                 T items = await Task.Run(() => JsonConvert.DeserializeObject<T>(response));
-                return items;
+                return items == null ? new T() : items;
             }
             catch (Exception)
             {

@@ -75,8 +75,7 @@ namespace calrirel.Core.Repositories
             // is shared by all instances.
             Updating = true;
             RecentAddresses = await this.GetAsync<List<string>>(uri + StaticHelper.SelectedBuyer.BuyerId + "/RecentAddresses");
-            // Drops blank entries. If the server returns null, this line throws and Updating stays
-            // true.
+            // Drops blank entries. A null answer comes back from GetAsync as an empty list.
             RecentAddresses = RecentAddresses.Where(s => !string.IsNullOrWhiteSpace(s)).ToList();
             Updating = false;
         }

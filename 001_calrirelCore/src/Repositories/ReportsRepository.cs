@@ -246,8 +246,8 @@ namespace calrirel.Core.Repositories
         }
 
         /// <summary>
-        /// Replaces the whole static list with the server result; if that result is null or empty,
-        /// the next LoadDataIfNeededAsync call loads again.
+        /// Replaces the whole static list with the server result; if that result is empty (a failure
+        /// or a null answer), the next LoadDataIfNeededAsync call loads again.
         /// </summary>
         private async Task LoadDataAsync(string uri)
         {
