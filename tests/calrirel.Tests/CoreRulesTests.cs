@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using calrirel.Core.Contracts.Repository;
+using calrirel.Core.Contracts.Services;
 using calrirel.Core.Model;
 using calrirel.Core.Repositories;
 using calrirel.Core.Services.Data;
@@ -85,6 +86,14 @@ namespace calrirel.Tests
             Assert.Equal("", element.FirstSectionDownAlternativeTitle);
             Assert.Equal("600", element.SecondSectionUpSelectedItemValue);
             Assert.Equal("", element.SecondSectionSelectedDownItemValue);
+        }
+
+        [Fact]
+        public void BuyerSearch_BeforeAnyBuyerIsSelected_Answers()
+        {
+            var search = Mvx.Resolve<IBuyerDataService>().SearchBuyer("demouser");
+            Assert.True(search.Wait(5000));
+            Assert.Equal("09120000000", search.Result.PhoneNumber);
         }
 
         private class ListInvoiceRepository : IInvoiceRepository

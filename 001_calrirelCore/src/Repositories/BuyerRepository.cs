@@ -23,8 +23,8 @@ namespace calrirel.Core.Repositories
         public async Task<Buyer> SearchBuyer(string userName)
         {
             await LoadDataIfNeededAsync();
-            // Looks up only the static AllKnownUsers list, not the server, once addresses are
-            // loaded.
+            // Looks up only the static AllKnownUsers list, not the server, once any addresses of a
+            // selected buyer are loaded.
             return await Task.FromResult(AllKnownUsers.FirstOrDefault(u => u.UserName == userName));
         }
 
@@ -83,8 +83,9 @@ namespace calrirel.Core.Repositories
         private async Task LoadDataIfNeededAsync()
         {
             while (Updating) { await Task.Delay(50); }
-            // An empty address list causes a new server request on every call.
-            if (RecentAddresses == null || RecentAddresses.Count == 0)
+            // An empty address list causes a new server request on every call. Before a buyer is
+            // selected nothing is loaded, so a login or search does not wait for one.
+            if ((RecentAddresses == null || RecentAddresses.Count == 0) && StaticHelper.SelectedBuyer.BuyerId != Guid.Empty)
             {
                 await LoadDataAsync(APIBaseuri);
 
