@@ -25,6 +25,9 @@ namespace calrirel.Core.Repositories
 
         public InvoiceRepository(ISellerDataService sellerDataService, IBuyerDataService buyerDataService, IStorageHelper storageHelper)
         {
+            _sellerDataService = sellerDataService;
+            _buyerDataService = buyerDataService;
+            _storageHelper = storageHelper;
             // The background load runs only when the flag is set; LoadDataAsyncWithOutProducts
             // clears that flag again before any request goes out.
             if (StaticHelper.NeedGetInvoicesUpdateFromServer)
@@ -34,9 +37,6 @@ namespace calrirel.Core.Repositories
                     LoadDataAsyncWithOutProducts(APIBaseuri).Wait();
                 });
             }
-            _sellerDataService = sellerDataService;
-            _buyerDataService = buyerDataService;
-            _storageHelper = storageHelper;
         }
 
         static List<Invoice> AllInvoices { get; set; } = new List<Invoice>();
