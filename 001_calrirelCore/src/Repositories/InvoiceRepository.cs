@@ -61,75 +61,86 @@ namespace calrirel.Core.Repositories
         {
             StaticHelper.NeedGetInvoicesUpdateFromServer = false;
             Updating = true;
-            // A stored list wins outright here; the server is queried only when storage holds
-            // nothing, and the result is not saved back.
-            if (_storageHelper.GetObjectFromStorage<List<Invoice>>("AllInvoices") != null)
+            try
             {
-                AllInvoices = _storageHelper.GetObjectFromStorage<List<Invoice>>("AllInvoices");
+                // A stored list wins outright here; the server is queried only when storage holds
+                // nothing, and the result is not saved back.
+                if (_storageHelper.GetObjectFromStorage<List<Invoice>>("AllInvoices") != null)
+                {
+                    AllInvoices = _storageHelper.GetObjectFromStorage<List<Invoice>>("AllInvoices");
+                }
+                else
+                {
+                    // The trailing tick count makes each URL unique so that no cached HTTP response is
+                    // returned.
+                    AllInvoices = (await GetAsync<List<Invoice>>(uri + "allinvoices/" + DateTime.UtcNow.Ticks)).Where(tai => tai.BuyerId == StaticHelper.SelectedBuyer.BuyerId).ToList();
+                    var invoiceProductsTasks = new List<Task<List<Product>>>();
+                    foreach (var invoice in AllInvoices)
+                    {
+                        invoice.Buyer = await _buyerDataService.GetBuyerByIdAsync(invoice.BuyerId);
+                        invoice.Seller = await _sellerDataService.GetSellerById(invoice.SellerId);
+                        // Product requests start without being awaited so they run in parallel; task i
+                        // belongs to AllInvoices[i], which the loop below relies on.
+                        invoiceProductsTasks.Add(GetAsync<List<Product>>(uri + invoice.InvoiceId + "/products"));
+                    }
+                    await Task.WhenAll(invoiceProductsTasks);
+                    for (int i = 0; i < invoiceProductsTasks.Count; i++)
+                    {
+                        AllInvoices[i].Products = invoiceProductsTasks[i].Result;
+                    }
+                }
             }
-            else
+            finally
             {
-                // The trailing tick count makes each URL unique so that no cached HTTP response is
-                // returned.
-                AllInvoices = (await GetAsync<List<Invoice>>(uri + "allinvoices/" + DateTime.UtcNow.Ticks)).Where(tai => tai.BuyerId == StaticHelper.SelectedBuyer.BuyerId).ToList();
-                var invoiceProductsTasks = new List<Task<List<Product>>>();
-                foreach (var invoice in AllInvoices)
-                {
-                    invoice.Buyer = await _buyerDataService.GetBuyerByIdAsync(invoice.BuyerId);
-                    invoice.Seller = await _sellerDataService.GetSellerById(invoice.SellerId);
-                    // Product requests start without being awaited so they run in parallel; task i
-                    // belongs to AllInvoices[i], which the loop below relies on.
-                    invoiceProductsTasks.Add(GetAsync<List<Product>>(uri + invoice.InvoiceId + "/products"));
-                }
-                await Task.WhenAll(invoiceProductsTasks);
-                for (int i = 0; i < invoiceProductsTasks.Count; i++)
-                {
-                    AllInvoices[i].Products = invoiceProductsTasks[i].Result;
-                }
+                Updating = false;
             }
-            Updating = false;
         }
 
         private async Task LoadDataAsyncWithOutProducts(string uri)
         {
             StaticHelper.NeedGetInvoicesUpdateFromServer = false;
             Updating = true;
-            List<Invoice> StoredInvoices = new List<Invoice>();
-            if (_storageHelper.GetObjectFromStorage<List<Invoice>>("AllInvoices") != null)
+            try
             {
-                StoredInvoices = _storageHelper.GetObjectFromStorage<List<Invoice>>("AllInvoices");
+                List<Invoice> StoredInvoices = new List<Invoice>();
+                if (_storageHelper.GetObjectFromStorage<List<Invoice>>("AllInvoices") != null)
+                {
+                    StoredInvoices = _storageHelper.GetObjectFromStorage<List<Invoice>>("AllInvoices");
+                }
+
+                // Hashes are fetched before the list, and the indexer below assumes every server
+                // invoice has an entry; a missing id throws KeyNotFoundException.
+                var AllHashes = await GetAllInvoicesHash();
+
+                AllInvoices = (await GetAsync<List<Invoice>>(uri + "allinvoices/" + DateTime.UtcNow.Ticks)).Where(tai => tai.BuyerId == StaticHelper.SelectedBuyer.BuyerId).ToList();
+
+                List<Invoice> FinalInvoices = new List<Invoice>();
+
+                foreach (var serverInvoice in AllInvoices)
+                {
+                    // A stored invoice is kept only when its ServerHash matches the server's current
+                    // hash. Otherwise the server copy replaces it, and that copy comes without
+                    // products.
+                    if (StoredInvoices.Select(i => i.InvoiceId).Contains(serverInvoice.InvoiceId) && StoredInvoices.Where(i => i.InvoiceId == serverInvoice.InvoiceId).FirstOrDefault().ServerHash == AllHashes[serverInvoice.InvoiceId])
+                    {
+                        FinalInvoices.Add(StoredInvoices.Where(i => i.InvoiceId == serverInvoice.InvoiceId).FirstOrDefault());
+                    }
+                    else
+                    {
+                        FinalInvoices.Add(serverInvoice);
+                    }
+                }
+
+                AllInvoices = FinalInvoices;
+
+                // Overwrites storage with the merged list, so invoices the server no longer returns
+                // also disappear from the device.
+                _storageHelper.SaveObjectToStorage("AllInvoices", AllInvoices);
             }
-
-            // Hashes are fetched before the list, and the indexer below assumes every server
-            // invoice has an entry; a missing id throws KeyNotFoundException.
-            var AllHashes = await GetAllInvoicesHash();
-
-            AllInvoices = (await GetAsync<List<Invoice>>(uri + "allinvoices/" + DateTime.UtcNow.Ticks)).Where(tai => tai.BuyerId == StaticHelper.SelectedBuyer.BuyerId).ToList();
-
-            List<Invoice> FinalInvoices = new List<Invoice>();
-
-            foreach (var serverInvoice in AllInvoices)
+            finally
             {
-                // A stored invoice is kept only when its ServerHash matches the server's current
-                // hash. Otherwise the server copy replaces it, and that copy comes without
-                // products.
-                if (StoredInvoices.Select(i => i.InvoiceId).Contains(serverInvoice.InvoiceId) && StoredInvoices.Where(i => i.InvoiceId == serverInvoice.InvoiceId).FirstOrDefault().ServerHash == AllHashes[serverInvoice.InvoiceId])
-                {
-                    FinalInvoices.Add(StoredInvoices.Where(i => i.InvoiceId == serverInvoice.InvoiceId).FirstOrDefault());
-                }
-                else
-                {
-                    FinalInvoices.Add(serverInvoice);
-                }
+                Updating = false;
             }
-
-            AllInvoices = FinalInvoices;
-
-            // Overwrites storage with the merged list, so invoices the server no longer returns
-            // also disappear from the device.
-            _storageHelper.SaveObjectToStorage("AllInvoices", AllInvoices);
-
-            Updating = false;
         }
 
 
