@@ -207,10 +207,12 @@ namespace calrirel.Core.Repositories
                 // caller gave.
                 invoice.ArrivalTime = DateTime.UtcNow.AddMinutes(30);
                 invoice.InvoiceLastUpdateDateTime = DateTime.UtcNow;
-                // The invoice goes to the front of the cache before the POST and stays there even
-                // if the server rejects it.
+                // The invoice goes to the front of the cache before the POST and is taken out again
+                // if the post fails.
                 AllInvoices.Insert(0, invoice);
                 runResult = await PostAsync(APIBaseuri, invoice);
+                if (!runResult.IsSuccessStatusCode)
+                    AllInvoices.Remove(invoice);
             });
             if (runResult.IsSuccessStatusCode)
             {
