@@ -121,8 +121,8 @@ namespace calrirel.Core.Repositories
 
         public async Task<bool> IsNickNameExist(string nickName)
         {
-            // The nickname is appended to the URL without escaping; a failure returns false.
-            return await this.GetAsync<bool>(APIBaseuri + "isnicknameexist/" + nickName);
+            // The nickname is escaped into the URL path; a failure returns false.
+            return await this.GetAsync<bool>(APIBaseuri + "isnicknameexist/" + Uri.EscapeDataString(nickName));
         }
     }
 }
