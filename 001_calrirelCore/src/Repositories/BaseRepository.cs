@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 
@@ -22,8 +23,8 @@ namespace calrirel.Core.Repositories
             return ht;
         }
         /// <summary>
-        /// Never throws: any network or parse failure returns new T(), so callers cannot tell an
-        /// error apart from an empty result.
+        /// Never throws: any network or parse failure, and a "null" body, returns new T(), so
+        /// callers cannot tell an error apart from an empty result.
         /// </summary>
         protected async Task<T> GetAsync<T>(string url) where T : new()
         {
@@ -31,10 +32,9 @@ namespace calrirel.Core.Repositories
             try
             {
                 string response = await httpClient.GetStringAsync(url);
-                // A "null" body deserializes to null, which is returned as is rather than replaced
-                // by new T().
+                // A "null" body deserializes to null, which is replaced by new T() as well.
                 T items = await Task.Run(() => JsonConvert.DeserializeObject<T>(response));
-                return items;
+                return items == null ? new T() : items;
             }
             catch (Exception)
             {
@@ -71,9 +71,9 @@ namespace calrirel.Core.Repositories
             }
             catch (Exception)
             {
-                // A new HttpResponseMessage has status 200, so a failed post reads as successful
-                // to callers that check IsSuccessStatusCode.
-                return new HttpResponseMessage();
+                // The post failed, so the message carries a failure status that callers checking
+                // IsSuccessStatusCode read as a failure.
+                return new HttpResponseMessage(HttpStatusCode.ServiceUnavailable);
             }
         }
 
@@ -89,8 +89,8 @@ namespace calrirel.Core.Repositories
             }
             catch (Exception)
             {
-                // As in PostAsync, a failure returns a default message whose status is 200.
-                return new HttpResponseMessage();
+                // As in PostAsync, a failure returns a message with a failure status.
+                return new HttpResponseMessage(HttpStatusCode.ServiceUnavailable);
             }
         }
     }

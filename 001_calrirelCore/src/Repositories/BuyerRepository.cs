@@ -23,8 +23,8 @@ namespace calrirel.Core.Repositories
         public async Task<Buyer> SearchBuyer(string userName)
         {
             await LoadDataIfNeededAsync();
-            // Looks up only the static AllKnownUsers list, not the server, once addresses are
-            // loaded.
+            // Looks up only the static AllKnownUsers list, not the server, once any addresses of a
+            // selected buyer are loaded.
             return await Task.FromResult(AllKnownUsers.FirstOrDefault(u => u.UserName == userName));
         }
 
@@ -75,8 +75,7 @@ namespace calrirel.Core.Repositories
             // is shared by all instances.
             Updating = true;
             RecentAddresses = await this.GetAsync<List<string>>(uri + StaticHelper.SelectedBuyer.BuyerId + "/RecentAddresses");
-            // Drops blank entries. If the server returns null, this line throws and Updating stays
-            // true.
+            // Drops blank entries. A null answer comes back from GetAsync as an empty list.
             RecentAddresses = RecentAddresses.Where(s => !string.IsNullOrWhiteSpace(s)).ToList();
             Updating = false;
         }
@@ -84,8 +83,9 @@ namespace calrirel.Core.Repositories
         private async Task LoadDataIfNeededAsync()
         {
             while (Updating) { await Task.Delay(50); }
-            // An empty address list causes a new server request on every call.
-            if (RecentAddresses == null || RecentAddresses.Count == 0)
+            // An empty address list causes a new server request on every call. Before a buyer is
+            // selected nothing is loaded, so a login or search does not wait for one.
+            if ((RecentAddresses == null || RecentAddresses.Count == 0) && StaticHelper.SelectedBuyer.BuyerId != Guid.Empty)
             {
                 await LoadDataAsync(APIBaseuri);
 
@@ -100,7 +100,7 @@ namespace calrirel.Core.Repositories
         public async Task<bool> UpdateBuyerAsync(Buyer selectedBuyer)
         {
             var runResult = new HttpResponseMessage();
-            // Takes its result from the lambda; a failed put still yields status 200 from the
+            // Takes its result from the lambda; a failed put yields a failure status from the
             // PutAsync fallback.
             await Task.Run(async () =>
                            {
@@ -121,8 +121,8 @@ namespace calrirel.Core.Repositories
 
         public async Task<bool> IsNickNameExist(string nickName)
         {
-            // The nickname is appended to the URL without escaping; a failure returns false.
-            return await this.GetAsync<bool>(APIBaseuri + "isnicknameexist/" + nickName);
+            // The nickname is escaped into the URL path; a failure returns false.
+            return await this.GetAsync<bool>(APIBaseuri + "isnicknameexist/" + Uri.EscapeDataString(nickName));
         }
     }
 }
