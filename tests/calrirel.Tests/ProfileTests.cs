@@ -3,6 +3,10 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using calrirel.Core;
+using calrirel.Core.Model;
+using calrirel.Core.ViewModel;
+using MvvmCross;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -46,6 +50,28 @@ namespace calrirel.Tests
                 new[] { "BuyerName", "BuyerFamilyName", "BuyerNickName", "Email", "Gender" }.Select(k => (string)stored[k]));
             session.Run("dialog 1");
             Assert.Contains("mainusermenuimageview_Menu MvxCachedImageView female", session.Run("tap home"));
+        }
+
+        [Fact]
+        public async Task ContactUs_RefusesADigitInTheBuyersName_AndStoresAValidOne()
+        {
+            using var session = AppSession.ServerOnly();
+            TestSetup.Start();
+            StaticHelper.SelectedBuyer = new Buyer { BuyerId = AppSession.DemoBuyerId, PhoneNumber = "09120000000" };
+            var viewModel = Mvx.IocConstruct<ContactUsViewModel>();
+            viewModel.Start();
+            TestSetup.WaitUntil(() => viewModel.SelectedBuyer != null);
+
+            viewModel.BuyerName = "علی2";
+            viewModel.SubmitCommand.Execute();
+            TestSetup.WaitUntil(() => viewModel.Errors != null);
+            Assert.Equal("نام فقط باید از حروف الفبا تشکیل شده باشد", viewModel.Errors["Name"]);
+
+            viewModel.BuyerName = "مریم";
+            viewModel.SubmitCommand.Execute();
+            TestSetup.WaitUntil(() => TestSetup.Dialogs.Messages.Contains("اطلاعات شما با موفقیت بروزرسانی شد."));
+            var stored = JObject.Parse(await new HttpClient().GetStringAsync(session.ServerUri + "buyers/" + AppSession.DemoBuyerId));
+            Assert.Equal("مریم", (string)stored["BuyerName"]);
         }
     }
 }

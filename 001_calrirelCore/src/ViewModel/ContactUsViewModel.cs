@@ -199,9 +199,8 @@ namespace calrirel.Core.ViewModel
                     {
                         await _dialogService.ShowAlertAsync("خطایی رخ داده است. اتصال و ورودی های خود را چک و دوباره امتحان کنید.", "خطا", "ادامه");
                     }
-                    // Cleared on both success and failure, so a failed update no longer reports
-                    // unsaved changes.
-                    IsAnyChangesToSave = false;
+                    // Cleared only on success, so a failed update still reports unsaved changes.
+                    IsAnyChangesToSave = !buyerUpdateResult;
                 }
                
                 StaticHelper.ShowWaitingDialog = false;
@@ -215,17 +214,17 @@ namespace calrirel.Core.ViewModel
         private bool Validate()
         {
             var validationHelper = new ValidationHelper();
-            if (!string.IsNullOrWhiteSpace(SellerName))
+            if (!string.IsNullOrWhiteSpace(BuyerName))
             {
                 // Both rules share the key "Name", so Errors gathers their messages under one
                 // entry. Example: "A1" fails both rules.
-                validationHelper.AddRule("Name", () => RuleResult.Assert(System.Text.RegularExpressions.Regex.IsMatch(SellerName, @"^[\p{L}]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(250)), "نام فقط باید از حروف الفبا تشکیل شده باشد"));
-                validationHelper.AddRule("Name", () => RuleResult.Assert(SellerName.Length >= 2, "نام باید بیشتر از یک حرف باشد"));
+                validationHelper.AddRule("Name", () => RuleResult.Assert(System.Text.RegularExpressions.Regex.IsMatch(BuyerName, @"^[\p{L}]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(250)), "نام فقط باید از حروف الفبا تشکیل شده باشد"));
+                validationHelper.AddRule("Name", () => RuleResult.Assert(BuyerName.Length >= 2, "نام باید بیشتر از یک حرف باشد"));
             }
-            if (!string.IsNullOrWhiteSpace(SellerFamilyName))
+            if (!string.IsNullOrWhiteSpace(BuyerFamilyName))
             {
-                validationHelper.AddRule("FamilyName", () => RuleResult.Assert(System.Text.RegularExpressions.Regex.IsMatch(SellerFamilyName, @"^[\p{L}]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(250)), "نام خانوادگی فقط باید از حروف الفبا تشکیل شده باشد"));
-                validationHelper.AddRule("FamilyName", () => RuleResult.Assert(SellerFamilyName.Length >= 2, "نام خانوادگی باید بیشتر از یک حرف باشد"));
+                validationHelper.AddRule("FamilyName", () => RuleResult.Assert(System.Text.RegularExpressions.Regex.IsMatch(BuyerFamilyName, @"^[\p{L}]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase, TimeSpan.FromMilliseconds(250)), "نام خانوادگی فقط باید از حروف الفبا تشکیل شده باشد"));
+                validationHelper.AddRule("FamilyName", () => RuleResult.Assert(BuyerFamilyName.Length >= 2, "نام خانوادگی باید بیشتر از یک حرف باشد"));
             }
 
             try
