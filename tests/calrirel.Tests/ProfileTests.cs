@@ -49,6 +49,11 @@ namespace calrirel.Tests
             Assert.Equal(new[] { "مریم", "احمدی", "maryam85", "maryam@example.com", "زن" },
                 new[] { "BuyerName", "BuyerFamilyName", "BuyerNickName", "Email", "Gender" }.Select(k => (string)stored[k]));
             session.Run("dialog 1");
+            // A second save keeping the nickname just saved goes through.
+            session.Run("type profile_family_name رضایی");
+            Assert.Contains("اطلاعات شما با موفقیت بروزرسانی شد.", session.Run("tap submit"));
+            Assert.Equal("رضایی", (string)(await Stored())["BuyerFamilyName"]);
+            session.Run("dialog 1");
             Assert.Contains("mainusermenuimageview_Menu MvxCachedImageView female", session.Run("tap home"));
         }
 

@@ -310,7 +310,7 @@ namespace calrirel.Core.ViewModel
                 {
                     await _dialogService.ShowDisappearingMessageAsync("درحال پردازش اطلاعات", "پردازش اطلاعات", 300);
                     StaticHelper.ShowWaitingDialog = true;
-                    if (!Validate())
+                    if (!await Validate())
                     {
                         StaticHelper.ShowWaitingDialog = false;
                         return;
@@ -330,14 +330,17 @@ namespace calrirel.Core.ViewModel
                         if (await _buyerDataService.UpdateBuyerAsync(SelectedBuyer))
                         {
                             await _dialogService.ShowAlertAsync("اطلاعات شما با موفقیت بروزرسانی شد.", "ثبت", "ادامه");
+                            // The saved nickname is now the buyer's own, so a later save keeping it
+                            // is not checked against the service again.
+                            BuyerCurrentNickName = BuyerNickName;
+                            // Reset only when the update succeeds; a failed update keeps the edits
+                            // marked as unsaved.
+                            IsAnyChangesToSave = false;
                         }
                         else
                         {
                             await _dialogService.ShowAlertAsync("خطایی رخ داده است. اتصال و ورودی های خود را چک و دوباره امتحان کنید.", "خطا", "ادامه");
                         }
-                        // Reset even when the update fails, so the save state no longer reflects
-                        // the unsaved edits.
-                        IsAnyChangesToSave = false;
                     }
                     StaticHelper.ShowWaitingDialog = false;
                 });
@@ -348,7 +351,7 @@ namespace calrirel.Core.ViewModel
         /// pass, so a name, e-mail, nickname or birth date can be cleared without an error. The
         /// result replaces Errors, so messages from an earlier run disappear.
         /// </summary>
-        private bool Validate()
+        private async Task<bool> Validate()
         {
             ValidationHelper helper = new ValidationHelper();
 
@@ -426,11 +429,11 @@ namespace calrirel.Core.ViewModel
 
             try
             {
-                // Blocks until every rule, including the async nickname check, has finished, so
-                // the submit command stops here until the service answers. Any exception thrown
-                // while validating is swallowed and makes Validate return false, so the save is
-                // skipped without an error message.
-                var validationResult = helper.ValidateAllAsync().GetAwaiter().GetResult();
+                // Awaits every rule, including the async nickname check, so the submit command
+                // waits here for the service's answer without blocking the UI thread. Any exception
+                // thrown while validating is swallowed and makes Validate return false, so the save
+                // is skipped without an error message.
+                var validationResult = await helper.ValidateAllAsync();
                 Errors = validationResult.AsObservableDictionary();
                 return validationResult.IsValid;
             }
@@ -507,8 +510,7 @@ namespace calrirel.Core.ViewModel
                 IsAnyChangesToSave = false;
 
                 // Keeps the nickname as it was when the screen loaded, for the comparison in
-                // Validate. It is never updated after a successful save, so a second save in the
-                // same session checks the newly saved nickname against the service.
+                // Validate. A successful save replaces it with the saved nickname.
                 BuyerCurrentNickName = (await _buyerDataService.GetBuyerByIdAsync(StaticHelper.SelectedBuyer.BuyerId)).BuyerNickName;
 
             });
