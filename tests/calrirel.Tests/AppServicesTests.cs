@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using System.Threading;
 using calrirel.ApiServer;
 using calrirel.Core;
+using calrirel.Core.Model;
 using calrirel.Core.ViewModel;
 using calrirel.Droid;
 using calrirel.Droid.Activities;
@@ -17,6 +18,7 @@ namespace calrirel.Tests
     public class AppServicesTests
     {
         private const string ForcedUpdate = "نسخه‌ی شما برای کارکرد صحیح باید بروزرسانی شود";
+        private const string LoadFailed = "خطایی رخ داده است. اتصال و ورودی های خود را چک و دوباره امتحان کنید.";
 
         /// <summary>The stand-in server with these settings on a free loopback port, for the app.</summary>
         private static IDisposable ServerWith(Dictionary<string, string> settings)
@@ -64,6 +66,28 @@ namespace calrirel.Tests
             session.Run("notify " + accepted);
             Assert.IsType<InvoiceDetailsFragment>(frames.FindFragmentById(Resource.Id.content_frame));
             Assert.Equal(accepted, StaticHelper.SelectedInvoice.InvoiceId);
+        }
+
+        [Fact]
+        public void OpenedNotificationOfAnOrderTheServerDoesNotHave_EndsOnAnErrorWithoutTheWaitingDialog()
+        {
+            using var session = AppSession.AsDemoBuyer();
+            session.Run("dialog 1");
+
+            var screen = session.Run("notify " + Guid.NewGuid());
+            Assert.Contains("dialog: خطا: " + LoadFailed, screen);
+            Assert.DoesNotContain("AVLoadingIndicatorView (loading)", screen);
+        }
+
+        [Fact]
+        public void NotificationViewModel_OrderTheServerDoesNotHave_EndsOnAnError()
+        {
+            using var session = AppSession.ServerOnly();
+            TestSetup.Start();
+            StaticHelper.SelectedBuyer = new Buyer { BuyerId = AppSession.DemoBuyerId };
+
+            Mvx.IocConstruct<MyAppNotificationViewModel>().ShowInvoiceDetail(Guid.NewGuid());
+            TestSetup.WaitUntil(() => TestSetup.Dialogs.Messages.Contains(LoadFailed));
         }
     }
 }

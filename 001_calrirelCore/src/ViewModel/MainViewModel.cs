@@ -151,7 +151,8 @@ namespace calrirel.Core.ViewModel
         }
 
         /// <summary>
-        /// async void, so callers cannot await it and an exception here is not returned to them.
+        /// async void, so callers cannot await it and an exception here is not returned to them;
+        /// a failed load shows an error instead.
         /// </summary>
         public async void ShowInvoiceDetail(Guid invoiceId)
         {
@@ -160,27 +161,36 @@ namespace calrirel.Core.ViewModel
             await this._navigationService.Navigate<WaitingViewModel>();
             this._dialogService.ShowWaitingDialog();
 
-            // This list also has the two "AndClosed" states, which the other searches leave out;
-            // it is awaited before the details load.
-            await this._InvoiceDataService.SearchInvoiceWithOutLoadingProducts(DateTime.MinValue, DateTime.UtcNow,
-                new List<InvoiceState> { InvoiceState.New,
-                                                        InvoiceState.AcceptedBySeller,
-                                                        InvoiceState.AcceptedByBuyer,
-                                                        InvoiceState.EditedBySeller,
-                                                        InvoiceState.EditedByBuyer,
-                                                        InvoiceState.ExpiredBySeller,
-                                                        InvoiceState.ExpiredBySellerAndClosed,
-                                                        InvoiceState.ExpiredByBuyer,
-                                                        InvoiceState.RejectedBySeller,
-                                                        InvoiceState.RejectedByBuyer,
-                                                        InvoiceState.RejectedBySellerAndClosed,
-                                                        InvoiceState.Received });
+            try
+            {
+                // This list also has the two "AndClosed" states, which the other searches leave out;
+                // it is awaited before the details load.
+                await this._InvoiceDataService.SearchInvoiceWithOutLoadingProducts(DateTime.MinValue, DateTime.UtcNow,
+                    new List<InvoiceState> { InvoiceState.New,
+                                                            InvoiceState.AcceptedBySeller,
+                                                            InvoiceState.AcceptedByBuyer,
+                                                            InvoiceState.EditedBySeller,
+                                                            InvoiceState.EditedByBuyer,
+                                                            InvoiceState.ExpiredBySeller,
+                                                            InvoiceState.ExpiredBySellerAndClosed,
+                                                            InvoiceState.ExpiredByBuyer,
+                                                            InvoiceState.RejectedBySeller,
+                                                            InvoiceState.RejectedByBuyer,
+                                                            InvoiceState.RejectedBySellerAndClosed,
+                                                            InvoiceState.Received });
 
-            // The old selection is cleared before the details arrive, so the detail screen never
-            // gets the previous order.
-            StaticHelper.ClearSelectedInvoice();
-            StaticHelper.SelectedInvoice = await _InvoiceDataService.GetInvoiceDetails(invoiceId);
-            await _navigationService.Navigate<InvoiceDetailViewModel>();
+                // The old selection is cleared before the details arrive, so the detail screen never
+                // gets the previous order.
+                StaticHelper.ClearSelectedInvoice();
+                StaticHelper.SelectedInvoice = await _InvoiceDataService.GetInvoiceDetails(invoiceId);
+                await _navigationService.Navigate<InvoiceDetailViewModel>();
+            }
+            catch (Exception)
+            {
+                // A failed search or detail load, e.g. an order the server does not know, is
+                // told to the user instead of leaving the waiting dialog up.
+                await this._dialogService.ShowAlertAsync("خطایی رخ داده است. اتصال و ورودی های خود را چک و دوباره امتحان کنید.", "خطا", "ادامه");
+            }
             this._dialogService.HideWaitingDialog();
         }
 

@@ -62,14 +62,23 @@ namespace calrirel.Core.ViewModel
         /// <summary>
         /// Unlike MainViewModel, this neither refreshes the order list nor clears the selection
         /// first; the new details replace SelectedInvoice directly. Being async void, errors are
-        /// not returned to the caller.
+        /// not returned to the caller; a failed load shows an error instead.
         /// </summary>
         public async void ShowInvoiceDetail(Guid invoiceId)
         {
             this._dialogService.ShowWaitingDialog();
-            StaticHelper.SelectedInvoice = await _InvoiceDataService.GetInvoiceDetails(invoiceId);
+            try
+            {
+                StaticHelper.SelectedInvoice = await _InvoiceDataService.GetInvoiceDetails(invoiceId);
 
-            await _navigationService.Navigate<InvoiceDetailViewModel>();
+                await _navigationService.Navigate<InvoiceDetailViewModel>();
+            }
+            catch (Exception)
+            {
+                // A failed detail load, e.g. an order the server does not know, is told to the
+                // user instead of leaving the waiting dialog up.
+                await this._dialogService.ShowAlertAsync("خطایی رخ داده است. اتصال و ورودی های خود را چک و دوباره امتحان کنید.", "خطا", "ادامه");
+            }
             this._dialogService.HideWaitingDialog();
 
         }
