@@ -4,8 +4,10 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using calrirel.Core;
 using calrirel.Core.Model;
+using calrirel.Core.Utility;
 using calrirel.Core.ViewModel;
 using calrirel.Droid.Activities;
+using MvvmCross;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -52,6 +54,20 @@ namespace calrirel.Tests
             Assert.Contains("drawer (open):", session.Run("dialog خیر"));
             session.Run("tap img_close_menu");
             Assert.Contains("(the app is closed)", session.Run("dialog بله"));
+        }
+
+        [Fact]
+        public async Task UpdatingTheCounts_HasThemWhenItsTaskCompletes()
+        {
+            using var session = AppSession.ServerOnly();
+            TestSetup.Start();
+            StaticHelper.SelectedBuyer = new Buyer { BuyerId = AppSession.DemoBuyerId };
+            var viewModel = Mvx.IocConstruct<MenuViewModel>();
+
+            await viewModel.UpdateNotificationCountAsync();
+
+            // The demo buyer has one order each edited, rejected and expired by its seller.
+            Assert.Equal(3, viewModel.MenuItems.Single(i => i.Option == MenuOption.OrdersThoseNeedAction).NotificationCount);
         }
     }
 }

@@ -117,9 +117,9 @@ namespace calrirel.Core.ViewModel
         {
 
 
-            // The first search is only a trigger; its result is dropped, and the method returns
-            // before the counts are updated.
-            _InvoiceDataService.SearchInvoiceWithOutLoadingProducts(DateTime.MinValue, DateTime.UtcNow,
+            // The first search loads the order list; its result is dropped, and the counts below
+            // are taken once it has finished, before the returned task completes.
+            await _InvoiceDataService.SearchInvoiceWithOutLoadingProducts(DateTime.MinValue, DateTime.UtcNow,
                  new List<InvoiceState> { InvoiceState.New,
                                                         InvoiceState.AcceptedBySeller,
                                                         InvoiceState.AcceptedByBuyer,
@@ -129,29 +129,27 @@ namespace calrirel.Core.ViewModel
                                                         InvoiceState.ExpiredByBuyer,
                                                         InvoiceState.RejectedBySeller,
                                                         InvoiceState.RejectedByBuyer,
-                                                        InvoiceState.Received })
-                .GetAwaiter().OnCompleted(async () =>
+                                                        InvoiceState.Received });
+
+            // Each of the three badge entries runs its own search, one after another, with
+            // the states from its Parameters.
+            foreach (var mitem in this.MenuItems)
+            {
+                // Only these three entries get a count; delivered and search keep theirs
+                // unchanged.
+                if (mitem.Option == MenuOption.OrdersThoseNeedAction ||
+                    mitem.Option == MenuOption.OrdersThoseReviewing ||
+                    mitem.Option == MenuOption.OrdersThoseAccepted)
                 {
-                    // Each of the three badge entries runs its own search, one after another, with
-                    // the states from its Parameters.
-                    foreach (var mitem in this.MenuItems)
-                    {
-                        // Only these three entries get a count; delivered and search keep theirs
-                        // unchanged.
-                        if (mitem.Option == MenuOption.OrdersThoseNeedAction ||
-                            mitem.Option == MenuOption.OrdersThoseReviewing ||
-                            mitem.Option == MenuOption.OrdersThoseAccepted)
-                        {
-                            var invoices = (await _InvoiceDataService.SearchInvoiceWithOutLoadingProducts(DateTime.MinValue, DateTime.UtcNow, mitem.Parameters.InvoiceStates));
+                    var invoices = (await _InvoiceDataService.SearchInvoiceWithOutLoadingProducts(DateTime.MinValue, DateTime.UtcNow, mitem.Parameters.InvoiceStates));
 
-                            mitem.NotificationCount = invoices.Count();
-                        }
-                    }
+                    mitem.NotificationCount = invoices.Count();
+                }
+            }
 
-                    // Items are changed in place, so a change notice is raised for the whole
-                    // collection to refresh the bindings.
-                    RaisePropertyChanged(() => MenuItems);
-                });
+            // Items are changed in place, so a change notice is raised for the whole
+            // collection to refresh the bindings.
+            RaisePropertyChanged(() => MenuItems);
         }
 
         void CreateBuyerMenuItems()
