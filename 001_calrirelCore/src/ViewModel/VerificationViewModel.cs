@@ -93,7 +93,7 @@ namespace calrirel.Core.ViewModel
             }
         }
 
-        private string _VerificationButtonText = "تایید";
+        private string _VerificationButtonText = "ارسال کد فعال سازی";
         public string VerificationButtonText
         {
             get
@@ -226,16 +226,15 @@ namespace calrirel.Core.ViewModel
         }
 
         /// <summary>
-        /// An empty or whitespace phone number adds no rule, so it passes validation. Otherwise the
-        /// number must be 11 characters starting with "09", for example 09123456789.
+        /// The number must be 11 characters starting with "09", for example 09123456789; an empty
+        /// number fails too.
         /// </summary>
         private bool Validate()
         {
             var validator = new ValidationHelper();
-            if (!string.IsNullOrWhiteSpace(PhoneNumber))
-                validator.AddRule(nameof(PhoneNumber),
-                    () => RuleResult.Assert(PhoneNumber.Length == 11 && PhoneNumber.StartsWith("09"),
-                        "لطفا شماره موبایل را صحیح وارد نمایید"));
+            validator.AddRule(nameof(PhoneNumber),
+                () => RuleResult.Assert(!string.IsNullOrWhiteSpace(PhoneNumber) && PhoneNumber.Length == 11 && PhoneNumber.StartsWith("09"),
+                    "لطفا شماره موبایل را صحیح وارد نمایید"));
             try
             {
                 // Any exception thrown by the validator falls through to the final return false.
