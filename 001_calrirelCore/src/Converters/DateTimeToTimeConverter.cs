@@ -8,8 +8,8 @@ namespace calrirel.Core.Converters
     {
         protected override string Convert(DateTime value, Type targetType, object parameter, CultureInfo culture)
         {
-            // hh is a 12-hour clock with no AM/PM marker, so 14:30 prints as "02:30".
-            return value.ToString("hh:mm");
+            // HH is a 24-hour clock, so 14:30 prints as "14:30".
+            return value.ToString("HH:mm");
         }
     }
 }
