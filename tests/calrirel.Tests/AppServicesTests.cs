@@ -85,6 +85,8 @@ namespace calrirel.Tests
             using var session = AppSession.ServerOnly();
             TestSetup.Start();
             StaticHelper.SelectedBuyer = new Buyer { BuyerId = AppSession.DemoBuyerId };
+            // The invoice repository would otherwise start a background load that outlives the test.
+            StaticHelper.NeedGetInvoicesUpdateFromServer = false;
 
             Mvx.IocConstruct<MyAppNotificationViewModel>().ShowInvoiceDetail(Guid.NewGuid());
             TestSetup.WaitUntil(() => TestSetup.Dialogs.Messages.Contains(LoadFailed));

@@ -6,8 +6,9 @@ using calrirel.Core;
 using calrirel.Core.Model;
 using calrirel.Core.Utility;
 using calrirel.Core.ViewModel;
+using calrirel.Droid;
 using calrirel.Droid.Activities;
-using MvvmCross;
+using calrirel.Droid.Views;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -59,15 +60,15 @@ namespace calrirel.Tests
         [Fact]
         public async Task UpdatingTheCounts_HasThemWhenItsTaskCompletes()
         {
-            using var session = AppSession.ServerOnly();
-            TestSetup.Start();
-            StaticHelper.SelectedBuyer = new Buyer { BuyerId = AppSession.DemoBuyerId };
-            var viewModel = Mvx.IocConstruct<MenuViewModel>();
+            using var session = AppSession.AsDemoBuyer();
+            var menu = (MenuFragment)((MainActivity)session.Phone.Top).SupportFragmentManager.FindFragmentById(Resource.Id.content_frame_Menu);
+            // As after a push notification: the orders are fetched again.
+            StaticHelper.NeedGetInvoicesUpdateFromServer = true;
 
-            await viewModel.UpdateNotificationCountAsync();
+            await menu.ViewModel.UpdateNotificationCountAsync();
 
             // The demo buyer has one order each edited, rejected and expired by its seller.
-            Assert.Equal(3, viewModel.MenuItems.Single(i => i.Option == MenuOption.OrdersThoseNeedAction).NotificationCount);
+            Assert.Equal(3, menu.ViewModel.MenuItems.Single(i => i.Option == MenuOption.OrdersThoseNeedAction).NotificationCount);
         }
     }
 }
