@@ -4,8 +4,11 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using calrirel.Core;
 using calrirel.Core.Model;
+using calrirel.Core.Utility;
 using calrirel.Core.ViewModel;
+using calrirel.Droid;
 using calrirel.Droid.Activities;
+using calrirel.Droid.Views;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -52,6 +55,20 @@ namespace calrirel.Tests
             Assert.Contains("drawer (open):", session.Run("dialog خیر"));
             session.Run("tap img_close_menu");
             Assert.Contains("(the app is closed)", session.Run("dialog بله"));
+        }
+
+        [Fact]
+        public async Task UpdatingTheCounts_HasThemWhenItsTaskCompletes()
+        {
+            using var session = AppSession.AsDemoBuyer();
+            var menu = (MenuFragment)((MainActivity)session.Phone.Top).SupportFragmentManager.FindFragmentById(Resource.Id.content_frame_Menu);
+            // As after a push notification: the orders are fetched again.
+            StaticHelper.NeedGetInvoicesUpdateFromServer = true;
+
+            await menu.ViewModel.UpdateNotificationCountAsync();
+
+            // The demo buyer has one order each edited, rejected and expired by its seller.
+            Assert.Equal(3, menu.ViewModel.MenuItems.Single(i => i.Option == MenuOption.OrdersThoseNeedAction).NotificationCount);
         }
     }
 }
