@@ -29,9 +29,11 @@ namespace calrirel.Core.Repositories
             _buyerDataService = buyerDataService;
             _storageHelper = storageHelper;
             // The background load runs only when the flag is set; LoadDataAsyncWithOutProducts
-            // clears that flag again before any request goes out.
+            // clears that flag again before any request goes out. Updating is raised before the
+            // load is started, so a caller arriving first waits for it instead of loading too.
             if (StaticHelper.NeedGetInvoicesUpdateFromServer)
             {
+                Updating = true;
                 Task.Run(() =>
                 {
                     LoadDataAsyncWithOutProducts(APIBaseuri).Wait();

@@ -17,7 +17,8 @@ namespace calrirel.Core.Repositories
         public ProductRepository()
         {
             // Starts loading as soon as the object exists, so later calls usually find the list
-            // already filled.
+            // already filled; a call arriving before the load has begun waits for it.
+            Updating = true;
             Task.Run(() =>
             {
                 LoadDataAsync(APIBaseuri).Wait();

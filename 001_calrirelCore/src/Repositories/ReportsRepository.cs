@@ -218,12 +218,15 @@ namespace calrirel.Core.Repositories
         private string APIBaseuri = StaticHelper.ApiServerUri + "reports/";
         public ReportsRepository(ISellerDataService sellerDataService)
         {
-            // The constructor starts the refresh on a background task and does not wait for it, so
-            // the first read can still see the sample list or an in-progress load.
+            // The constructor starts the refresh on a background task and does not wait for it;
+            // Updating is raised first, so a read arriving before the load has begun waits for it.
             if (StaticHelper.NeedGetReportsUpdateFromServer)
+            {
+                Updating = true;
                 Task.Run(() => {
                     LoadDataAsync(APIBaseuri + "reportelements/").Wait();
                 });
+            }
             // The seller service is assigned after the background load has been started, so code
             // in that load cannot rely on it.
             _sellerDataService = sellerDataService;
