@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using MvvmValidation;
 
-namespace CalriRel.Core.Extensions
+namespace calrirel.Core.Extensions
 {
     /// <summary>
     /// A dictionary that tells bindings when it changes; a missing key reads as the default value,

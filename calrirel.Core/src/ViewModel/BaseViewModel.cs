@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using CalriRel.Core.Extensions;
+using calrirel.Core.Extensions;
 using calrirel.Core.Model;
 using calrirel.Core.Model.App;
 using Newtonsoft.Json;

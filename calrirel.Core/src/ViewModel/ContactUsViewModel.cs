@@ -10,7 +10,7 @@ using MvvmCross.Plugin.WebBrowser;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using CalriRel.Core.Extensions;
+using calrirel.Core.Extensions;
 using MvvmValidation;
 
 namespace calrirel.Core.ViewModel

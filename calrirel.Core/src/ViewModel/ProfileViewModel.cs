@@ -9,9 +9,9 @@ using calrirel.Core.Model;
 using calrirel.Core.Contracts.ViewModel;
 using calrirel.Core.Contracts.Services;
 using Newtonsoft.Json;
-using static CalriRel.Core.Extensions.ValidationResultExtension;
+using static calrirel.Core.Extensions.ValidationResultExtension;
 using System.Text.RegularExpressions;
-using CalriRel.Core.Extensions;
+using calrirel.Core.Extensions;
 using MvvmValidation;
 using MvvmCross.Navigation;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CalriRel.Core.Extensions;
 using calrirel.Core.Contracts.Helper;
 using calrirel.Core.Contracts.Services;
 using calrirel.Core.Contracts.ViewModel;

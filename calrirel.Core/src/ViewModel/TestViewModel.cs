@@ -1,6 +1,5 @@
 using calrirel.Core.Contracts.Services;
 using calrirel.Core.Contracts.ViewModel;
-using CalriRel.Core.Extensions;
 using calrirel.Core.Extensions;
 using MvvmCross.Commands;
 using MvvmCross.Plugin.Messenger;

@@ -1,6 +1,6 @@
 using calrirel.Core.Contracts.Services;
 using calrirel.Core.Contracts.ViewModel;
-using CalriRel.Core.Extensions;
+using calrirel.Core.Extensions;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using MvvmCross.Plugin.Messenger;
@@ -161,8 +161,8 @@ namespace calrirel.Core.ViewModel
             }
         }
 
-        private CalriRel.Core.Extensions.ObservableDictionary<string, string> _errors;
-        public CalriRel.Core.Extensions.ObservableDictionary<string, string> Errors
+        private ObservableDictionary<string, string> _errors;
+        public ObservableDictionary<string, string> Errors
         {
             get
             {
