@@ -33,12 +33,12 @@ namespace calrirel.Core.ViewModel
 
         public AdvanceChatViewModel(IMvxNavigationService navigationService, IMvxMessenger messenger,
             IInvoiceDataService InvoiceDataService, ISellerDataService sellerDataService, IDialogService dialogService,
-            IPersianHelper persianHelper, IBuyerDataService userDataService) : base(messenger)
+            IPersianHelper persianHelper, IBuyerDataService buyerDataService) : base(messenger)
         {
             _navigationService = navigationService;
             _InvoiceDataService = InvoiceDataService;
             _dialogService = dialogService;
-            _buyerDataService = userDataService;
+            _buyerDataService = buyerDataService;
             _sellerDataService = sellerDataService;
             _persianHelper = persianHelper;
         }

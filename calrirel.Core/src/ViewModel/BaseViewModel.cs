@@ -19,13 +19,13 @@ namespace calrirel.Core.ViewModel
     public class BaseViewModel : MvxViewModel, IDisposable
     {
         protected IMvxMessenger Messenger;
-        protected IDialogService _dialogService0;
+        protected IDialogService _waitingDialogService;
         public BaseViewModel(IMvxMessenger messenger) : base()
         {
             Messenger = messenger;
             // Resolved from the container rather than injected, so every subclass gets a dialog
             // service without adding a constructor parameter.
-            _dialogService0 = Mvx.Resolve<IDialogService>();
+            _waitingDialogService = Mvx.Resolve<IDialogService>();
         }
 
         private bool _isBusy;
@@ -39,9 +39,9 @@ namespace calrirel.Core.ViewModel
                 _isBusy = value;
                 RaisePropertyChanged(() => IsBusy);
                 if (IsBusy)
-                    _dialogService0.ShowWaitingDialog();
+                    _waitingDialogService.ShowWaitingDialog();
                 else
-                    _dialogService0.HideWaitingDialog();
+                    _waitingDialogService.HideWaitingDialog();
             }
         }
 

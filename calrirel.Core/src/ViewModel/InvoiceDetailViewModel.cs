@@ -38,12 +38,12 @@ namespace calrirel.Core.ViewModel
                                       ISellerDataService sellerDataService,
                                       IDialogService dialogService,
                                       IPersianHelper persianHelper,
-                                      IBuyerDataService userDataService) : base(messenger)
+                                      IBuyerDataService buyerDataService) : base(messenger)
         {
             _navigationService = navigationService;
             _InvoiceDataService = InvoiceDataService;
             _dialogService = dialogService;
-            _buyerDataService = userDataService;
+            _buyerDataService = buyerDataService;
             _persianHelper = persianHelper;
             _sellerDataService = sellerDataService;
         }

@@ -458,8 +458,8 @@ namespace calrirel.Core.ViewModel
             }
             // Static, so it is shared by every instance and flips on each init; the server search
             // only runs on every second initialization.
-            testFlag = !testFlag;
-            if (!testFlag)
+            isFirstOfTwoStarts = !isFirstOfTwoStarts;
+            if (!isFirstOfTwoStarts)
             {
                 if (_connectionService.CheckOnline())
                 {
@@ -483,7 +483,7 @@ namespace calrirel.Core.ViewModel
         {
         }
 
-        private static bool testFlag;
+        private static bool isFirstOfTwoStarts;
     }
 
     /// <summary>

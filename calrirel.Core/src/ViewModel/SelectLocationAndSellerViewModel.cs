@@ -26,7 +26,7 @@ namespace calrirel.Core.ViewModel
         
         private ObservableCollection<string> _SearchText;
         private string _SelectedSearchText;
-        private static bool testFlag;
+        private static bool isFirstOfTwoStarts;
         private SelectSellerViewMode _SelectSellerViewMode;
         public Location _CurrentLocation;
         private Seller _SelectedSeller;
@@ -226,8 +226,8 @@ namespace calrirel.Core.ViewModel
 
                 // The flag is static, so it flips on every initialization across all instances;
                 // the offline dialog can only show on every second one, e.g. the 2nd and 4th.
-                testFlag = !testFlag;
-                if (testFlag == false && !_connectionService.CheckOnline())
+                isFirstOfTwoStarts = !isFirstOfTwoStarts;
+                if (isFirstOfTwoStarts == false && !_connectionService.CheckOnline())
                 {
                         _dialogService.AskForInternet();
                 }

@@ -43,7 +43,7 @@ namespace calrirel.Core.ViewModel
         public ObservableCollection<string> BrandAutoCompleteOptions = new ObservableCollection<string>();
 
         private string _SearchTerm;
-        private static bool testFlag = false;
+        private static bool isFirstOfTwoStarts = false;
         private ObservableCollection<string> _ProductNameTags = new ObservableCollection<string>();
         private ObservableCollection<string> _BrandTags = new ObservableCollection<string>();
         private ObservableCollection<string> _PosibleUnits = new ObservableCollection<string>();
@@ -438,8 +438,8 @@ namespace calrirel.Core.ViewModel
 
             // The static flag flips on every call, so the load below runs only on every second
             // initialization across all instances of this view model.
-            testFlag = !testFlag;
-            if (!testFlag)
+            isFirstOfTwoStarts = !isFirstOfTwoStarts;
+            if (!isFirstOfTwoStarts)
             {
                 if (_connectionService.CheckOnline())
                 {
