@@ -46,8 +46,7 @@ namespace calrirel.Core.Repositories
             HttpClient httpClient = CreateHttpClient();
             try
             {
-                string response = await httpClient.GetStringAsync(url);
-                return response;
+                return await httpClient.GetStringAsync(url);
             }
             catch (Exception)
             {
@@ -66,8 +65,7 @@ namespace calrirel.Core.Repositories
                 // primitives throw, and that exception also lands in the catch.
                 HttpContent content = new StringContent(JObject.FromObject(Data).ToString());
                 content.Headers.ContentType = new MediaTypeWithQualityHeaderValue("application/vnd.calrirel.invoicewithDescription.full+json");
-                HttpResponseMessage response = await httpClient.PostAsync(url, content);
-                return response;
+                return await httpClient.PostAsync(url, content);
             }
             catch (Exception)
             {
@@ -84,8 +82,7 @@ namespace calrirel.Core.Repositories
             {
                 HttpContent content = new StringContent(JObject.FromObject(Data).ToString());
                 content.Headers.ContentType = new MediaTypeWithQualityHeaderValue("application/vnd.calrirel.invoicewithDescription.full+json");
-                HttpResponseMessage response = await httpClient.PutAsync(url, content);
-                return response;
+                return await httpClient.PutAsync(url, content);
             }
             catch (Exception)
             {

@@ -57,7 +57,7 @@ namespace calrirel.Core.Repositories
                 supportMessage.SupportMessageDateTime = DateTime.UtcNow;
                 runResult = await this.PostAsync(APIBaseuri, supportMessage);
             });
-            // A failed post returns status 200 from the fallback, so this reports true.
+            // A failed post returns a failure status from the fallback, so this reports false.
             return runResult.IsSuccessStatusCode ? true : false;
         }
 

@@ -506,8 +506,7 @@ namespace calrirel.Core.ViewModel
             SelectedProductsWrap.Clear();
             foreach (var product in SelectedInvoice.Products)
             {
-                var _productWrap = new ProductWrap(product, this);
-                SelectedProductsWrap.Add(_productWrap);
+                SelectedProductsWrap.Add(new ProductWrap(product, this));
             }
             // SelectedProducts and OldProducts are separate collections holding the same items.
             // Later changes to SelectedProducts are then spotted by Contains against OldProducts,

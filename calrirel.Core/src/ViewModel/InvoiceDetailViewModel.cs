@@ -176,7 +176,6 @@ namespace calrirel.Core.ViewModel
                 {
                     IsInvoiceChanged = true;
                 }
-                var addingProducts = new List<Product>();
                 if (FormMode == FormMode.Edit)
                 {
                     foreach (var item in SelectedInvoice.Products)
@@ -246,7 +245,6 @@ namespace calrirel.Core.ViewModel
                 {
                     IsInvoiceChanged = true;
                 }
-                var addingProducts = new List<Product>();
                 if (FormMode == FormMode.Edit)
                 {
                     foreach (var item in SelectedInvoice.Products)

@@ -231,8 +231,7 @@ namespace calrirel.Core.ViewModel
         public Gender BuyerGender
         {
             get {
-                Gender Gender = new Gender() {Value = _SelectedBuyer.Gender };
-                return Gender;
+                return new Gender() {Value = _SelectedBuyer.Gender };
             }
             set
             {

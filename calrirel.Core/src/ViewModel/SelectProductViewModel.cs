@@ -578,9 +578,9 @@ namespace calrirel.Core.ViewModel
                     // Padding both names with spaces makes this a whole-word match: "tea" matches
                     // inside "green tea bag" but not inside "steak". The last matching catalogue
                     // entry wins.
-                    var a = " " + newProduct.ProductName + " ";
-                    var b = " " + i.ProductName + " ";
-                    if (a.Contains(b)) newProduct.Image = i.Image;
+                    var paddedName = " " + newProduct.ProductName + " ";
+                    var paddedCatalogueName = " " + i.ProductName + " ";
+                    if (paddedName.Contains(paddedCatalogueName)) newProduct.Image = i.Image;
                 }
             }
 

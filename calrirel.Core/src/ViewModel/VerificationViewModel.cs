@@ -293,9 +293,7 @@ namespace calrirel.Core.ViewModel
             try
             {
                 string response = httpClient.GetStringAsync(uri).Result;
-                Guid result = Task.Run<Guid>(() => { return JsonConvert.DeserializeObject<Guid>(response); }).Result;
-
-                return result;
+                return Task.Run<Guid>(() => { return JsonConvert.DeserializeObject<Guid>(response); }).Result;
             }
             catch (Exception ex)
             {
