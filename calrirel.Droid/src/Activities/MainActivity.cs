@@ -230,7 +230,7 @@ namespace calrirel.Droid.Activities
 
             InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
             var view = FindViewById(Resource.Id.drawer_layout);
-            imm.HideSoftInputFromWindow(view.WindowToken, 0);
+            imm.HideSoftInputFromWindow(view.WindowToken, HideSoftInputFlags.None);
         }
 
         protected override void OnResume()
@@ -369,7 +369,7 @@ namespace calrirel.Droid.Activities
             }
             InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
             var view = FindViewById(Resource.Id.drawer_layout);
-            imm.HideSoftInputFromWindow(view.WindowToken, 0);
+            imm.HideSoftInputFromWindow(view.WindowToken, HideSoftInputFlags.None);
             var test = FindViewById<TextView>(Resource.Id.txt_user_nick);
             var test2 = FindViewById<TextView>(Resource.Id.txt_user_lastname);
             var test3 = FindViewById<TextView>(Resource.Id.txt_username);
@@ -554,7 +554,7 @@ namespace calrirel.Droid.Activities
         {
             InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
             var view = FindViewById(Resource.Id.drawer_layout);
-            imm.HideSoftInputFromWindow(view.WindowToken, 0);
+            imm.HideSoftInputFromWindow(view.WindowToken, HideSoftInputFlags.None);
         }
         public bool IsPlayServicesAvailable()
         {

@@ -175,7 +175,7 @@ namespace calrirel.Droid.Views
             ISpanned description;
             // From API 24 the options overload of Html.FromHtml is used; earlier versions only
             // have the single-argument form. ModeLegacy keeps the same parsing on both paths.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 24)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.N)
             {
                 // The description is put straight into the markup, so any HTML tags inside it are
                 // rendered as markup rather than shown as text.
@@ -192,7 +192,7 @@ namespace calrirel.Droid.Views
             InputMethodManager inputMethodManager = (InputMethodManager)Activity.GetSystemService(Android.Content.Context.InputMethodService);
             // Hides any keyboard left open by the previous screen. This uses the fragment's root
             // view token, so it must run after the view exists.
-            inputMethodManager.HideSoftInputFromWindow(View.WindowToken, 0);
+            inputMethodManager.HideSoftInputFromWindow(View.WindowToken, HideSoftInputFlags.None);
 
             // Only one hint is shown per visit, and the flagged-item hint comes first. The
             // send-order hint needs a priced order edited by the seller.

@@ -73,7 +73,7 @@ namespace calrirel.Droid.Views
             base.OnStart();
             ViewModel.CloseMenu += OnCloseMenu;
             InputMethodManager inputMethodManager = (InputMethodManager)Activity.GetSystemService(Android.Content.Context.InputMethodService);
-            inputMethodManager.HideSoftInputFromWindow(View.WindowToken, 0);
+            inputMethodManager.HideSoftInputFromWindow(View.WindowToken, HideSoftInputFlags.None);
         }
 
         public override void OnStop()

@@ -76,7 +76,7 @@ namespace calrirel.Droid.Views
 
 
             var inputMethodManager = (InputMethodManager)Activity.GetSystemService(Android.Content.Context.InputMethodService);
-            inputMethodManager.HideSoftInputFromWindow(View.WindowToken, 0);
+            inputMethodManager.HideSoftInputFromWindow(View.WindowToken, HideSoftInputFlags.None);
 
         }
 

@@ -128,7 +128,7 @@ namespace calrirel.Droid.Views
 
             // Closes any keyboard left open by the previous screen.
             var inputMethodManager = (InputMethodManager)Activity.GetSystemService(Android.Content.Context.InputMethodService);
-            inputMethodManager.HideSoftInputFromWindow(View.WindowToken, 0);
+            inputMethodManager.HideSoftInputFromWindow(View.WindowToken, HideSoftInputFlags.None);
         }
 
         void SearchResultSwipeContainer_Refresh(object sender, EventArgs e)

@@ -70,7 +70,7 @@ namespace calrirel.Droid.Views
             _TagGroup.SetOnTagClickListener(this);
             // Before API 21 a CardView adds its own padding for the shadow. The negative margins
             // pull the card back so it lines up with the later layouts.
-            if ((int)Build.VERSION.SdkInt < 21)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.Lollipop)
             {
                 CardView cardView = (CardView)View.FindViewById(Resource.Id.tag_group_parent);
                 LinearLayout.LayoutParams cardParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.WrapContent,
@@ -152,7 +152,7 @@ namespace calrirel.Droid.Views
             // This hides any keyboard left over from the previous screen. AdjustResize makes the
             // layout shrink instead of being covered when the keyboard opens.
             InputMethodManager imm = (InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
-            imm.HideSoftInputFromWindow(View.WindowToken, 0);
+            imm.HideSoftInputFromWindow(View.WindowToken, HideSoftInputFlags.None);
             Activity.Window.SetSoftInputMode(SoftInput.AdjustResize);
 
         }

@@ -21,7 +21,7 @@ namespace calrirel.Droid.Views
     /// fragment is looked up on the Android side.
     /// </summary>
     [Register("calrirel.droid.views.SellerAccountFragment")]
-    [MvxFragmentPresentation(typeof(MainViewModel), 2131362176, true)]
+    [MvxFragmentPresentation(typeof(MainViewModel), Resource.Id.content_frame, true)]
     public class SellerAccountReportFragment : MvxFragment<SellerAccountReportViewModel>, IAnimationHelper
     {
         /// <summary>
@@ -45,10 +45,10 @@ namespace calrirel.Droid.Views
             (Activity as MainActivity).SetBackButtonVisibility(ViewStates.Visible);
             // This must run before any of the animation methods below, which read recyclerView
             // with no null check.
-            recyclerView = view.FindViewById<MvxRecyclerView>(2131362414);
+            recyclerView = view.FindViewById<MvxRecyclerView>(Resource.Id.ReportsRecyclerView);
             slideUpAnimation = AnimationUtils.LoadAnimation(Context, 2130968595);
             slideDownAnimation = AnimationUtils.LoadAnimation(Context, 2130968594);
-            (Activity.GetSystemService(global::Android.Content.Context.InputMethodService) as Android.Views.InputMethods.InputMethodManager).HideSoftInputFromWindow(View.WindowToken, 0);
+            (Activity.GetSystemService(global::Android.Content.Context.InputMethodService) as Android.Views.InputMethods.InputMethodManager).HideSoftInputFromWindow(View.WindowToken, Android.Views.InputMethods.HideSoftInputFlags.None);
         }
 
         /// <summary>
@@ -62,9 +62,9 @@ namespace calrirel.Droid.Views
             // FindViewHolderForPosition gives null for an unbound position and ItemView would then
             // throw.
             var lastHolder = recyclerView.FindViewHolderForPosition(viewModel.AnimatingItemIndex);
-            var saleView = lastHolder.ItemView.FindViewById(2131362100);
-            var saleReturnView = lastHolder.ItemView.FindViewById(2131362102);
-            var settlementView = lastHolder.ItemView.FindViewById(2131362104);
+            var saleView = lastHolder.ItemView.FindViewById(Resource.Id.FirstSectionSale);
+            var saleReturnView = lastHolder.ItemView.FindViewById(Resource.Id.FirstSectionSaleReturn);
+            var settlementView = lastHolder.ItemView.FindViewById(Resource.Id.FirstSectionSettlement);
             // One Animation instance is shared by the three rows, so they start and move together.
             // Restarting it on one view also affects the others.
             saleView.StartAnimation(slideDownAnimation);
@@ -75,9 +75,9 @@ namespace calrirel.Droid.Views
         public void startSlideUpAnimationForSecondSection(SellerAccountReportViewModel viewModel)
         {
             var lastHolder = recyclerView.FindViewHolderForPosition(viewModel.AnimatingItemIndex);
-            var saleView = lastHolder.ItemView.FindViewById(2131362109);
-            var saleReturnView = lastHolder.ItemView.FindViewById(2131362111);
-            var settlementView = lastHolder.ItemView.FindViewById(2131362113);
+            var saleView = lastHolder.ItemView.FindViewById(Resource.Id.SecondSectionSale);
+            var saleReturnView = lastHolder.ItemView.FindViewById(Resource.Id.SecondSectionSaleReturn);
+            var settlementView = lastHolder.ItemView.FindViewById(Resource.Id.SecondSectionSettlement);
             saleView.StartAnimation(slideDownAnimation);
             saleReturnView.StartAnimation(slideDownAnimation);
             settlementView.StartAnimation(slideDownAnimation);
@@ -86,9 +86,9 @@ namespace calrirel.Droid.Views
         public void startSlideDownAnimationForFirstSection(SellerAccountReportViewModel viewModel)
         {
             var lastHolder = recyclerView.FindViewHolderForPosition(viewModel.AnimatingItemIndex);
-            var saleView = lastHolder.ItemView.FindViewById(2131362100);
-            var saleReturnView = lastHolder.ItemView.FindViewById(2131362102);
-            var settlementView = lastHolder.ItemView.FindViewById(2131362104);
+            var saleView = lastHolder.ItemView.FindViewById(Resource.Id.FirstSectionSale);
+            var saleReturnView = lastHolder.ItemView.FindViewById(Resource.Id.FirstSectionSaleReturn);
+            var settlementView = lastHolder.ItemView.FindViewById(Resource.Id.FirstSectionSettlement);
             saleView.StartAnimation(slideUpAnimation);
             saleReturnView.StartAnimation(slideUpAnimation);
             settlementView.StartAnimation(slideUpAnimation);
@@ -97,9 +97,9 @@ namespace calrirel.Droid.Views
         public void startSlideDownAnimationForSecondtSection(SellerAccountReportViewModel viewModel)
         {
             var lastHolder = recyclerView.FindViewHolderForPosition(viewModel.AnimatingItemIndex);
-            var saleView = lastHolder.ItemView.FindViewById(2131362109);
-            var saleReturnView = lastHolder.ItemView.FindViewById(2131362111);
-            var settlementView = lastHolder.ItemView.FindViewById(2131362113);
+            var saleView = lastHolder.ItemView.FindViewById(Resource.Id.SecondSectionSale);
+            var saleReturnView = lastHolder.ItemView.FindViewById(Resource.Id.SecondSectionSaleReturn);
+            var settlementView = lastHolder.ItemView.FindViewById(Resource.Id.SecondSectionSettlement);
             saleView.StartAnimation(slideUpAnimation);
             saleReturnView.StartAnimation(slideUpAnimation);
             settlementView.StartAnimation(slideUpAnimation);

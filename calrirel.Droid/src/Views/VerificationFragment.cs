@@ -69,7 +69,7 @@ namespace calrirel.Droid.Views
             // Setting up the screen should not count as an unsaved edit.
             ViewModel.IsAnyChangesToSave = false;
             InputMethodManager inputMethodManager = (InputMethodManager)Activity.GetSystemService(Android.Content.Context.InputMethodService);
-            inputMethodManager.HideSoftInputFromWindow(View.WindowToken, 0);
+            inputMethodManager.HideSoftInputFromWindow(View.WindowToken, HideSoftInputFlags.None);
 
         }
 

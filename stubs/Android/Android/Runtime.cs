@@ -82,6 +82,7 @@ namespace Android.OS
 
     public enum BuildVersionCodes
     {
+        Lollipop = 21,
         N = 24,
     }
 
