@@ -57,7 +57,7 @@ namespace calrirel.Droid.Activities
     public class MainActivity : MvvmCross.Droid.Support.V7.AppCompat.MvxAppCompatActivity<MainViewModel>
     {
         private const string TAG = "MainActivity";
-        ISharedPreferences getPreferences;
+        ISharedPreferences _preferences;
         private DrawerLayout _drawerLayout;
         private MvvmCross.Droid.Support.V7.AppCompat.MvxActionBarDrawerToggle _drawerToggle;
         private FirebaseAnalytics mFirebaseAnalytics;
@@ -118,8 +118,8 @@ namespace calrirel.Droid.Activities
             // close, and the rest of OnCreate below still executes.
             RunOnUiThread(() =>
             {
-                getPreferences = PreferenceManager.GetDefaultSharedPreferences(BaseContext);
-                bool isFirstStart = getPreferences.GetBoolean("firstStart", true);
+                _preferences = PreferenceManager.GetDefaultSharedPreferences(BaseContext);
+                bool isFirstStart = _preferences.GetBoolean("firstStart", true);
                 if (isFirstStart == true)
                 {
                     StartActivity(new Intent(this, typeof(MyAppIntro)));
@@ -149,11 +149,11 @@ namespace calrirel.Droid.Activities
             // The toggle both listens to the drawer and drives the action bar icon, and its opened
             // and closed handlers refresh the options menu.
             _drawerLayout.SetDrawerListener(_drawerToggle);
-            getPreferences = PreferenceManager.GetDefaultSharedPreferences(BaseContext);
-            bool isMobileNumberEntered = getPreferences.GetBoolean("isMobileNumberEntered", false);
-            bool isMobileNumberVerified = getPreferences.GetBoolean("isMobileNumberVerified", false);
-            var mobileNumber = getPreferences.GetString("mobileNumber", null);
-            var buyerid = getPreferences.GetString("buyerid", null);
+            _preferences = PreferenceManager.GetDefaultSharedPreferences(BaseContext);
+            bool isMobileNumberEntered = _preferences.GetBoolean("isMobileNumberEntered", false);
+            bool isMobileNumberVerified = _preferences.GetBoolean("isMobileNumberVerified", false);
+            var mobileNumber = _preferences.GetString("mobileNumber", null);
+            var buyerid = _preferences.GetString("buyerid", null);
             // The buyer is rebuilt from the stored id alone. Other fields such as PhoneNumber stay
             // empty until the drawer's GetBuyer fills them.
             if (buyerid != null)
@@ -222,10 +222,10 @@ namespace calrirel.Droid.Activities
             }
 
             // The close-menu button belongs to the drawer and starts hidden on the main toolbar.
-            var matterhorn = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar)?.FindViewById(Resource.Id.img_close_menu);
-            if (matterhorn != null)
+            var closeMenuButton = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar)?.FindViewById(Resource.Id.img_close_menu);
+            if (closeMenuButton != null)
             {
-                matterhorn.Visibility = Android.Views.ViewStates.Gone;
+                closeMenuButton.Visibility = Android.Views.ViewStates.Gone;
             }
 
             InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
@@ -315,12 +315,12 @@ namespace calrirel.Droid.Activities
             {
                 if (additionalData.ContainsKey("invoiceId"))
                 {
-                    var testguid = Guid.Parse(additionalData["invoiceId"].ToString());
-                    if (testguid == Guid.Empty)
+                    var invoiceId = Guid.Parse(additionalData["invoiceId"].ToString());
+                    if (invoiceId == Guid.Empty)
                         return;
                     StaticHelper.NeedGetInvoicesUpdateFromServer = true;
                     StaticHelper.NotificationCount_NeedUpdate = true;
-                    ViewModel.ShowInvoiceDetail(testguid);
+                    ViewModel.ShowInvoiceDetail(invoiceId);
                 }
 
             }
@@ -336,13 +336,13 @@ namespace calrirel.Droid.Activities
             // interrupts the screen.
             try
             {
-                var o = new Dictionary<string, string>() { { "token", token } };
-                var CategorizedProductItemInvoice = new StringContent(JObject.FromObject(o).ToString());
+                var body = new Dictionary<string, string>() { { "token", token } };
+                var tokenContent = new StringContent(JObject.FromObject(body).ToString());
                 // Uses the same vendor media type that CreateHttpClient adds to Accept. The body
                 // is a JSON object such as {"token":"abc"}.
-                CategorizedProductItemInvoice.Headers.ContentType = new MediaTypeWithQualityHeaderValue("application/vnd.calrirel.invoicewithDescription.full+json");
+                tokenContent.Headers.ContentType = new MediaTypeWithQualityHeaderValue("application/vnd.calrirel.invoicewithDescription.full+json");
                 var _serverUri = StaticHelper.ApiServerUri + "verification/buyer/";
-                var response = await _httpClient.PutAsync(_serverUri + "FireBaseToken/" + StaticHelper.SelectedBuyer.BuyerId, CategorizedProductItemInvoice);
+                var response = await _httpClient.PutAsync(_serverUri + "FireBaseToken/" + StaticHelper.SelectedBuyer.BuyerId, tokenContent);
             }
             catch (Exception ex)
             {
@@ -370,13 +370,13 @@ namespace calrirel.Droid.Activities
             InputMethodManager imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
             var view = FindViewById(Resource.Id.drawer_layout);
             imm.HideSoftInputFromWindow(view.WindowToken, HideSoftInputFlags.None);
-            var test = FindViewById<TextView>(Resource.Id.txt_user_nick);
-            var test2 = FindViewById<TextView>(Resource.Id.txt_user_lastname);
-            var test3 = FindViewById<TextView>(Resource.Id.txt_username);
-            test.Text = StaticHelper.SelectedBuyer.BuyerNickName; ;
+            var nickNameTextView = FindViewById<TextView>(Resource.Id.txt_user_nick);
+            var lastNameTextView = FindViewById<TextView>(Resource.Id.txt_user_lastname);
+            var userNameTextView = FindViewById<TextView>(Resource.Id.txt_username);
+            nickNameTextView.Text = StaticHelper.SelectedBuyer.BuyerNickName; ;
             (Fragment as MenuFragment)?.ShowBuyerAvatar(Fragment.View);
-            test3.Visibility = ViewStates.Gone;
-            test2.Visibility = ViewStates.Gone;
+            userNameTextView.Visibility = ViewStates.Gone;
+            lastNameTextView.Visibility = ViewStates.Gone;
 
         }
 
@@ -515,9 +515,9 @@ namespace calrirel.Droid.Activities
 
             // Read again after the branches above, because they may have changed the fragment. A
             // waiting screen is popped as well, so Back never lands on it.
-            var Fragment2 = SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) as MvvmCross.Droid.Support.V4.MvxFragment;
+            var fragmentAfterBack = SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) as MvvmCross.Droid.Support.V4.MvxFragment;
 
-            if (Fragment2 != null && Fragment2.GetType() == typeof(WaitingFragment))
+            if (fragmentAfterBack != null && fragmentAfterBack.GetType() == typeof(WaitingFragment))
             {
                 base.OnBackPressed();
             }

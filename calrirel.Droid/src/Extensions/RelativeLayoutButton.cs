@@ -37,18 +37,18 @@ namespace calrirel.Droid.Extensions
             {
                 // Always taking index 0 works because each removal shifts the remaining children
                 // down.
-                View o = base_rl.GetChildAt(0);
+                View child = base_rl.GetChildAt(0);
                 base_rl.RemoveViewAt(0);
-                this.AddView(o);
-                if (o is TextView)
+                this.AddView(child);
+                if (child is TextView)
                 {
-                    (o as TextView).SetTextColor(button.TextColors);
+                    (child as TextView).SetTextColor(button.TextColors);
                 }
                 // Children stop taking clicks and focus so every touch reaches this container as
                 // one button.
-                o.Clickable = false;
-                o.Focusable = false;
-                o.FocusableInTouchMode = false;
+                child.Clickable = false;
+                child.Focusable = false;
+                child.FocusableInTouchMode = false;
             }
 
             base_rl.RemoveAllViews();

@@ -102,19 +102,19 @@ namespace calrirel.Droid.Services
                 messageText.Gravity = GravityFlags.Right;
                 messageText.TextAlignment = TextAlignment.Gravity;
 
-                Button positionTextView = (Button)diag.Window.FindViewById(Android.Resource.Id.Button1);
-                positionTextView.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
-                positionTextView.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
+                Button positiveButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button1);
+                positiveButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+                positiveButton.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
 
                 // This alert sets only a positive button, so the negative and neutral lookups
                 // depend on the buttons still existing in the layout when unused.
-                Button negativeTextView = (Button)diag.Window.FindViewById(Android.Resource.Id.Button2);
-                negativeTextView.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
-                negativeTextView.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
+                Button negativeButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button2);
+                negativeButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+                negativeButton.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
 
-                Button neutral = (Button)diag.Window.FindViewById(Android.Resource.Id.Button3);
-                neutral.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
-                neutral.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
+                Button neutralButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button3);
+                neutralButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+                neutralButton.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
             }, null);
         }
 
@@ -243,11 +243,11 @@ namespace calrirel.Droid.Services
                     messageText.TextAlignment = TextAlignment.Gravity;
 
 
-                    Button positionTextView = (Button)diag.Window.FindViewById(Android.Resource.Id.Button1);
-                    positionTextView.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+                    Button positiveButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button1);
+                    positiveButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
 
-                    Button negativeTextView = (Button)diag.Window.FindViewById(Android.Resource.Id.Button2);
-                    negativeTextView.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+                    Button negativeButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button2);
+                    negativeButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
             }, null);
         }
 
@@ -283,17 +283,17 @@ namespace calrirel.Droid.Services
                 messageText.Gravity = GravityFlags.Right;
                 messageText.TextAlignment = TextAlignment.Gravity;
 
-                Button positionTextView = (Button)diag.Window.FindViewById(Android.Resource.Id.Button1);
-                positionTextView.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
-                positionTextView.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
+                Button positiveButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button1);
+                positiveButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+                positiveButton.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
 
-                Button negativeTextView = (Button)diag.Window.FindViewById(Android.Resource.Id.Button2);
-                negativeTextView.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
-                negativeTextView.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
+                Button negativeButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button2);
+                negativeButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+                negativeButton.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
 
-                Button neutral = (Button)diag.Window.FindViewById(Android.Resource.Id.Button3);
-                neutral.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
-                neutral.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
+                Button neutralButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button3);
+                neutralButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+                neutralButton.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
             }, null);
         }
 
@@ -317,17 +317,17 @@ namespace calrirel.Droid.Services
                 TextView messageText = (TextView)diag.Window.FindViewById(Android.Resource.Id.Message);
                 messageText.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
 
-                Button positionTextView = (Button)diag.Window.FindViewById(Android.Resource.Id.Button1);
-                positionTextView.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
-                positionTextView.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
+                Button positiveButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button1);
+                positiveButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+                positiveButton.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
 
-                Button negativeTextView = (Button)diag.Window.FindViewById(Android.Resource.Id.Button2);
-                negativeTextView.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
-                negativeTextView.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
+                Button negativeButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button2);
+                negativeButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+                negativeButton.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
 
-                Button neutral = (Button)diag.Window.FindViewById(Android.Resource.Id.Button3);
-                neutral.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
-                neutral.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
+                Button neutralButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button3);
+                neutralButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+                neutralButton.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
             }, null);
         }
 
@@ -385,13 +385,13 @@ namespace calrirel.Droid.Services
                     messageText.Gravity = GravityFlags.Right;
                     messageText.TextAlignment = TextAlignment.Gravity;
 
-                    Button positionTextView = (Button)diag.Window.FindViewById(Android.Resource.Id.Button1);
-                    positionTextView.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
-                    positionTextView.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
+                    Button positiveButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button1);
+                    positiveButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+                    positiveButton.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
 
-                    Button negativeTextView = (Button)diag.Window.FindViewById(Android.Resource.Id.Button2);
-                    negativeTextView.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
-                    negativeTextView.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
+                    Button negativeButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button2);
+                    negativeButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+                    negativeButton.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
                 }
                 catch (Java.Lang.Exception) { }
             });
@@ -440,13 +440,13 @@ namespace calrirel.Droid.Services
             messageText.Gravity = GravityFlags.Right;
             messageText.TextAlignment = TextAlignment.Gravity;
 
-            Button positionTextView = (Button)diag.Window.FindViewById(Android.Resource.Id.Button1);
-            positionTextView.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
-            positionTextView.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
+            Button positiveButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button1);
+            positiveButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+            positiveButton.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
 
-            Button negativeTextView = (Button)diag.Window.FindViewById(Android.Resource.Id.Button2);
-            negativeTextView.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
-            negativeTextView.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
+            Button negativeButton = (Button)diag.Window.FindViewById(Android.Resource.Id.Button2);
+            negativeButton.SetTypeface(MainActivity.DefaultFont, TypefaceStyle.Bold);
+            negativeButton.SetTextColor(Color.ParseColor(CurrentActivity.Resources.GetString(Resource.Color.Button1ColorTheme)));
         }
 
         public void ShowWaitingDialog()

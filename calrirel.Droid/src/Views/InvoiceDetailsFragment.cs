@@ -83,7 +83,7 @@ namespace calrirel.Droid.Views
             invoiceAddressListSpinner.Adapter = autoAdapter;
             invoiceAddressListSpinner.LongClickable = false;
             descriptionLabel.LongClickable = false;
-            CheckBox cb = view.FindViewById<CheckBox>(Resource.Id.InvoiceDetailIsPriceRequestChecked);           
+            CheckBox priceRequestCheckBox = view.FindViewById<CheckBox>(Resource.Id.InvoiceDetailIsPriceRequestChecked);           
 
             // The product list is always hidden on this screen, whatever the mode.
             view.FindViewById<LinearLayout>(Resource.Id.ProductListAndColumnHeader).Visibility = ViewStates.Gone;
@@ -157,8 +157,8 @@ namespace calrirel.Droid.Views
                 }
                     
                 invoiceActionButtonsLayout.Visibility = ViewStates.Gone;
-                cb.Focusable = false;
-                cb.Clickable = false;
+                priceRequestCheckBox.Focusable = false;
+                priceRequestCheckBox.Clickable = false;
 
                 // The seller-notification card only matters for orders that asked for a price.
                 if (!ViewModel.IsPriceRequestChecked)

@@ -45,17 +45,17 @@ namespace calrirel.Droid.Views
 
             // Birth dates are shown and entered in the Persian calendar as yyyy/MM/dd. For
             // example, a stored date in March 1990 is shown as 1368/12/xx.
-            var _PC = new System.Globalization.PersianCalendar();
+            var persianCalendar = new System.Globalization.PersianCalendar();
 
-            System.DateTime _BirthDate = StaticHelper.SelectedBuyer.BirthDate;
+            System.DateTime birthDate = StaticHelper.SelectedBuyer.BirthDate;
             // A year below 1800, such as the DateTime default of year 1, counts as no birth date
             // and shows an empty field.
-            if (_BirthDate.Year < 1800)
+            if (birthDate.Year < 1800)
                 ViewModel.BirthDateString = "";
             else
-                ViewModel.BirthDateString = _PC.GetYear(_BirthDate).ToString("0000") + "/" +
-                    _PC.GetMonth(_BirthDate).ToString("00") + "/" +
-                     _PC.GetDayOfMonth(_BirthDate).ToString("00");
+                ViewModel.BirthDateString = persianCalendar.GetYear(birthDate).ToString("0000") + "/" +
+                    persianCalendar.GetMonth(birthDate).ToString("00") + "/" +
+                     persianCalendar.GetDayOfMonth(birthDate).ToString("00");
 
             Button _SubmitButton = view.FindViewById<Button>(Resource.Id.submit);
             _SubmitButton.Click += SubmitButton_Click;
@@ -72,7 +72,7 @@ namespace calrirel.Droid.Views
             txtDate.Focusable = false;
 
             MvvmCross.Droid.Support.V4.MvxSwipeRefreshLayout _ProfilePageSwipeContainer = (MvvmCross.Droid.Support.V4.MvxSwipeRefreshLayout)view.FindViewById(Resource.Id.profile_refresher);
-            _ProfilePageSwipeContainer.Refresh += SelectedProductsSwipeContainer_Refresh;
+            _ProfilePageSwipeContainer.Refresh += ProfilePageSwipeContainer_Refresh;
 
 
             var inputMethodManager = (InputMethodManager)Activity.GetSystemService(Android.Content.Context.InputMethodService);
@@ -80,7 +80,7 @@ namespace calrirel.Droid.Views
 
         }
 
-        void SelectedProductsSwipeContainer_Refresh(object sender, EventArgs e)
+        void ProfilePageSwipeContainer_Refresh(object sender, EventArgs e)
         {
             var _tmp = this.View.FindViewById<MvvmCross.Droid.Support.V4.MvxSwipeRefreshLayout>(Resource.Id.profile_refresher);
             _tmp.Refreshing = false;
@@ -89,7 +89,7 @@ namespace calrirel.Droid.Views
         void SubmitButton_Click(object sender, EventArgs e)
         {
 
-            var _PC = new System.Globalization.PersianCalendar();
+            var persianCalendar = new System.Globalization.PersianCalendar();
             try
             {
                 if (!string.IsNullOrWhiteSpace(ViewModel.BirthDateString))
@@ -104,7 +104,7 @@ namespace calrirel.Droid.Views
                     // Expects exactly year/month/day parts. Missing parts, non-numbers or an
                     // invalid day all end in the catch. An empty string leaves BirthDate
                     // unchanged.
-                    ViewModel.BirthDate = _PC.ToDateTime(int.Parse(ViewModel.BirthDateString.Split('/')[0]), int.Parse(ViewModel.BirthDateString.Split('/')[1]), int.Parse(ViewModel.BirthDateString.Split('/')[2]), 0, 0, 0, 0);
+                    ViewModel.BirthDate = persianCalendar.ToDateTime(int.Parse(ViewModel.BirthDateString.Split('/')[0]), int.Parse(ViewModel.BirthDateString.Split('/')[1]), int.Parse(ViewModel.BirthDateString.Split('/')[2]), 0, 0, 0, 0);
                 }
             }
             catch

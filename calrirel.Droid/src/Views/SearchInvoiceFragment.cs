@@ -181,7 +181,7 @@ namespace calrirel.Droid.Views
 
                 // Layout is restored only when the animation ends. Until then the down bar stays
                 // hidden and the panel keeps shrinking.
-                mAnimator.AnimationEnd += (object IntentSender, EventArgs arg) =>
+                mAnimator.AnimationEnd += (object animator, EventArgs arg) =>
                 {
                     expandableFilter.Visibility = ViewStates.Gone;
                     ((RelativeLayout.LayoutParams)expandableFilter.LayoutParameters).TopMargin = -5;
@@ -235,8 +235,8 @@ namespace calrirel.Droid.Views
 
             // Period tags are built from the dictionary keys themselves, so their texts always
             // match.
-            List<Tag> _tags = new List<Tag>(new List<string>(ViewModel.HowLongTagsString.Keys.ToObservableCollection()).ConvertAll(delegate (string p) { return new Tag(p); }));
-            foreach (Tag tag in _tags)
+            List<Tag> howLongTags = new List<Tag>(new List<string>(ViewModel.HowLongTagsString.Keys.ToObservableCollection()).ConvertAll(delegate (string p) { return new Tag(p); }));
+            foreach (Tag tag in howLongTags)
             {
                 // Both groups get the same radius, text size and font.
                 tag.radius = 10f;
@@ -244,18 +244,18 @@ namespace calrirel.Droid.Views
                 tag.typeFace = MainActivity.DefaultFont;
             }
 
-            _HowLongTagGroup.AddTags(_tags);
+            _HowLongTagGroup.AddTags(howLongTags);
 
 
 
-            List<Tag> _tags1 = new List<Tag>(_StatusTagList.ConvertAll(delegate (string p) { return new Tag(p); }));
-            foreach (Tag tag in _tags1)
+            List<Tag> statusTags = new List<Tag>(_StatusTagList.ConvertAll(delegate (string p) { return new Tag(p); }));
+            foreach (Tag tag in statusTags)
             {
                 tag.radius = 10f;
                 tag.tagTextSize = 10f;
                 tag.typeFace = MainActivity.DefaultFont;
             }
-            _StatusTagGroup.AddTags(_tags1);
+            _StatusTagGroup.AddTags(statusTags);
 
 
             // Colors are applied once here to match the selection state the view model starts

@@ -132,7 +132,7 @@ namespace calrirel.Droid.Views
             return this.BindingInflate(Resource.Layout.BuyerVersion_SelectLocationAndSellerView, null);
         }
 
-        private void GetLocationAsync()
+        private void GetLocation()
         {
             ViewModel.StartWatcherIfNotStarted();
         }
@@ -191,7 +191,7 @@ namespace calrirel.Droid.Views
 
             // The watcher is started even if the permission steps threw, because the catch above
             // swallows the exception.
-            GetLocationAsync();
+            GetLocation();
 
         }
 

@@ -43,11 +43,11 @@ namespace calrirel.Droid.Views
             var prefs = PreferenceManager.GetDefaultSharedPreferences(Context);
             // This flag marks that a number was entered, not that it was verified;
             // "isMobileNumberVerified" is written separately once the code passes.
-            var isVerificationCodeSeted= prefs.GetBoolean("isMobileNumberEntered",false);
+            var isMobileNumberEntered= prefs.GetBoolean("isMobileNumberEntered",false);
             // Loads the saved number, or null if none was stored, so the code step knows which
             // phone it is checking.
             ViewModel.SelectedBuyer.PhoneNumber = prefs.GetString("mobileNumber", null);
-            if (isVerificationCodeSeted)
+            if (isMobileNumberEntered)
             {
                 ViewModel.VerificationViewMode = VerificationViewMode.SubmitVerificationCode;
                 (Activity as MainActivity).SetBackButtonVisibility(ViewStates.Visible);
