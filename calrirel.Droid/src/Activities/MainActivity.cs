@@ -197,12 +197,11 @@ namespace calrirel.Droid.Activities
                     if (StaticHelper.PushNotificationInvoiceId != Guid.Empty)
                     {
                         SupportActionBar.Title = "در حال لود سفارش";
-                        var testguid = Guid.Parse(StaticHelper.PushNotificationInvoiceId.ToString());
                         // Both flags force the invoice list and the menu's notification badge to
                         // reload, since a push means server data changed.
                         StaticHelper.NeedGetInvoicesUpdateFromServer = true;
                         StaticHelper.NotificationCount_NeedUpdate = true;
-                        ViewModel.ShowInvoiceDetail(testguid);
+                        ViewModel.ShowInvoiceDetail(StaticHelper.PushNotificationInvoiceId);
                     }
                     else
                     {
@@ -244,10 +243,9 @@ namespace calrirel.Droid.Activities
             if (StaticHelper.PushNotificationInvoiceId != Guid.Empty)
             {
                 SupportActionBar.Title = "در حال لود سفارش";
-                var testguid = Guid.Parse(StaticHelper.PushNotificationInvoiceId.ToString());
                 StaticHelper.NeedGetInvoicesUpdateFromServer = true;
                 StaticHelper.NotificationCount_NeedUpdate = true;
-                ViewModel.ShowInvoiceDetail(testguid);
+                ViewModel.ShowInvoiceDetail(StaticHelper.PushNotificationInvoiceId);
             }
 
 
@@ -505,8 +503,8 @@ namespace calrirel.Droid.Activities
                 // exist only once it is shown.
                 dialog.Show();
                 ((TextView)dialog.Window.FindViewById(Android.Resource.Id.MessageArea)).SetTypeface(DefaultFont, TypefaceStyle.Bold);
-                ((TextView)(Button)dialog.Window.FindViewById(Android.Resource.Id.Button2)).SetTypeface(DefaultFont, TypefaceStyle.Bold);
-                ((TextView)(Button)dialog.Window.FindViewById(Android.Resource.Id.Button1)).SetTypeface(DefaultFont, TypefaceStyle.Bold);
+                ((TextView)dialog.Window.FindViewById(Android.Resource.Id.Button2)).SetTypeface(DefaultFont, TypefaceStyle.Bold);
+                ((TextView)dialog.Window.FindViewById(Android.Resource.Id.Button1)).SetTypeface(DefaultFont, TypefaceStyle.Bold);
             }
             else
             {

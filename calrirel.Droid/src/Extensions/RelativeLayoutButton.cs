@@ -24,10 +24,7 @@ namespace calrirel.Droid.Extensions
 
             var base_rl = (RelativeLayout)view;
 
-            ViewGroup.LayoutParams p;
-            p = base_rl.LayoutParameters;
-
-            this.LayoutParameters = p;
+            this.LayoutParameters = base_rl.LayoutParameters;
             Button button = new Button(context);
             // A throwaway Button supplies the platform button background and text colours so the
             // layout looks like a normal button.

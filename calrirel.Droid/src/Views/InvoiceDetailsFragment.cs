@@ -46,7 +46,7 @@ namespace calrirel.Droid.Views
             base.OnViewCreated(view, savedInstanceState);
             (Activity as MainActivity).SetBackButtonVisibility(ViewStates.Visible);
             (Activity as MainActivity).SetCustomTitle("جزئیات سفارش");
-            var applyButton = (Android.Widget.Button)view.FindViewById(Resource.Id.InvoiceDetailApplyChangesButton);
+            var applyButton = view.FindViewById(Resource.Id.InvoiceDetailApplyChangesButton);
             var descriptionText = (EditText)view.FindViewById(Resource.Id.InvoiceDetailDescriptionTextView);
             // With no key listener, no hint and no focus, the description field acts as read-only
             // text that still lays out like an edit box.
@@ -78,9 +78,8 @@ namespace calrirel.Droid.Views
             invoiceAddressListSpinner = (AutoCompleteTextView)view.FindViewById(Resource.Id.InvoiceAddressListSpinner);
             // Fills the address list with the recent addresses as they stand now; the handlers
             // below rebuild it each time, so later changes in the view model also show up.
-            var autoAdapter = new ActivityExtensions.MyAutoCompleteAdapter(Context, Resource.Layout.myauto,
+            invoiceAddressListSpinner.Adapter = new ActivityExtensions.MyAutoCompleteAdapter(Context, Resource.Layout.myauto,
                                        ViewModel.RecentAddresses);
-            invoiceAddressListSpinner.Adapter = autoAdapter;
             invoiceAddressListSpinner.LongClickable = false;
             descriptionLabel.LongClickable = false;
             CheckBox priceRequestCheckBox = view.FindViewById<CheckBox>(Resource.Id.InvoiceDetailIsPriceRequestChecked);           
@@ -243,9 +242,8 @@ namespace calrirel.Droid.Views
         {
             if (e.HasFocus)
             {
-                var autoAdapter = new ActivityExtensions.MyAutoCompleteAdapter(Context, Resource.Layout.myauto,
+                invoiceAddressListSpinner.Adapter = new ActivityExtensions.MyAutoCompleteAdapter(Context, Resource.Layout.myauto,
                                     ViewModel.RecentAddresses);
-                invoiceAddressListSpinner.Adapter = autoAdapter;
                 invoiceAddressListSpinner.ShowDropDown();
             }          
         }
@@ -256,9 +254,8 @@ namespace calrirel.Droid.Views
         /// </summary>
         void InvoiceAddressListSpinner_Click(object sender, EventArgs e)
         {
-            var autoAdapter = new ActivityExtensions.MyAutoCompleteAdapter(Context, Resource.Layout.myauto,
+            invoiceAddressListSpinner.Adapter = new ActivityExtensions.MyAutoCompleteAdapter(Context, Resource.Layout.myauto,
                                     ViewModel.RecentAddresses);
-            invoiceAddressListSpinner.Adapter = autoAdapter;
             invoiceAddressListSpinner.ShowDropDown();
         }        
     }

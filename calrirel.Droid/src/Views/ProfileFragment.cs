@@ -57,8 +57,7 @@ namespace calrirel.Droid.Views
                     persianCalendar.GetMonth(birthDate).ToString("00") + "/" +
                      persianCalendar.GetDayOfMonth(birthDate).ToString("00");
 
-            Button _SubmitButton = view.FindViewById<Button>(Resource.Id.submit);
-            _SubmitButton.Click += SubmitButton_Click;
+            view.FindViewById<Button>(Resource.Id.submit).Click += SubmitButton_Click;
 
             // Reset after the initial text is assigned, so filling the form does not count as an
             // edit.
@@ -82,8 +81,7 @@ namespace calrirel.Droid.Views
 
         void ProfilePageSwipeContainer_Refresh(object sender, EventArgs e)
         {
-            var _tmp = this.View.FindViewById<MvvmCross.Droid.Support.V4.MvxSwipeRefreshLayout>(Resource.Id.profile_refresher);
-            _tmp.Refreshing = false;
+            this.View.FindViewById<MvvmCross.Droid.Support.V4.MvxSwipeRefreshLayout>(Resource.Id.profile_refresher).Refreshing = false;
         }
 
         void SubmitButton_Click(object sender, EventArgs e)

@@ -109,19 +109,16 @@ namespace calrirel.Droid.Views
 
             //MyAutoCompleteAdapter
             var _SellerAutoComplete = (AutoCompleteTextView)this.View.FindViewById(Resource.Id.Seller);
-            var _SallerAutoCompleteAdapter = new ActivityExtensions.MyAutoCompleteAdapter(this.Context, Resource.Layout.autocompleteitem, ViewModel.SellerAutoCompleteOptions);
-            _SellerAutoComplete.Adapter = _SallerAutoCompleteAdapter;
+            _SellerAutoComplete.Adapter = new ActivityExtensions.MyAutoCompleteAdapter(this.Context, Resource.Layout.autocompleteitem, ViewModel.SellerAutoCompleteOptions);
             // Turns off long-press on the field, which removes the text-selection popup.
             _SellerAutoComplete.LongClickable = false;
 
             var _BuyerAutoComplete = (AutoCompleteTextView)this.View.FindViewById(Resource.Id.Buyer);
-            var _BuyerAutoCompleteAdapter = new ActivityExtensions.MyAutoCompleteAdapter(this.Context, Resource.Layout.autocompleteitem, ViewModel.BuyerAutoCompleteOptions);
-            _BuyerAutoComplete.Adapter = _BuyerAutoCompleteAdapter;
+            _BuyerAutoComplete.Adapter = new ActivityExtensions.MyAutoCompleteAdapter(this.Context, Resource.Layout.autocompleteitem, ViewModel.BuyerAutoCompleteOptions);
             _BuyerAutoComplete.LongClickable = false;
 
             var _ReferenceIdlAutoComplete = (AutoCompleteTextView)this.View.FindViewById(Resource.Id.ReferenceId);
-            var _ReferenceIdlAutoCompleteAdapter = new ActivityExtensions.MyAutoCompleteAdapter(this.Context, Resource.Layout.autocompleteitem, ViewModel.ReferenceIdAutoCompleteOptions);
-            _ReferenceIdlAutoComplete.Adapter = _ReferenceIdlAutoCompleteAdapter;
+            _ReferenceIdlAutoComplete.Adapter = new ActivityExtensions.MyAutoCompleteAdapter(this.Context, Resource.Layout.autocompleteitem, ViewModel.ReferenceIdAutoCompleteOptions);
             _ReferenceIdlAutoComplete.LongClickable = false;
 
 
@@ -133,8 +130,7 @@ namespace calrirel.Droid.Views
 
         void SearchResultSwipeContainer_Refresh(object sender, EventArgs e)
         {
-            var _tmp = this.View.FindViewById<MvvmCross.Droid.Support.V4.MvxSwipeRefreshLayout>(Resource.Id.searchresults_refresher);
-            _tmp.Refreshing = false;
+            this.View.FindViewById<MvvmCross.Droid.Support.V4.MvxSwipeRefreshLayout>(Resource.Id.searchresults_refresher).Refreshing = false;
         }
 
         /// <summary>
@@ -165,8 +161,7 @@ namespace calrirel.Droid.Views
                 int heightSpec = View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified);
                 expandableFilter.Measure(widthSpec, heightSpec);
 
-                ValueAnimator mAnimator = slideAnimator(0, expandableFilter.MeasuredHeight, expandableFilter);
-                mAnimator.Start();
+                slideAnimator(0, expandableFilter.MeasuredHeight, expandableFilter).Start();
 
             }
             //collapse
@@ -174,9 +169,7 @@ namespace calrirel.Droid.Views
             {
                 // Starts from the height on screen, so the collapse begins from wherever the panel
                 // currently is.
-                int finalHeight = expandableFilter.Height;
-
-                ValueAnimator mAnimator = slideAnimator(finalHeight, 0, expandableFilter);
+                ValueAnimator mAnimator = slideAnimator(expandableFilter.Height, 0, expandableFilter);
                 mAnimator.Start();
 
                 // Layout is restored only when the animation ends. Until then the down bar stays

@@ -81,15 +81,13 @@ namespace calrirel.Droid.Views
             _ProductAutoComplete = (AutoCompleteTextView)View.FindViewById(Resource.Id.product_name_autocomplete);
             _ProductAutoComplete.ItemClick += _ProductAutoComplete_ItemClick;
             _ProductAutoComplete.FocusChange += _productAutoComplete_FocusChange;
-            ArrayAdapter ProductAutoCompleteAdapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.ProductNameAutoCompleteOptions);
-            _ProductAutoComplete.Adapter = ProductAutoCompleteAdapter;
+            _ProductAutoComplete.Adapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.ProductNameAutoCompleteOptions);
             _ProductAutoComplete.LongClickable = false;
 
             _BrandAutoComplete = (AutoCompleteTextView)View.FindViewById(Resource.Id.brand_name_autocomplete);
             _BrandAutoComplete.ItemClick += _BrandAutoComplete_ItemClick;
             _BrandAutoComplete.FocusChange += _brandAutoComplete_FocusChange;
-            ArrayAdapter BrandAutoCompleteAdapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.BrandAutoCompleteOptions);
-            _BrandAutoComplete.Adapter = BrandAutoCompleteAdapter;
+            _BrandAutoComplete.Adapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.BrandAutoCompleteOptions);
             _BrandAutoComplete.LongClickable = false;
 
             _CountSpinner = (AutoCompleteTextView)view.FindViewById(Resource.Id.product_count_number_picker);
@@ -99,15 +97,13 @@ namespace calrirel.Droid.Views
             _CountSpinner.ItemClick += _CountSpinner_ItemClick;
             _CountSpinner.Click += _CountSpinner_Click;
             _CountSpinner.FocusChange += _CountSpinner_FocusChange;
-            ArrayAdapter productCountsAdapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleCounts);
-            _CountSpinner.Adapter = productCountsAdapter;
+            _CountSpinner.Adapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleCounts);
             _CountSpinner.LongClickable = false;
 
             _UnitSpinner = (AutoCompleteTextView)view.FindViewById(Resource.Id.product_unit_number_picker);
             _UnitSpinner.Click += _UnitSpinner_Click;
             _UnitSpinner.FocusChange += _UnitSpinner_FocusChange;
-            ArrayAdapter productUnitsAdapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleUnits);
-            _UnitSpinner.Adapter = productUnitsAdapter;
+            _UnitSpinner.Adapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleUnits);
             _UnitSpinner.LongClickable = false;
 
             MvxSwipeRefreshLayout mvxSwipeRefreshLayout = (MvxSwipeRefreshLayout)view.FindViewById(Resource.Id.selectedProductsSwipeContainer);
@@ -115,8 +111,7 @@ namespace calrirel.Droid.Views
 
             _recyclerView = (MvxRecyclerView)view.FindViewById(Resource.Id.recyclerView);
             // A grid of two columns for the items already added.
-            RecyclerView.LayoutManager mLayoutManager = new Android.Support.V7.Widget.GridLayoutManager(this.Activity, 2);
-            _recyclerView.SetLayoutManager(mLayoutManager);
+            _recyclerView.SetLayoutManager(new Android.Support.V7.Widget.GridLayoutManager(this.Activity, 2));
             //Instantiate an ItemTouchHelper and attach to RecyclerView, pass our callback instance
             ItemTouchHelper itemTouchHelper = new ItemTouchHelper(new Swipe2DismissTouchHelperCallback(ViewModel));
             itemTouchHelper.AttachToRecyclerView(_recyclerView);
@@ -162,8 +157,7 @@ namespace calrirel.Droid.Views
         /// </summary>
         void SelectedProductsSwipeContainer_Refresh(object sender, System.EventArgs e)
         {
-            var f = this.View.FindViewById<MvxSwipeRefreshLayout>(Resource.Id.selectedProductsSwipeContainer);
-            f.Refreshing = false;
+            this.View.FindViewById<MvxSwipeRefreshLayout>(Resource.Id.selectedProductsSwipeContainer).Refreshing = false;
         }
 
         /// <summary>
@@ -225,8 +219,7 @@ namespace calrirel.Droid.Views
         {
             if (e.HasFocus)
             {
-                ArrayAdapter productUnitsAdapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleUnits);
-                _UnitSpinner.Adapter = productUnitsAdapter;
+                _UnitSpinner.Adapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleUnits);
                 _UnitSpinner.ShowDropDown();
             }
         }
@@ -234,8 +227,7 @@ namespace calrirel.Droid.Views
         {
             if (e.HasFocus)
             {
-                ArrayAdapter productCountsAdapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleCounts);
-                _CountSpinner.Adapter = productCountsAdapter;
+                _CountSpinner.Adapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleCounts);
                 _CountSpinner.ShowDropDown();
             }
         }
@@ -245,16 +237,14 @@ namespace calrirel.Droid.Views
         /// </summary>
         void _UnitSpinner_Click(object sender, EventArgs e)
         {
-            ArrayAdapter productUnitsAdapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleUnits);
-            _UnitSpinner.Adapter = productUnitsAdapter;
+            _UnitSpinner.Adapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleUnits);
             _UnitSpinner.ShowDropDown();
             _UnitSpinner.ClearFocus();
             _UnitSpinner.RequestFocus();
         }
         void _CountSpinner_Click(object sender, EventArgs e)
         {
-            ArrayAdapter productCountsAdapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleCounts);
-            _CountSpinner.Adapter = productCountsAdapter;
+            _CountSpinner.Adapter = new MyAutoCompleteAdapter(this.Context, Resource.Layout.autocomplete_listitem, ViewModel.PosibleCounts);
             _CountSpinner.ShowDropDown();
             _CountSpinner.ClearFocus();
             _CountSpinner.RequestFocus();
@@ -301,7 +291,6 @@ namespace calrirel.Droid.Views
         {
             try
             {
-                var r = Activity.WindowManager.DefaultDisplay;
                 // The strings are copied into a list first, so the Tag list is built from a fixed
                 // snapshot of the collection.
                 var strL = new List<string>(TagsStrings);
@@ -311,12 +300,12 @@ namespace calrirel.Droid.Views
                 {
                     item.radius = 10f;
                     item.typeFace = MainActivity.DefaultFont;
-                    item.layoutColor = (int)Color.ParseColor(this.Resources.GetString(Resource.Color.tag_color));
+                    item.layoutColor = Color.ParseColor(this.Resources.GetString(Resource.Color.tag_color));
                     if (ViewModel.SelectedProducts.Count > 0)
                     {
                         if (ViewModel.SelectedProducts[ViewModel.SelectedProducts.Count - 1].BrandName == item.text ||
                            ViewModel.SelectedProducts[ViewModel.SelectedProducts.Count - 1].ProductName == item.text)
-                            item.layoutColor = (int)Color.DarkRed;
+                            item.layoutColor = Color.DarkRed;
                     }
                 }
                 _TagGroup.AddTags(TagsObjectList);
@@ -336,10 +325,9 @@ namespace calrirel.Droid.Views
             if (ViewModel.TagFlag == 1)
             {
                 // A tag tapped while TagFlag is 3 or any other value is ignored.
-                string str = $"{tag.text.Trim()} ";
                 _ProductAutoComplete.Text = "";
-                _ProductAutoComplete.Append(str);
-                if (string.IsNullOrWhiteSpace($"{_BrandAutoComplete.Text}"))
+                _ProductAutoComplete.Append($"{tag.text.Trim()} ");
+                if (string.IsNullOrWhiteSpace(_BrandAutoComplete.Text))
                 {
                     ViewModel.TagFlag = 2;
                     _SetTags(ViewModel.BrandTags);
@@ -354,9 +342,8 @@ namespace calrirel.Droid.Views
             }
             else if (ViewModel.TagFlag == 2)
             {
-                string str = $"{tag.text.Trim()} ";
                 _BrandAutoComplete.Text = "";
-                _BrandAutoComplete.Append(str);
+                _BrandAutoComplete.Append($"{tag.text.Trim()} ");
                 if (string.IsNullOrWhiteSpace(_ProductAutoComplete.Text))
                 {
                     ViewModel.TagFlag = 1;
